@@ -1,0 +1,9 @@
+using Xunit;
+namespace EnterpriseApplications.Tests
+{
+    public class SmokeTests
+    {
+        [Fact]
+        public void ControlsLoad() { Assert.NotNull(new LantaLor.Controls.NBTextBox()); }
+    }
+}
