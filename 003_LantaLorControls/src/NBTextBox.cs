@@ -57,7 +57,7 @@ namespace LantaLor.Controls
             }
 
 
-            if (keyCode == Keys.OemPeriod)
+            if (keyCode == Keys.OemPeriod || keyCode == Keys.Decimal)
             {
                 if (AllowDecimal)
                 {
@@ -83,7 +83,7 @@ namespace LantaLor.Controls
                 case Keys.Delete:
                     break;
                 default:
-                    if (Text.IndexOf('.') != -1) _handled = true;
+                    _handled = true;
                     break;
             }
         }

@@ -94,7 +94,7 @@ namespace CustomActions
             if (Directory.Exists(pathLocal2))
                 Directory.Delete(pathLocal2, true);
 
-            var pathRoaming = roamingAppData + "\\Roaming\\Paystation";
+            var pathRoaming = roamingAppData + "\\Paystation";
             if (Directory.Exists(pathRoaming))
                 Directory.Delete(pathRoaming, true);
         }
@@ -139,7 +139,7 @@ namespace CustomActions
             if (Directory.Exists(pathLocal2))
                 Directory.Delete(pathLocal2, true);
 
-            var pathRoaming = roamingAppData + "\\Roaming\\Paystation";
+            var pathRoaming = roamingAppData + "\\Paystation";
             if (Directory.Exists(pathRoaming))
                 Directory.Delete(pathRoaming, true);
         }
