@@ -30,7 +30,7 @@ namespace LantaLor.BusinessAccessLayer
         /// </summary>
         public Result<int> ImportAll(Collection<Bid> data, ref int updatecount, ref int insercount)
         {
-            return _repository.ImportAll(data, out updatecount, out insercount);
+            return _repository.ImportAll(data, ref updatecount, ref insercount);
         }
 
         public Result<int> ExportAll(Collection<Bid> data, string toPath, bool isTemplate)

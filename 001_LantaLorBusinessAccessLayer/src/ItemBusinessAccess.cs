@@ -63,7 +63,7 @@ namespace LantaLor.BusinessAccessLayer
         }
         public Result<int> ImportAll(Collection<Item> data, ref int updatecount, ref int insercount)
         {
-            return _repository.ImportAll(data, out updatecount, out insercount);
+            return _repository.ImportAll(data, ref updatecount, ref insercount);
         }
         /// <summary>
         /// Checks one import row; only Title is mandatory. The exception is thrown and caught here

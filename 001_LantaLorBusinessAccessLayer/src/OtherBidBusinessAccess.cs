@@ -71,11 +71,11 @@ namespace LantaLor.BusinessAccessLayer
             return _repository.SelectAll(fromPath);
         }
         /// <summary>
-        /// The ref counts are overwritten through out by the repository.
+        /// The ref counts are set by the repository.
         /// </summary>
         public Result<int> ImportAll(Collection<OtherBid> data, ref int updatecount, ref int insercount)
         {
-            return _repository.ImportAll(data, out updatecount, out insercount);
+            return _repository.ImportAll(data, ref updatecount, ref insercount);
         }
 
         #endregion

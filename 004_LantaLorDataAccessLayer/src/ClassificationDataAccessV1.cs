@@ -9,6 +9,7 @@ namespace LantaLor.DataAccessLayer
     using LantaLor.DataAccessLayer.Abstracts;
     using LantaLor.DataAccessLayer.Contracts;
     using LantaLor.DataAccessLayer.OleDb;
+    using static LantaLor.DataAccessLayer.OleDb.Repository;
 
     /// <summary>
     ///   Classification DataAccessV1 implementation

@@ -31,11 +31,11 @@ namespace LantaLor.ReportAccessLayer
         #region Non Catalogue ToWord Result
 
         /// <summary>
-        /// Field initializers run before the constructor body, so the COM server for this class id
-        /// starts as soon as an instance is created.
+        /// Field initializers run before the constructor body, so Word starts as soon as an
+        /// instance is created.
         /// </summary>
         private readonly Microsoft.Office.Interop.Word.Application wrdApp =
-                (Application) Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
+                new Application();
 
         private readonly OleDbConnection con = new OleDbConnection(ConnectionString);
 

@@ -41,9 +41,9 @@ namespace LantaLor.ReportAccessLayer
             
          if (excelApp == null)
          {
-             // Creates the Excel application through COM by its class id, so no Excel instance is
-             // reused. It is created once per Pexcel and kept until StopExcel or Quit.
-             excelApp = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+             // Creates a new Excel application, so no Excel instance is reused. It is created once
+             // per Pexcel and kept until StopExcel or Quit.
+             excelApp = new Microsoft.Office.Interop.Excel.Application();
          }
         }
 

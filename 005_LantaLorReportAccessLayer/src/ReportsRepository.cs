@@ -13,7 +13,7 @@ namespace LantaLor.ReportAccessLayer
     /// Builds each event report as a Crystal ReportDocument from the event database. Failures are
     /// returned as a message in Result instead of being thrown.
     /// </summary>
-    public class ReportsRepository : IDisposable
+    public partial class ReportsRepository : IDisposable
     {
         /// <summary>
         /// The connection string is kept as given and used for a fresh Repository on every report

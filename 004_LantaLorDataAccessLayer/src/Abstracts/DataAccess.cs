@@ -17,7 +17,7 @@ namespace LantaLor.DataAccessLayer.Abstracts
     /// throws NotImplementedException until a subclass overrides it; only GetExcelSheetNames and
     /// Dispose work here.
     /// </summary>
-    public abstract class DataAccess<TObject, TKey> : IDataAccess<TObject, TKey>
+    public abstract class DataAccess<TObject, TKey> : IDataAccess<TObject, TKey>, IDisposable
     {
         #region Private Members
 

@@ -14,7 +14,7 @@ namespace LantaLor.DataAccessLayer.Abstracts
     /// Variant of the base whose Update and Delete return Result&lt;string&gt; instead of a count,
     /// used by string-keyed data access such as ICategoryDataAccessV1.
     /// </summary>
-    public abstract class DataAccessV1<TObject, TKey> : IDataAccessV1<TObject, TKey>
+    public abstract class DataAccessV1<TObject, TKey> : IDataAccessV1<TObject, TKey>, IDisposable
     {
         #region Private Members
 

@@ -13,6 +13,15 @@ namespace LantaLor.DataAccessLayer.OleDb
     public class Repository : IDisposable
     {
         /// <summary>
+        /// Offline change flags written by the lookup-list classes: A = added, M = modified.
+        /// </summary>
+        public enum ChangeFlag
+        {
+            A = 0,
+            M = 1
+        }
+
+        /// <summary>
         /// Static, so cached parameter arrays are shared by every Repository instance and thread.
         /// The synchronized wrapper guards each single read or write, not a sequence of them.
         /// </summary>
@@ -69,11 +78,13 @@ namespace LantaLor.DataAccessLayer.OleDb
         /// <summary>
         /// Stores the caller's array itself, not copies, so later changes to those parameter
         /// objects show up in later clones. A second call with the same text replaces the earlier
-        /// entry, and a null cmdText throws.
+        /// entry, and a null cmdText throws. Returns the stored array, so a caller can write
+        /// GetCachedParameters(key) ?? CacheParameters(key, ...).
         /// </summary>
-        public static void CacheParameters(string cmdText, params OleDbParameter[] dbParams)
+        public static OleDbParameter[] CacheParameters(string cmdText, params OleDbParameter[] dbParams)
         {
             ParamCache[cmdText] = dbParams;
+            return dbParams;
         }
 
         /// <summary>

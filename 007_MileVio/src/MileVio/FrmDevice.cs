@@ -79,7 +79,7 @@ namespace MileVio
                 devobj.productId=txtProductCode.Text.Trim();
                 PayStationMainDbCls.dbobj.Deviceobj = new List<PayStationDeviceCls>();
                 PayStationMainDbCls.dbobj.Deviceobj.Add(devobj);
-                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj,"CHANGEME");              
+                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj,"AZPaySta");              
                 if (this.CloseWindow != null)
                 {
                     MessageBox.Show("Device settings saved successfully, Paystation pro will be restarted now");

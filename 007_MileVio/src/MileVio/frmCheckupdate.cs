@@ -32,7 +32,7 @@ namespace MileVio
             grpstart.Visible = false;
             try
             {
-                IPHostEntry myhost = Dns.GetHostEntry("downloads.vendor.example");
+                IPHostEntry myhost = Dns.GetHostEntry(new Uri(PayStation.Properties.Settings.Default.UpdateServer).Host);
                 try
                 {
                     //Version of the Application
@@ -55,7 +55,7 @@ namespace MileVio
                     string strCurNode = "";
                     if (PayStationCls.strdownloadnewversion == "")
                     {
-                        XmlTextReader reader = new XmlTextReader(@"http://downloads.vendor.example/UpdateCenter/Config.xml");
+                        XmlTextReader reader = new XmlTextReader(PayStation.Properties.Settings.Default.UpdateServer + "UpdateCenter/Config.xml");
                         reader.XmlResolver = null;
 
                         while (reader.Read())
@@ -126,7 +126,7 @@ namespace MileVio
             try
             {
                 AssingStatusvalue("Connecting to internet");
-                IPHostEntry myhost = Dns.GetHostEntry("downloads.vendor.example");
+                IPHostEntry myhost = Dns.GetHostEntry(new Uri(PayStation.Properties.Settings.Default.UpdateServer).Host);
                 AssingStatusvalue("Connection Established");
 
                 try
@@ -144,7 +144,7 @@ namespace MileVio
                     string strCurNode = "";
                     if (PayStationCls.strdownloadnewversion == "")
                     {
-                        XmlTextReader reader = new XmlTextReader(@"http://downloads.vendor.example/UpdateCenter/Config.xml");
+                        XmlTextReader reader = new XmlTextReader(PayStation.Properties.Settings.Default.UpdateServer + "UpdateCenter/Config.xml");
                         reader.XmlResolver = null;
 
                         while (reader.Read())
@@ -200,11 +200,11 @@ namespace MileVio
                             wc.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(this.wc_DownloadFileCompleted);
                             if (PayStationCls.strdownloadnewversion == "")
                             {
-                                wc.DownloadFileAsync(new System.Uri("http://downloads.vendor.example/UpdateCenter/" + strFileName), strUpdatedFileVersion);
+                                wc.DownloadFileAsync(new System.Uri(PayStation.Properties.Settings.Default.UpdateServer + "UpdateCenter/" + strFileName), strUpdatedFileVersion);
                             }
                             else
                             {
-                                wc.DownloadFileAsync(new System.Uri("http://downloads.vendor.example/" + strFileName), strUpdatedFileVersion);
+                                wc.DownloadFileAsync(new System.Uri(PayStation.Properties.Settings.Default.UpdateServer + strFileName), strUpdatedFileVersion);
                             }    
                         }
                     }

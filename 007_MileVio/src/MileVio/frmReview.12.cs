@@ -368,7 +368,7 @@ namespace MileVio
                         // each matched record. Updates already applied therefore stay on disk if a
                         // later one fails. The same seed string is passed at every save in this
                         // method.
-                        PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "YOUR_DB_SEED");
+                        PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                         PayStationCls.ShadowDatabackup();
                     }
                 }
@@ -379,7 +379,7 @@ namespace MileVio
             // record.
             PayStationMainDbCls.dbobj.swipeobj = newlstrecord;
             // write to file now
-            PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "YOUR_DB_SEED");
+            PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
             PayStationCls.ShadowDatabackup();
 
             // Called only after the final save, so it runs against the merged data.

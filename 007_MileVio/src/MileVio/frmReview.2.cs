@@ -306,7 +306,7 @@ namespace MileVio
                                                             {
                                                                 item.Authorized = "Approved";
                                                                 Global_Class.PayStationMainDbCls.dbobj.swipeobj = lstOfSwipeData;
-                                                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "CHANGEME");
+                                                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "AZPaySta");
                                                                 PayStationCls.ShadowDatabackup();
                                                             }
                                                         }
@@ -331,7 +331,7 @@ namespace MileVio
                                                             {
                                                                 item.Authorized = "Decline";
                                                                 Global_Class.PayStationMainDbCls.dbobj.swipeobj = lstOfSwipeData;
-                                                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "CHANGEME");
+                                                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "AZPaySta");
                                                                 PayStationCls.ShadowDatabackup();
                                                             }
                                                         }
@@ -856,7 +856,7 @@ namespace MileVio
                                                             {
                                                                 item.Authorized = "Approved";
                                                                 Global_Class.PayStationMainDbCls.dbobj.swipeobj = lstOfSwipeData;
-                                                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "CHANGEME");
+                                                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "AZPaySta");
                                                                 PayStationCls.ShadowDatabackup();
                                                             }
                                                             lstSuccess.Add(lstswipe[counter].SwipeId);
@@ -891,7 +891,7 @@ namespace MileVio
                                                             {
                                                                 item.Authorized = "Decline";
                                                                 Global_Class.PayStationMainDbCls.dbobj.swipeobj = lstOfSwipeData;
-                                                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "CHANGEME");
+                                                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "AZPaySta");
                                                                 PayStationCls.ShadowDatabackup();
                                                             }
                                                             lstfailure.Add(lstswipe[counter].SwipeId);
@@ -1186,7 +1186,7 @@ namespace MileVio
                                                                 {
                                                                     item.Authorized = "Approved";
                                                                     Global_Class.PayStationMainDbCls.dbobj.swipeobj = lstOfSwipeData;
-                                                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "CHANGEME");
+                                                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "AZPaySta");
                                                                     PayStationCls.ShadowDatabackup();
                                                                 }
                                                                 lstSuccess.Add(lstswipe[counter].SwipeId);
@@ -1212,7 +1212,7 @@ namespace MileVio
                                                                 {
                                                                     item.Authorized = "Decline";
                                                                     Global_Class.PayStationMainDbCls.dbobj.swipeobj = lstOfSwipeData;
-                                                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "CHANGEME");
+                                                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "AZPaySta");
                                                                     PayStationCls.ShadowDatabackup();
                                                                 }
                                                                 lstfailure.Add(lstswipe[counter].SwipeId);
@@ -1485,7 +1485,7 @@ namespace MileVio
                                                                 {
                                                                     item.Authorized = "Approved";
                                                                     Global_Class.PayStationMainDbCls.dbobj.swipeobj = lstOfSwipeData;
-                                                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "CHANGEME");
+                                                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "AZPaySta");
                                                                     PayStationCls.ShadowDatabackup();
                                                                 }
                                                                 lstSuccess.Add(lstswipe[counter].SwipeId);
@@ -1511,7 +1511,7 @@ namespace MileVio
                                                                 {
                                                                     item.Authorized = "Decline";
                                                                     Global_Class.PayStationMainDbCls.dbobj.swipeobj = lstOfSwipeData;
-                                                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "CHANGEME");
+                                                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "AZPaySta");
                                                                     PayStationCls.ShadowDatabackup();
                                                                 }
                                                                 lstfailure.Add(lstswipe[counter].SwipeId);
@@ -1543,7 +1543,7 @@ namespace MileVio
 
                                     var lstOfSwipeData = Global_Class.PayStationMainDbCls.dbobj.swipeobj;
                                     Global_Class.PayStationMainDbCls.dbobj.swipeobj = lstOfSwipeData;
-                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "CHANGEME");
+                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, Global_Class.PayStationMainDbCls.dbobj, "AZPaySta");
                                     getSwipeDetails();
                                     BindReviewGrid();
                                     PrintResult(lstSuccess.Count.ToString(), lstfailure.Count.ToString(), strSuccessMessage, strErrorMessage);

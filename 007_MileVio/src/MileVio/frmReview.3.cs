@@ -734,7 +734,7 @@ namespace MileVio
 
                                 // The whole database object, including registration and settings,
                                 // is encrypted and rewritten to psdbPath, not just the swipe list.
-                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "CHANGEME");
+                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                                 getSwipeDetails();
                                 BindReviewGrid();
                             }
@@ -826,10 +826,10 @@ namespace MileVio
         {
             try
             {
-                // Column 10 shows amounts with two decimals and thousands separators: "1234.5"
+                // Column 2 shows amounts with two decimals and thousands separators: "1234.5"
                 // shows as "1,234.50". An empty cell, "0", "0.00", or a value that rounds to 0.00
                 // such as "0.004" shows as "ExpressPay".
-                if (e.ColumnIndex == 10)
+                if (e.ColumnIndex == 2)
                 {
                     if (Convert.ToString(e.Value) != "" && Convert.ToString(e.Value) != "ExpressPay" && Convert.ToString(e.Value) != "0")
                     {
@@ -853,7 +853,7 @@ namespace MileVio
                         e.Value = "ExpressPay";
                     }
                 }
-                else if (e.ColumnIndex == 6)
+                else if (e.ColumnIndex == 5)
                 {
 
                     // Any character other than a letter, a digit or a backspace blanks the whole
@@ -868,7 +868,7 @@ namespace MileVio
                     }
 
                 }
-                else if (e.ColumnIndex == 13)
+                else if (e.ColumnIndex == 6)
                 {
                     // An empty address counts as valid and stays blank. Any other address the
                     // pattern rejects shows as "Invalid Email".
@@ -880,7 +880,7 @@ namespace MileVio
                             e.Value = "";
                     }
                 }
-                else if (e.ColumnIndex == 5)
+                else if (e.ColumnIndex == 4)
                 {
                     // Only the last four characters stay visible: "4111111111111111" shows as
                     // "XXXXXXXXXXXX1111". This changes the displayed text only, not the cell's
@@ -895,11 +895,11 @@ namespace MileVio
                 // value.
                 if (ex.Message == "Input string was not in a correct format.")
                 {
-                    if(e.ColumnIndex == 10)
+                    if(e.ColumnIndex == 2)
                     e.Value = "ExpressPay";
-                    else if (e.ColumnIndex == 6)
+                    else if (e.ColumnIndex == 5)
                         e.Value = "";
-                    else if (e.ColumnIndex == 13)
+                    else if (e.ColumnIndex == 6)
                         e.Value = "Invalid Email";
                 }
             }

@@ -48,7 +48,7 @@ namespace MileVio
                                         row.BidderNumber = Convert.ToInt64(e.FormattedValue.ToString());
                                         PayStationMainDbCls.dbobj.swipeobj = SwipeList;
 
-                                        PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "KEY_HERE");
+                                        PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                                         PayStationCls.ShadowDatabackup();
                                     }
                                 }
@@ -106,7 +106,7 @@ namespace MileVio
                               
                                 // The store is written first, then listeners are told, and the
                                 // shadow backup runs last.
-                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "KEY_HERE");
+                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                                 OnSwipeUpdate();
                                 PayStationCls.ShadowDatabackup();
                             }
@@ -129,7 +129,7 @@ namespace MileVio
                                 PayStationMainDbCls.dbobj.regobj = RegList;
                                 PayStationMainDbCls.dbobj.swipeobj = SwipeList;
 
-                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "KEY_HERE");
+                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                                 OnSwipeUpdate();
                                 PayStationCls.ShadowDatabackup();
                             }
@@ -160,7 +160,7 @@ namespace MileVio
                                     PayStationMainDbCls.dbobj.regobj = RegList;
                                     PayStationMainDbCls.dbobj.swipeobj = SwipeList;
                                     
-                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "KEY_HERE");
+                                    PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                                     OnSwipeUpdate();
                                     PayStationCls.ShadowDatabackup();
                                 }
@@ -183,7 +183,7 @@ namespace MileVio
                                 PayStationMainDbCls.dbobj.regobj = RegList;
                                 PayStationMainDbCls.dbobj.swipeobj = SwipeList;
 
-                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "KEY_HERE");
+                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                                 OnSwipeUpdate();
                                 PayStationCls.ShadowDatabackup();
                             }
@@ -203,7 +203,7 @@ namespace MileVio
                                 PayStationMainDbCls.dbobj.regobj = RegList;
                                 PayStationMainDbCls.dbobj.swipeobj = SwipeList;
                                 
-                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "KEY_HERE");
+                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                                 OnSwipeUpdate();
                                 PayStationCls.ShadowDatabackup();
                             }
@@ -223,7 +223,7 @@ namespace MileVio
                                 PayStationMainDbCls.dbobj.regobj = RegList;
                                 PayStationMainDbCls.dbobj.swipeobj = SwipeList;
 
-                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "KEY_HERE");
+                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                                 OnSwipeUpdate();
                                 PayStationCls.ShadowDatabackup();
                             }
@@ -243,7 +243,7 @@ namespace MileVio
                                 PayStationMainDbCls.dbobj.regobj = RegList;
                                 PayStationMainDbCls.dbobj.swipeobj = SwipeList;
 
-                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "KEY_HERE");
+                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                                 OnSwipeUpdate();
                                 PayStationCls.ShadowDatabackup();
                             }

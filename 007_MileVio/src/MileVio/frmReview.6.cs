@@ -171,7 +171,7 @@ namespace MileVio
                         List<PayStationSetUpConfigCls> objSetup = PayStationMainDbCls.dbobj.setobj;
                         // Serializes the entire database object, including registration and setup
                         // lists, not only the swipe list.
-                        PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "CHANGEME");
+                        PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                         BindReviewGrid();
                         OnSwipeUpdate();
                         PayStationCls.ShadowDatabackup();

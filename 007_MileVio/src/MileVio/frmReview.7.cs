@@ -18,7 +18,7 @@ namespace MileVio
         #region Common Grid Validation
 
         /// <summary>
-        /// Compares column 9 of every row with every other row, so n rows cost about n×n
+        /// Compares column 0 (bidder number) of every row with every other row, so n rows cost about n×n
         /// comparisons; 100 rows make 9,900 pairs. On the first equal pair it shows the duplicate
         /// message, clears isProcessRunning, restores the panels and returns. Otherwise
         /// isProcessRunning ends up true. With no rows the loops do not run and the flag keeps its
@@ -32,10 +32,10 @@ namespace MileVio
                 {
                     if (i != j)
                     {
-                        // Every row's column 9 must hold a value, since ToString is called on it
+                        // Every row's column 0 must hold a value, since ToString is called on it
                         // directly. Values that differ only in surrounding spaces, such as "12"
                         // and " 12", count as the same bidder number.
-                        if (GrdReview.Rows[i].Cells[9].Value.ToString().Trim() == GrdReview.Rows[j].Cells[9].Value.ToString().Trim())
+                        if (GrdReview.Rows[i].Cells[0].Value.ToString().Trim() == GrdReview.Rows[j].Cells[0].Value.ToString().Trim())
                         {
                             MessageBox.Show("Oops! You entered a bidder number that is already used. Please enter a unique number and try again.", "PayStation", MessageBoxButtons.OK);
 
@@ -371,7 +371,7 @@ namespace MileVio
                                 // loop are written to disk whether the backup succeeded, was
                                 // skipped or failed.
                                 PayStationMainDbCls.dbobj.swipeobj = swipe;
-                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "<db-password>");
+                                PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                                 OnSwipeUpdate();
                             }
                         }

@@ -124,11 +124,11 @@ namespace MileVio
                         rbAcces.Checked = true;
                         txtServer.Text = "";
                         txtSqldb.Text = "";
-                        txtSqldb.Text = "";
+                        txtUsername.Text = "";
                         txtConnpassword.Text = "";
                         txtServer.Enabled = false;
                         txtSqldb.Enabled = false;
-                        txtSqldb.Enabled = false;
+                        txtUsername.Enabled = false;
                         txtConnpassword.Enabled = false;
                         txtAcpPath.Enabled = true;
                         this.btnAcpDialog.Enabled = true;
@@ -139,7 +139,7 @@ namespace MileVio
                         rbsqlcon.Checked = true;
                         txtServer.Enabled = true;
                         txtSqldb.Enabled = true;
-                        txtSqldb.Enabled = true;
+                        txtUsername.Enabled = true;
                         txtConnpassword.Enabled = true;
 
                         // In SQL mode the saved setup's first entry fills the connection fields
@@ -148,7 +148,7 @@ namespace MileVio
                         {
                             txtServer.Text = Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].dbserver);
                             txtSqldb.Text = Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].dbdatabase);
-                            txtSqldb.Text = Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].cusername);
+                            txtUsername.Text = Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].cusername);
                             txtConnpassword.Text = Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].cpassword);
 
                         }
@@ -165,7 +165,7 @@ namespace MileVio
                     // are disabled.
                     txtServer.Text = Convert.ToString(PayStation.Global_Class.ImportPSData.SqlServername.ToString());
                     txtSqldb.Text = Convert.ToString(PayStation.Global_Class.ImportPSData.Sqldbname.ToString());
-                    txtSqldb.Text = Convert.ToString(PayStation.Global_Class.ImportPSData.Sqlusername.ToString());
+                    txtUsername.Text = Convert.ToString(PayStation.Global_Class.ImportPSData.Sqlusername.ToString());
                     txtConnpassword.Text = Convert.ToString(PayStation.Global_Class.ImportPSData.Sqlpassword.ToString());
                     // Swipecardtype is a comma-separated list of card codes. Each entry is trimmed
                     // before matching, so "VI, MC ,AM" checks chkVisa, chkMc and chkAm. Unknown

@@ -49,7 +49,7 @@ namespace MileVio
             // text fields.
             setObj.dbserver = txtServer.Text;
             setObj.dbdatabase = txtSqldb.Text;
-            setObj.cusername = txtSqldb.Text;
+            setObj.cusername = txtUsername.Text;
             setObj.cpassword = txtConnpassword.Text;
 
             MileVio.Global_Class.PayStationCls cardtype = new Global_Class.PayStationCls();
@@ -234,7 +234,7 @@ namespace MileVio
 
             // The whole dbobj is serialized, so the registration and setup lists must both be
             // rebuilt before this call.
-            MileVio.Global_Class.PayStationCls.EncryptAndSerialize(dbPath, MileVio.Global_Class.PayStationMainDbCls.dbobj, "CHANGEME");
+            MileVio.Global_Class.PayStationCls.EncryptAndSerialize(dbPath, MileVio.Global_Class.PayStationMainDbCls.dbobj, "AZPaySta");
             this.Close();
 
         }
@@ -275,7 +275,7 @@ namespace MileVio
 
                 setObj.dbserver = txtServer.Text;
                 setObj.dbdatabase = txtSqldb.Text;
-                setObj.cusername = txtSqldb.Text;
+                setObj.cusername = txtUsername.Text;
                 setObj.cpassword = txtConnpassword.Text;
 
 
@@ -476,7 +476,7 @@ namespace MileVio
 
                 // This writes registration and setup together. Any exception here jumps to the
                 // catch below, which skips the live-mode save and the confirmation.
-                MileVio.Global_Class.PayStationCls.EncryptAndSerialize(dbPath, MileVio.Global_Class.PayStationMainDbCls.dbobj, "CHANGEME");
+                MileVio.Global_Class.PayStationCls.EncryptAndSerialize(dbPath, MileVio.Global_Class.PayStationMainDbCls.dbobj, "AZPaySta");
                 
                 // The live/test choice is kept in application settings, not in the encrypted file.
                 // It is saved only after the file write has succeeded.
@@ -672,11 +672,11 @@ namespace MileVio
                             rbAcces.Checked = true;
                             txtServer.Text = "";
                             txtSqldb.Text = "";
-                            txtSqldb.Text = "";
+                            txtUsername.Text = "";
                             txtConnpassword.Text = "";
                             txtServer.Enabled = false;
                             txtSqldb.Enabled = false;
-                            txtSqldb.Enabled = false;
+                            txtUsername.Enabled = false;
                             txtConnpassword.Enabled = false;
                             txtAcpPath.Enabled = true;
                             btnAcpDialog.Enabled = true;
@@ -688,11 +688,11 @@ namespace MileVio
                             rbsqlcon.Checked = true;
                             txtServer.Enabled = true;
                             txtSqldb.Enabled = true;
-                            txtSqldb.Enabled = true;
+                            txtUsername.Enabled = true;
                             txtConnpassword.Enabled = true;
                             txtServer.Text = Convert.ToString(MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj[0].dbserver);
                             txtSqldb.Text = Convert.ToString(MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj[0].dbdatabase);
-                            txtSqldb.Text = Convert.ToString(MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj[0].cusername);
+                            txtUsername.Text = Convert.ToString(MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj[0].cusername);
                             txtConnpassword.Text = Convert.ToString(MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj[0].cpassword);
                             txtAcpPath.Text = "";
                             txtAcpPath.Enabled = false;
@@ -704,7 +704,7 @@ namespace MileVio
                         // stored values even in Access mode. In that mode they stay disabled.
                         txtServer.Text = Convert.ToString(MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj[0].dbserver);
                         txtSqldb.Text = Convert.ToString(MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj[0].dbdatabase);
-                        txtSqldb.Text = Convert.ToString(MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj[0].cusername);
+                        txtUsername.Text = Convert.ToString(MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj[0].cusername);
                         txtConnpassword.Text = Convert.ToString(MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj[0].cpassword);
 
                         // Convert.ToString turns a null cardtype into "", so the first test

@@ -98,7 +98,7 @@ namespace MileVio
         {
             txtServer.Enabled = true;
             txtSqldb.Enabled = true;
-            txtSqldb.Enabled = true;
+            txtUsername.Enabled = true;
             txtConnpassword.Enabled = true;
 
             txtAcpPath.Text = "";
@@ -118,12 +118,12 @@ namespace MileVio
         {
             txtServer.Text = "";
             txtSqldb.Text = "";
-            txtSqldb.Text = "";
+            txtUsername.Text = "";
             txtConnpassword.Text = "";
 
             txtServer.Enabled = false;
             txtSqldb.Enabled = false;
-            txtSqldb.Enabled = false;
+            txtUsername.Enabled = false;
             txtConnpassword.Enabled = false;
             
             txtAcpPath.Enabled = true;
@@ -155,7 +155,7 @@ namespace MileVio
                     return;
                 }
 
-                if (this.txtSqldb.Text.Trim() == "")
+                if (this.txtUsername.Text.Trim() == "")
                 {
                     Thread.Sleep(50);
                     
@@ -225,11 +225,11 @@ namespace MileVio
                         return;
                     }
 
-                    if (this.txtSqldb.Text.Trim() == "")
+                    if (this.txtUsername.Text.Trim() == "")
                     {
                         MessageBox.Show("Please enter sql server user name.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        this.txtSqldb.BeginInvoke(
-                           new System.Action(() => this.txtSqldb.Focus())
+                        this.txtUsername.BeginInvoke(
+                           new System.Action(() => this.txtUsername.Focus())
                        );
                         return;
                     }
@@ -261,7 +261,7 @@ namespace MileVio
 
                     SqlConnectionStringBuilder ConnBuilder = new SqlConnectionStringBuilder();
                     ConnBuilder.DataSource = this.txtServer.Text;
-                    ConnBuilder.UserID = this.txtSqldb.Text;
+                    ConnBuilder.UserID = this.txtUsername.Text;
                     ConnBuilder.Password = this.txtConnpassword.Text;
                     ConnBuilder.InitialCatalog = this.txtSqldb.Text;
                     // With pooling off, each test opens a new physical connection, so the result
@@ -340,7 +340,7 @@ namespace MileVio
 
                 SqlConnectionStringBuilder ConnBuilder = new SqlConnectionStringBuilder();
                 ConnBuilder.DataSource = this.txtServer.Text;
-                ConnBuilder.UserID = this.txtSqldb.Text;
+                ConnBuilder.UserID = this.txtUsername.Text;
                 ConnBuilder.Password = this.txtConnpassword.Text;
                 ConnBuilder.InitialCatalog = this.txtSqldb.Text;
                 ConnBuilder.Pooling = false;
@@ -420,11 +420,11 @@ namespace MileVio
                         return;
                     }
 
-                    if (this.txtSqldb.Text.Trim() == "")
+                    if (this.txtUsername.Text.Trim() == "")
                     {
                         MessageBox.Show("Please enter sql server user name.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        this.txtSqldb.BeginInvoke(
-                           new System.Action(() => this.txtSqldb.Focus())
+                        this.txtUsername.BeginInvoke(
+                           new System.Action(() => this.txtUsername.Focus())
                        );
                         return;
                     }

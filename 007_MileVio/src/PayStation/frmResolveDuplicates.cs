@@ -353,7 +353,7 @@ namespace PayStation
                         // Writes the whole data object, not just the swipe list, and then takes
                         // the shadow backup. Answering No returns before this point, so nothing is
                         // saved.
-                        PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "CHANGEME");
+                        PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                         PayStationCls.ShadowDatabackup();
 
                     }
@@ -395,7 +395,7 @@ namespace PayStation
 
                         PayStationMainDbCls.dbobj.swipeobj = lstSwipeDB;
 
-                        PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "CHANGEME");
+                        PayStationCls.EncryptAndSerialize(PayStationCls.psdbPath, PayStationMainDbCls.dbobj, "AZPaySta");
                         PayStationCls.ShadowDatabackup();
                     }
                 }

@@ -57,7 +57,10 @@ namespace Microsoft.Office.Interop.Word
                 foreach (var run in paragraph.Runs)
                 {
                     var targetRun = target.CreateRun();
-                    targetRun.IsBold = run.Bold;
+                    if (run.Bold)
+                    {
+                        targetRun.IsBold = true;
+                    }
                     targetRun.FontSize = run.Size;
                     if (run.PageBreak)
                     {

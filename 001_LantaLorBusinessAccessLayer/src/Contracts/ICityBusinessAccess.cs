@@ -1,0 +1,13 @@
+using LantaLor.BusinessObjects;
+
+namespace LantaLor.BusinessAccessLayer.Contracts
+{
+    /// <summary>
+    /// City access: CRUD plus the item and attendee duplicate-name checks.
+    /// </summary>
+    public interface ICityBusinessAccess : IBusinessAccess<City, int>
+    {
+        Result<bool> IsTagExists(string tagname, int id);
+        Result<bool> IsTagExistsV1(string tagname, int id);
+    }
+}

@@ -1,0 +1,50 @@
+namespace LantaLor.ReportAccessLayer.Reports
+{
+    /// <summary>
+    /// Typed wrapper for the embedded layout of the attendees and their bids, grouped by classification.
+    /// </summary>
+    public class AttendeesClassificationResults : global::CrystalDecisions.CrystalReports.Engine.ReportClass
+    {
+        public AttendeesClassificationResults()
+        {
+        }
+
+        public override string ResourceName
+        {
+            get
+            { 
+                return "AttendeesClassificationResults.rpt"; 
+            }
+            set
+            { 
+                // do nothing
+            }
+        }
+
+        public override bool NewGenerator
+        {
+            get
+            { 
+                return true; 
+            }
+            set
+            { 
+                // do nothing
+            }	
+        }
+
+        public override string FullResourceName
+        {
+            get
+            { 
+                // Must equal the embedded resource name with its namespace prefix. The setter
+                // ignores any value.
+                return "LantaLor.ReportAccessLayer.Reports.AttendeesClassificationResults.rpt"; 
+            }
+            set
+            { 
+                // do nothing
+            }
+        }
+    }
+}

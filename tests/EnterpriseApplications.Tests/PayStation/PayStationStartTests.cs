@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using MileVio;
+using MileVio.Global_Class;
+using Xunit;
+
+namespace EnterpriseApplications.Tests.PayStation
+{
+    /// <summary>
+    /// PayStation's main window started as Main starts it, on a saved data file in a scratch
+    /// application-data folder (XDG_CONFIG_HOME), so that no real user folder is touched.
+    /// </summary>
+    [Collection("WinForms")]
+    public class PayStationStartTests
+    {
+        private static PayStationSwipeCls Swipe(long bidder, string amount)
+        {
+            return new PayStationSwipeCls { SwipeId = Guid.NewGuid().ToString(), BidderNumber = bidder, Amount = amount, CardType = "VI", swipedate = DateTime.Now };
+        }
+
+        [Fact]
+        public void Start_ShowsStationRecordCountAndTotal_AndCloseSavesTheDataFile()
+        {
+            var appData = Path.Combine(Path.GetTempPath(), "paystation-" + Guid.NewGuid().ToString("N"));
+            var oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            var oldCulture = Thread.CurrentThread.CurrentCulture;
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", appData);
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                var folder = Path.Combine(appData, "Paystation", "mdb");
+                PayStationCls.psdbFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Paystation\mdb";
+                PayStationCls.psdbPath = PayStationCls.psdbFolder + @"\PayStationDb.PSE";
+                PayStationCls.BackupPath = PayStationCls.psdbFolder + @"\PayStationDb_Backup.PSE";
+                Directory.CreateDirectory(folder);
+
+                // A station past its first start: PNsharedsecret "TRUE", so no welcome screen.
+                var setup = new PayStationSetUpConfigCls { PayStationId = 1, PayStationName = "Hall A", PNtoken = "", PNsharedsecret = "TRUE", password = "" };
+                var db = new PayStationDbCls
+                {
+                    setobj = new List<PayStationSetUpConfigCls> { setup },
+                    swipeobj = new List<PayStationSwipeCls> { Swipe(101, "25.00"), Swipe(102, "10.50"), Swipe(103, "ExpressPay") },
+                    regobj = new List<PayStationRegistrationCls> { new PayStationRegistrationCls { registrationId = 1, companyName = "Hall A", phoneNumber = "" } },
+                };
+                PayStationCls.EncryptAndSerialize(Path.Combine(folder, "PayStationDb.PSE"), db, "AZPaySta");
+
+                var main = new frmPayStation();
+                main.Show();
+                Application.DoEvents();
+
+                Assert.Equal("Hall A", main.lblPayStation.Text);
+                Assert.Equal("3", main.lblBidCnt.Text);
+                Assert.Equal("35.50", main.lblTolal.Text);
+
+                PayStationMainDbCls.dbobj.swipeobj.Add(Swipe(104, "5.00"));
+                main.Close();
+
+                var saved = PayStationCls.DecryptAndDeserialize(Path.Combine(folder, "PayStationDb.PSE"), "AZPaySta");
+                Assert.Equal(4, saved.swipeobj.Count);
+                Assert.Equal("Hall A", saved.setobj[0].PayStationName);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = oldCulture;
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+                try { Directory.Delete(appData, true); } catch (IOException) { }
+            }
+        }
+    }
+}
