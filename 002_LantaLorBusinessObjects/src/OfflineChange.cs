@@ -13,7 +13,7 @@ namespace LantaLor.BusinessObjects
 		public virtual long ChangedId { get; set; }
 		public virtual int ChangeFlag { get; set; }
 		/// <summary>
-		/// Use this factory when ChangedId is stored as a 64-bit integer. It fills ChangedId and
+		/// Use this factory when ChangedId is stored as a number (Long). It fills ChangedId and
 		/// leaves ChangedIdV1 null.
 		/// </summary>
 		public static OfflineChange Create(IDataReader reader)
@@ -24,7 +24,7 @@ namespace LantaLor.BusinessObjects
 			return new OfflineChange
 			{
 				TableName = reader.IsDBNull(tableNameIndex) ? null : reader.GetString(tableNameIndex),
-				ChangedId = reader.IsDBNull(changedIdLongIndex) ? 0 : reader.GetInt64(changedIdLongIndex),
+				ChangedId = reader.IsDBNull(changedIdLongIndex) ? 0 : reader.GetInt32(changedIdLongIndex),
 				ChangeFlag = reader.IsDBNull(changeFlagIndex) ? 0 : reader.GetInt32(changeFlagIndex),
 			};
 		}

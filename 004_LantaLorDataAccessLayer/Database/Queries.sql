@@ -2,7 +2,7 @@ Create proc Bid_Insert as PARAMETERS [@ItemID] Long, [@CustomerID] Long, [@Price
 
 Create proc Bid_Update as PARAMETERS [@ItemID] Long, [@CustomerID] Long, [@Price] Currency, [@Activity] Text ( 10 ), [@BidID] Long; UPDATE Bids SET ItemID = [@ItemID], CustomerID = [@CustomerID], Price = [@Price], Activity = [@Activity] WHERE BidID = [@BidID];
 
-Create proc Bid_Select as PARAMETERS [@BidID] Long = NULL; SELECT Bids.BidID AS ID, Items.ItemID AS ItemID, Bids.Activity AS Activity, Items.CatalogueNumber AS CatalogueNumber, Bids.CustomerID AS CustomerID, Bids.Price AS Price, Items.Title AS Title, Customers.LastName AS BidderName, Customers.PaddleNumber AS PaddleNumber FROM Items INNER JOIN (Customers INNER JOIN Bids ON Customers.CustomerID = Bids.CustomerID) ON Items.ItemID = Bids.ItemID WHERE ([@BidID] IS NULL OR Bids.BidID = [@BidID]);
+Create proc Bid_Select as PARAMETERS [@BidID] Long; SELECT Bids.BidID AS ID, Items.ItemID AS ItemID, Bids.Activity AS Activity, Items.CatalogueNumber AS CatalogueNumber, Bids.CustomerID AS CustomerID, Bids.Price AS Price, Items.Title AS Title, Customers.LastName AS BidderName, Customers.PaddleNumber AS PaddleNumber FROM Items INNER JOIN (Customers INNER JOIN Bids ON Customers.CustomerID = Bids.CustomerID) ON Items.ItemID = Bids.ItemID WHERE ([@BidID] IS NULL OR Bids.BidID = [@BidID]);
 
 Create proc Bid_Delete as PARAMETERS [@BidID] Long; DELETE * FROM Bids WHERE [BidID] = [@BidID];
 
@@ -42,7 +42,7 @@ Create proc NonCatalog_Insert as PARAMETERS [@PaddleNumber] Long, [@Amount] Curr
 
 Create proc NonCatalog_Update as PARAMETERS [@PaddleNumber] Long, [@Amount] Currency, [@ItemName] Text ( 60 ), [@InvoiceValue] Text ( 10 ), [@NonCatalogID] Long; UPDATE NonCatalog SET PaddleNumber = [@PaddleNumber], Amount = [@Amount], ItemName = [@ItemName], InvoiceValue = [@InvoiceValue] WHERE NonCatalogID = [@NonCatalogID];
 
-Create proc NonCatalog_Select as PARAMETERS [@Id] Long = NULL; SELECT NonCatalog.NonCatalogID AS Id, NonCatalog.PaddleNumber AS PaddleNumber, NonCatalog.Amount AS Amount, NonCatalog.ItemName AS ItemName, NonCatalog.InvoiceValue AS InvoiceValue, Customers.FirstName AS FirstName, Customers.LastName AS LastName FROM NonCatalog INNER JOIN Customers ON Customers.PaddleNumber = NonCatalog.PaddleNumber WHERE ([@Id] IS NULL OR NonCatalog.NonCatalogID = [@Id]);
+Create proc NonCatalog_Select as PARAMETERS [@Id] Long; SELECT NonCatalog.NonCatalogID AS Id, NonCatalog.PaddleNumber AS PaddleNumber, NonCatalog.Amount AS Amount, NonCatalog.ItemName AS ItemName, NonCatalog.InvoiceValue AS InvoiceValue, Customers.FirstName AS FirstName, Customers.LastName AS LastName FROM NonCatalog INNER JOIN Customers ON Customers.PaddleNumber = NonCatalog.PaddleNumber WHERE ([@Id] IS NULL OR NonCatalog.NonCatalogID = [@Id]);
 
 Create proc NonCatalog_SelectAllPaged as PARAMETERS [@PageSize] Short, [@PageNumber] Short; SELECT * FROM (SELECT NonCatalog.NonCatalogID AS Id, NonCatalog.PaddleNumber AS PaddleNumber, NonCatalog.Amount AS Amount, NonCatalog.ItemName AS ItemName, NonCatalog.InvoiceValue AS InvoiceValue, Customers.FirstName AS FirstName, Customers.LastName AS LastName FROM NonCatalog INNER JOIN Customers ON Customers.PaddleNumber = NonCatalog.PaddleNumber) AS Resultset;
 
@@ -82,9 +82,23 @@ Create proc Receipts_SelectIdentity as SELECT @@IDENTITY AS NewId FROM Receipts;
 
 Create proc Types_Insert as PARAMETERS [@Type] Text ( 30 ); INSERT INTO Types ([Type]) VALUES ([@Type]);
 
-Create proc Types_SelectAll as SELECT [ID] AS Id, [Type] AS Name FROM Types;
+Create proc Types_SelectAll as SELECT 0 AS Id, [Type] AS Name FROM Types;
 
 Create proc Types_SelectCount as PARAMETERS [@Type] Text ( 30 ); SELECT COUNT([Type]) AS ToTalRecord FROM Types WHERE [Type] = [@Type];
+
+Create proc ItemsZip_SelectAll as PARAMETERS [@PageSize] Short, [@PageNumber] Short; SELECT * FROM (SELECT [Zip], [ID] FROM ZipItems WHERE Zip is not null) AS Resultset;
+
+Create proc ItemsZip_SelectCount as SELECT COUNT([Zip]) AS ToTalRecord FROM ZipItems;
+
+Create proc ItemsZip_Select as PARAMETERS [@Id] Long; SELECT [Zip], [ID] FROM ZipItems WHERE [ID] = [@Id];
+
+Create proc ItemsZip_Insert as PARAMETERS [@Zip] Text ( 254 ); INSERT INTO ZipItems (Zip) VALUES ([@Zip]);
+
+Create proc ItemsZip_Update as PARAMETERS [@Zip] Text ( 254 ), [@Id] Long; UPDATE ZipItems SET Zip = [@Zip] WHERE [ID] = [@Id];
+
+Create proc ItemsZip_Delete as PARAMETERS [@Id] Long; DELETE * FROM ZipItems WHERE [ID] = [@Id];
+
+Create proc ItemsZip_SelectIdentity as SELECT @@IDENTITY AS NewId FROM ZipItems;
 
 create proc ListCharges as SELECT Customers.CustomerID, Customers.PaddleNumber, LastName, FirstName, MiddleName, IfExpress,Bids.Price + iif(IfSurcharge = true AND Surcharge <> NULL, Bids.Price * Surcharge , 0) AS Price FROM  Company, Items INNER JOIN (Customers INNER JOIN Bids ON Customers.CustomerID = Bids.CustomerID) ON Items.ItemID = Bids.ItemID UNION ALL SELECT Customers.CustomerID, Customers.PaddleNumber, LastName, FirstName, MiddleName, IfExpress,NonCatalog.Amount AS Price FROM (Customers INNER JOIN NonCatalog ON Customers.PaddleNumber = NonCatalog.PaddleNumber) ORDER BY PaddleNumber;
 

@@ -18,11 +18,17 @@ CREATE TABLE Categories ([ID] AUTOINCREMENT PRIMARY KEY, [Category] Text(255))
 
 CREATE TABLE Classifications ([ID] AUTOINCREMENT PRIMARY KEY, [Classification] Text(255))
 
-CREATE TABLE Types ([ID] AUTOINCREMENT PRIMARY KEY, [Type] Text(255))
+CREATE TABLE Types ([Type] Text(255))
 
 CREATE TABLE Sponsors ([ID] AUTOINCREMENT PRIMARY KEY, [Sponsor] Text(255))
 
 CREATE TABLE CustomFields ([ModuleId] Long, [ModuleName] Text(64), [CustomField1] Text(64), [CustomField2] Text(64), [CustomField3] Text(64), [CustomField4] Text(64))
+
+INSERT INTO CustomFields (ModuleId, ModuleName) VALUES (1, 'Items')
+
+INSERT INTO CustomFields (ModuleId, ModuleName) VALUES (2, 'Attendees')
+
+CREATE TABLE ZipItems ([ID] AUTOINCREMENT PRIMARY KEY, [Zip] Text(254))
 
 CREATE TABLE OFFLINE_CHANGES ([TableName] Text(100), [ChangedId] Long, [ChangeFlag] Long)
 

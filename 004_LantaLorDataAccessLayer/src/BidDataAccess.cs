@@ -141,7 +141,7 @@ namespace LantaLor.DataAccessLayer
             sqlParameters[0].Value = data.ItemId;
             sqlParameters[1].Value = data.CustomerId;
             sqlParameters[2].Value = data.Price;
-            sqlParameters[3].Value = data.Activity;
+            sqlParameters[3].Value = (object)data.Activity ?? DBNull.Value;
 
             try
             {
@@ -205,7 +205,7 @@ namespace LantaLor.DataAccessLayer
             sqlParameters[0].Value = data.ItemId;
             sqlParameters[1].Value = data.CustomerId;
             sqlParameters[2].Value = data.Price;
-            sqlParameters[3].Value = data.Activity;
+            sqlParameters[3].Value = (object)data.Activity ?? DBNull.Value;
             sqlParameters[4].Value = data.Id;
 
             using (Repository repository = new Repository(AppSettings.Mdb))
@@ -464,14 +464,14 @@ namespace LantaLor.DataAccessLayer
         /// <returns>Returns the <see cref="Result&lt;CollectionResult&lt;Bid>>"/></returns>
         public override CollectionResult<Bid> SelectAll()
         {
-            // The full list reuses the Bid_Select procedure but passes no parameters.
+            // The full list reuses the Bid_Select procedure with a NULL @BidID, which selects every bid.
             CollectionResult<Bid> result = new CollectionResult<Bid>() { Data = new Collection<Bid>(), IsSuccessful = true, ReasonForFailure = string.Empty };          
             try
             {
                 //Intialize the unit of work
                 using (Repository repository = new Repository(AppSettings.Mdb))
                 {
-                    using (OleDbDataReader reader = repository.ExecuteSPReturnDR("Bid_Select"))
+                    using (OleDbDataReader reader = repository.ExecuteSPReturnDR("Bid_Select", Repository.CreateParameter("@BidID", OleDbType.BigInt, DBNull.Value)))
                     {
                         // An empty table is reported as a failure with "Record Not found".
                         if (!reader.HasRows)
@@ -601,15 +601,15 @@ namespace LantaLor.DataAccessLayer
                 string excelSheetName;
                 // The stored connection string uses single quotes, which are turned into double
                 // quotes. Its {0} placeholder receives the file path.
-                string connectionString = string.Format(AppSettings.Xlsx.Replace("'", "\""), fromPath);
+                string connectionString = fileExtension.ToLower().Equals(".csv") ? string.Format(AppSettings.Csv.Replace("'", "\""), System.IO.Path.GetDirectoryName(fromPath)) : string.Format(AppSettings.Xlsx.Replace("'", "\""), fromPath);
 
-                // The header check below always opens the file with the Xlsx connection string,
-                // whatever the extension.
+                // The header check below opens a workbook with the Xlsx connection string, and a
+                // CSV file through its folder, with the file as the table.
                 var excelSheetResult = GetExcelSheetNames(connectionString);
 
                 // Only the first sheet returned is imported. Any other sheets in the workbook are
                 // ignored.
-                excelSheetName = excelSheetResult.Data[0];
+                excelSheetName = fileExtension.ToLower().Equals(".csv") ? System.IO.Path.GetFileName(fromPath) : excelSheetResult.Data[0];
 
                 //Check all Mendatory Column(Header) exists in selected file
                 OleDbConnection con = new OleDbConnection(connectionString);
@@ -624,7 +624,7 @@ namespace LantaLor.DataAccessLayer
                 string[] columns = (from dc in dt.Columns.Cast<DataColumn>()
                                     select dc.ColumnName).ToArray();
 
-                string[] mendatoryFileds = new string[] { "BidID", "CatalogueNumber", "PaddleNumber", "Price", "Activity" };
+                string[] mendatoryFileds = new string[] { "BidID", "CatalogueNumber", "PaddleNumber", "AmountOfBid", "Activity" };
 
                 // With exactly five columns, every name must be one of the five listed, in any
                 // order. This comparison is case-sensitive.
@@ -669,9 +669,9 @@ namespace LantaLor.DataAccessLayer
                         // the connection points at the directory.
                         connectionString = string.Format(AppSettings.Csv.Replace("'", "\""), System.IO.Path.GetDirectoryName(fromPath));
                         // Placeholder NULL columns give the reader the full Bid shape, so
-                        // Bid.CreateLatest can find every field by name. Only Price,
+                        // Bid.CreateLatest can find every field by name. Only AmountOfBid,
                         // CatalogueNumber and PaddleNumber come from the file.
-                        query = string.Format("SELECT NULL AS ID,NULL AS ItemId,NULL AS CustomerId,Price, NULL AS Activity,CatalogueNumber,NULL AS Title, NULL AS BidderName,PaddleNumber FROM [" + System.IO.Path.GetFileName(fromPath) + "]");
+                        query = string.Format("SELECT NULL AS ID,NULL AS ItemId,NULL AS CustomerId,AmountOfBid, NULL AS Activity,CatalogueNumber,NULL AS Title, NULL AS BidderName,PaddleNumber FROM [" + System.IO.Path.GetFileName(fromPath) + "]");
                     }
                     else if (fileExtension.ToLower().Equals(".xls"))
                     {
@@ -685,7 +685,7 @@ namespace LantaLor.DataAccessLayer
                         }
 
                         excelSheetName = excelsheetresult.Data[0];
-                        query = string.Format("SELECT NULL AS ID,NULL AS ItemId,NULL AS CustomerId,Price, NULL AS Activity,CatalogueNumber,NULL AS Title, NULL AS BidderName,PaddleNumber FROM [{0}]", excelSheetName);
+                        query = string.Format("SELECT NULL AS ID,NULL AS ItemId,NULL AS CustomerId,AmountOfBid, NULL AS Activity,CatalogueNumber,NULL AS Title, NULL AS BidderName,PaddleNumber FROM [{0}]", excelSheetName);
                     }
                     else if (fileExtension.ToLower().Equals(".xlsx"))
                     {
@@ -697,8 +697,8 @@ namespace LantaLor.DataAccessLayer
                         }
 
                         excelSheetName = excelsheetresult.Data[0];
-                        // In .xlsx files the amount column is read as AmountOfBid instead of
-                        // Price, matching what the export writes.
+                        // As for .csv and .xls, the amount column is read as AmountOfBid,
+                        // matching what the export writes.
                         query = string.Format("SELECT NULL AS ID,NULL AS ItemId,NULL AS CustomerId,AmountOfBid, NULL AS Activity,CatalogueNumber,NULL AS Title, NULL AS BidderName,PaddleNumber FROM [{0}]", excelSheetName);
                     }
                     else
@@ -1178,7 +1178,9 @@ namespace LantaLor.DataAccessLayer
                         repository.BeginTransaction(IsolationLevel.ReadCommitted);
                         // Formatting with an empty string turns [Bids{0}] into [Bids] to create
                         // the sheet. A CSV name has no placeholder and passes through unchanged.
-                        result = CreateTableImport(repository, string.Format(string.IsNullOrEmpty(tableName) ? string.Empty : tableName, string.Empty));
+                        // A template gets the three columns the import reads, an export the five
+                        // columns Export writes.
+                        result = isTemplate ? CreateTableImport(repository, string.Format(string.IsNullOrEmpty(tableName) ? string.Empty : tableName, string.Empty)) : CreateTableNew(repository, string.Format(string.IsNullOrEmpty(tableName) ? string.Empty : tableName, string.Empty));
                         if (!result.IsSuccessful) throw new Exception(result.ReasonForFailure);
                         // A template export creates only the empty table with its headers and
                         // writes no rows.

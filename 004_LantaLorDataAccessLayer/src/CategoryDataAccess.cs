@@ -104,7 +104,7 @@ namespace LantaLor.DataAccessLayer
 
                     // Check Duplicate
                     if (!this.Exists(dataAccess,data).Data)
-                        data.Id = dataAccess.ExecuteSP("Categories_Insert", param);
+                        data.Id = dataAccess.ExecuteSP("Categories_Insert", param) > 0 ? Convert.ToInt32(dataAccess.ExecuteQueryReturnScalar("SELECT @@IDENTITY")) : data.Id;
                     
                     dataAccess.CommitTransaction();
                 }
@@ -147,7 +147,7 @@ namespace LantaLor.DataAccessLayer
             {
                 // Check Duplicate
                 if (!this.Exists(repository, data).Data)
-                    data.Id = repository.ExecuteSP("Categories_Insert", param);
+                    data.Id = repository.ExecuteSP("Categories_Insert", param) > 0 ? Convert.ToInt32(repository.ExecuteQueryReturnScalar("SELECT @@IDENTITY")) : data.Id;
 
                 return result;
             }

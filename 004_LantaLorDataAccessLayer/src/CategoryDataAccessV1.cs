@@ -111,7 +111,7 @@ namespace LantaLor.DataAccessLayer
                     // reports success.
                     if (!Exists(repository, data).Data)
                     {
-                        data.Id = repository.ExecuteSP("Categories_Insert", parameters);
+                        data.Id = repository.ExecuteSP("Categories_Insert", parameters) > 0 ? Convert.ToInt32(repository.ExecuteQueryReturnScalar("SELECT @@IDENTITY")) : data.Id;
                     }
                     repository.CommitTransaction();
                 }
@@ -154,7 +154,7 @@ namespace LantaLor.DataAccessLayer
                 // opened.
                 if (!Exists(repository, data).Data)
                 {
-                    data.Id = repository.ExecuteSP("Categories_Insert", parameters);
+                    data.Id = repository.ExecuteSP("Categories_Insert", parameters) > 0 ? Convert.ToInt32(repository.ExecuteQueryReturnScalar("SELECT @@IDENTITY")) : data.Id;
                 }
             }
             catch (OleDbException exception)

@@ -98,7 +98,7 @@ namespace LantaLor.DataAccessLayer
                     // same data. A duplicate name is skipped without any error, and the method
                     // still reports success.
                     if (!Exists(repository, data).Data)
-                        data.Id = repository.ExecuteSP("Classifications_Insert", parameters);
+                        data.Id = repository.ExecuteSP("Classifications_Insert", parameters) > 0 ? Convert.ToInt32(repository.ExecuteQueryReturnScalar("SELECT @@IDENTITY")) : data.Id;
                     repository.CommitTransaction();
                 }
                 catch (OleDbException ex)
@@ -132,7 +132,7 @@ namespace LantaLor.DataAccessLayer
             try
             {
                 if (!Exists(repository, data).Data)
-                    data.Id = repository.ExecuteSP("Classifications_Insert", parameters);
+                    data.Id = repository.ExecuteSP("Classifications_Insert", parameters) > 0 ? Convert.ToInt32(repository.ExecuteQueryReturnScalar("SELECT @@IDENTITY")) : data.Id;
             }
             catch (OleDbException ex)
             {
@@ -254,7 +254,7 @@ namespace LantaLor.DataAccessLayer
                         }
                         while (reader.Read())
                         {
-                            result.Data.Add(Classification.CreateV1(reader));
+                            result.Data.Add(Classification.Create(reader));
                             Application.DoEvents();
                         }
                     }

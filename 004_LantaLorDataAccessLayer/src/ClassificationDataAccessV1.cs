@@ -121,7 +121,7 @@ namespace LantaLor.DataAccessLayer
                 // Only a name not already present is inserted. When it exists, the Id is left as
                 // it was and the result still reports success.
                 if (!exists.Data)
-                    data.Id = repository.ExecuteSP("Classifications_Insert", args);
+                    data.Id = repository.ExecuteSP("Classifications_Insert", args) > 0 ? Convert.ToInt32(repository.ExecuteQueryReturnScalar("SELECT @@IDENTITY")) : data.Id;
             }
             catch (OleDbException exception)
             {
@@ -268,7 +268,7 @@ namespace LantaLor.DataAccessLayer
                         {
                             while (dr.Read())
                             {
-                                result.Data.Add(Classification.CreateV1(dr));
+                                result.Data.Add(Classification.Create(dr));
                                 Application.DoEvents();
                             }
                         }

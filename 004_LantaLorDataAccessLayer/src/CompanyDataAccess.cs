@@ -411,7 +411,7 @@ namespace LantaLor.DataAccessLayer
                         // Ensures the data affected is more than zero (0). If 1, then successful.
                         // This is done to avoid calling scalar value because certain data providers does not allow to query data
                         // table in transaction.
-                        result.Data = SelectIdentity(repository).Data;
+                        result.Data = SelectIdentityV1(repository).Data;
                         data.Id = result.Data;
                     }
                     if (AppSettings.Mode.Equals("Offline"))
@@ -793,7 +793,7 @@ namespace LantaLor.DataAccessLayer
                         // Ensures the data affected is more than zero (0). If 1, then successful.
                         // This is done to avoid calling scalar value because certain data providers does not allow to query data
                         // table in transaction.
-                        result.Data = SelectIdentity(repository).Data;
+                        result.Data = SelectIdentityV2(repository).Data;
                         data.Id = result.Data;
                     }
                     if (AppSettings.Mode.Equals("Offline"))

@@ -311,11 +311,9 @@ namespace LantaLor.DataAccessLayer
                     int count = Convert.ToInt32(repository.ExecuteSPReturnScalar("NonCatalog_SelectCount"));
                     // -1 is the sentinel for "no paging"; any other value is kept as given.
                     pagedSearchCriteria.PageSize = pagedSearchCriteria.PageSize != -1 ? pagedSearchCriteria.PageSize : count;
-                    // The parameter at index 1 is @PageNumber, so the page size is written into
-                    // the page-number slot and replaces the value set just above. When PageSize is
-                    // -1 it is first replaced with the total row count, so the whole table fits on
-                    // one page.
-                    param[1].Value = pagedSearchCriteria.PageSize;
+                    // When PageSize is -1 it is first replaced with the total row count, so the
+                    // whole table fits on one page.
+                    param[0].Value = pagedSearchCriteria.PageSize;
                     using (OleDbDataReader dr = repository.ExecuteSPReturnDR("NonCatalog_SelectAllPaged", param))
                     {
                         if (!dr.HasRows)
@@ -357,7 +355,7 @@ namespace LantaLor.DataAccessLayer
             {
                 using (Repository repository = new Repository(AppSettings.Mdb))
                 {
-                    using (OleDbDataReader dr = repository.ExecuteSPReturnDR("NonCatalog_Select"))
+                    using (OleDbDataReader dr = repository.ExecuteSPReturnDR("NonCatalog_Select", Repository.CreateParameter("@Id", OleDbType.BigInt, DBNull.Value)))
                     {
                         if (!dr.HasRows)
                         {
@@ -812,17 +810,18 @@ namespace LantaLor.DataAccessLayer
             try
             {
                 string extension = System.IO.Path.GetExtension(fromPath);
-                // The first connection always uses the Xlsx connection format, whatever the
-                // extension, only to read the header row for the column check below. The
+                // The first connection uses the Xlsx connection format for a workbook and the Csv
+                // one (the file's folder) for a CSV file, only to read the header row for the
+                // column check below. The
                 // connection used to read the rows is chosen later from the extension. Single
                 // quotes in the configured strings are turned into double quotes before the path
                 // is formatted in.
-                string connection = string.Format(AppSettings.Xlsx.Replace("'", "\""), fromPath);
+                string connection = extension.ToLower().Equals(".csv") ? string.Format(AppSettings.Csv.Replace("'", "\""), System.IO.Path.GetDirectoryName(fromPath)) : string.Format(AppSettings.Xlsx.Replace("'", "\""), fromPath);
                 //get sheets name
                 Result<Collection<string>> excelSheetNames = GetExcelSheetNames(connection);
-                // Only the first sheet the provider reports is read. Neither IsSuccessful nor an
-                // empty name list is checked here.
-                String aFSSheetname = excelSheetNames.Data[0];
+                // Only the first sheet the provider reports is read (a CSV file is its own
+                // table). Neither IsSuccessful nor an empty name list is checked here.
+                String aFSSheetname = extension.ToLower().Equals(".csv") ? System.IO.Path.GetFileName(fromPath) : excelSheetNames.Data[0];
                 OleDbConnection conn = new OleDbConnection(connection);
                 var selectQuerya = string.Format("SELECT * FROM [{0}]", aFSSheetname);
                 OleDbDataAdapter ada = new OleDbDataAdapter(selectQuerya, conn);

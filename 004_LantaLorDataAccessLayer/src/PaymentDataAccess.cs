@@ -549,14 +549,14 @@ namespace LantaLor.DataAccessLayer
             // The SQL text doubles as the parameter cache key, so this overload and the one that
             // takes a repository keep separate cached parameter sets because their query strings
             // differ.
-            var parameterValues = Repository.GetCachedParameters(@" SELECT COUNT([PaymentID]) Payments WHERE PaymentID = @PaymentID")
-            ?? Repository.CacheParameters(@" SELECT COUNT([PaymentID]) Payments WHERE PaymentID = @PaymentID", Repository.CreateParameter("@PaymentID", System.Data.OleDb.OleDbType.BigInt, 8));
+            var parameterValues = Repository.GetCachedParameters(@" SELECT COUNT([PaymentID]) FROM Payments WHERE PaymentID = @PaymentID")
+            ?? Repository.CacheParameters(@" SELECT COUNT([PaymentID]) FROM Payments WHERE PaymentID = @PaymentID", Repository.CreateParameter("@PaymentID", System.Data.OleDb.OleDbType.BigInt, 8));
             parameterValues[0].Value = data.Id;
             try
             {
                 using (var repository = new Repository(AppSettings.Mdb))
                 {
-                    result.Data = Convert.ToInt32(repository.ExecuteQueryReturnScalar(" SELECT COUNT([PaymentID]) Payments WHERE PaymentID = @PaymentID", parameterValues)) > 0;
+                    result.Data = Convert.ToInt32(repository.ExecuteQueryReturnScalar(" SELECT COUNT([PaymentID]) FROM Payments WHERE PaymentID = @PaymentID", parameterValues)) > 0;
                 }
             }
             catch (System.Data.OleDb.OleDbException ex)
@@ -733,13 +733,13 @@ namespace LantaLor.DataAccessLayer
             {
                 var ext = System.IO.Path.GetExtension(fromPath);
                 // The settings templates use single quotes, which are swapped for double quotes
-                // before the path is put in at {0}. The header check always opens the file through
-                // the Xlsx template, whatever its extension.
-                var connectionString = string.Format(this.AppSettings.Xlsx.Replace("'", "\""), fromPath);
+                // before the path is put in at {0}. The header check opens a workbook through the
+                // Xlsx template, and a CSV file through the Csv template on its folder.
+                var connectionString = ext.ToLower().Equals(".csv") ? string.Format(this.AppSettings.Csv.Replace("'", "\""), System.IO.Path.GetDirectoryName(fromPath)) : string.Format(this.AppSettings.Xlsx.Replace("'", "\""), fromPath);
                 var excelSheetName = this.GetExcelSheetNames(connectionString);
                 // Only the first sheet name returned is used, both for the header check and for
                 // the data read.
-                var firstTableName = excelSheetName.Data[0];
+                var firstTableName = ext.ToLower().Equals(".csv") ? System.IO.Path.GetFileName(fromPath) : excelSheetName.Data[0];
                 var connection = new System.Data.OleDb.OleDbConnection(connectionString);
                 var mySql = string.Format("SELECT * FROM [{0}]", firstTableName);
                 var myAdapter = new System.Data.OleDb.OleDbDataAdapter(mySql, connection);

@@ -294,7 +294,7 @@ namespace LantaLor.DataAccessLayer
                     // This writes back into the caller's criteria object, so the caller sees the
                     // resolved page size afterwards.
                     pagedSearchCriteria.PageSize = (pagedSearchCriteria.PageSize != -1) ? pagedSearchCriteria.PageSize : totalRows;
-                    oleDbParameters[1].Value = pagedSearchCriteria.PageSize;
+                    oleDbParameters[0].Value = pagedSearchCriteria.PageSize;
                     using (OleDbDataReader dataReader = repository.ExecuteSPReturnDR("Receipts_SelectPaged", oleDbParameters))
                     {
                         // An empty page is reported as a failure with an empty Data collection.

@@ -174,7 +174,7 @@ namespace LantaLor.DataAccessLayer
                         // The identity is read on the same repository and inside the same
                         // transaction, so the id comes from the connection that just inserted the
                         // row.
-                        result.Data = this.SelectIdentityV1(repository).Data;
+                        result.Data = this.SelectIdentity(repository).Data;
                         // The new id is written back to the caller's object only when a row was
                         // inserted; otherwise data.Id keeps the value it came in with, and the
                         // offline record below uses that value.

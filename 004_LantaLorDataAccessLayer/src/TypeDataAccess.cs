@@ -81,8 +81,8 @@ namespace LantaLor.DataAccessLayer
         /// <returns>Result<int></returns>
         public override Result<int> Insert(Type data)
         {
-            // Data is never set, so it stays 0 whether or not a row was added; the outcome is in
-            // data.Id.
+            // Data is never set, so it stays 0 whether or not a row was added; a type is kept by
+            // its name alone (the table has no key), so data.Id is not set either.
             Result<int> result = new Result<int> { IsSuccessful = true, ReasonForFailure = string.Empty, Data = 0 };
             OleDbParameter[] oleDbParameters = Repository.GetCachedParameters("Types_Insert");
             if (oleDbParameters == null)
@@ -104,7 +104,7 @@ namespace LantaLor.DataAccessLayer
                     repository.BeginTransaction(IsolationLevel.ReadCommitted);
                     // When the name exists, data.Id is left unchanged.
                     if (!Exists(repository, data).Data)
-                        data.Id = repository.ExecuteSP("Types_Insert", oleDbParameters);
+                        repository.ExecuteSP("Types_Insert", oleDbParameters);
                     repository.CommitTransaction();
                 }
                 catch (OleDbException ex)
@@ -143,7 +143,7 @@ namespace LantaLor.DataAccessLayer
             {
                 // Same duplicate check as Insert, but atomic only within the caller's transaction.
                 if (!Exists(repository, data).Data)
-                    data.Id = repository.ExecuteSP("Types_Insert", oleDbParameters);
+                    repository.ExecuteSP("Types_Insert", oleDbParameters);
             }
             catch (OleDbException ex)
             {

@@ -103,7 +103,7 @@ namespace LantaLor.DataAccessLayer
 
             // PageVal picks the source: 1 for item zip codes, 2 for attendee zip codes.
             if (pagedSearchCriteria.PageVal == 1)
-                storedProcedure = "ItemsZipCode_SelectAll";
+                storedProcedure = "ItemsZip_SelectAll";
             else if (pagedSearchCriteria.PageVal == 2)
                 storedProcedure = "AttendeesZipCode_SelectAll";
 
@@ -134,7 +134,7 @@ namespace LantaLor.DataAccessLayer
                     // The count is read on the same repository before the reader is opened.
                     // PageVal 1 counts item zip codes and any other value counts attendee zip
                     // codes.
-                    int totalRows = pagedSearchCriteria.PageVal == 1 ? Convert.ToInt32(repository.ExecuteSPReturnScalar("ItemsZipCode_SelectCount")) : Convert.ToInt32(repository.ExecuteSPReturnScalar("AttendeesZipCode_SelectCount"));
+                    int totalRows = pagedSearchCriteria.PageVal == 1 ? Convert.ToInt32(repository.ExecuteSPReturnScalar("ItemsZip_SelectCount")) : Convert.ToInt32(repository.ExecuteSPReturnScalar("AttendeesZipCode_SelectCount"));
 
                     // A page size of -1 means "all rows" and is replaced by the row count just
                     // read. For example, 250 rows gives a page size of 250. This writes back into
@@ -195,7 +195,7 @@ namespace LantaLor.DataAccessLayer
             };
 
             var parameters =
-                Repository.GetCachedParameters("ItemsZipCode_Select");
+                Repository.GetCachedParameters("ItemsZip_Select");
 
             if (parameters == null)
             {
@@ -203,7 +203,7 @@ namespace LantaLor.DataAccessLayer
                                  {
                                      Repository.CreateParameter("@Id", OleDbType.BigInt, 8)
                                  };
-                Repository.CacheParameters("ItemsZipCode_Select", parameters);
+                Repository.CacheParameters("ItemsZip_Select", parameters);
             }
 
             parameters[0].Value = key;
@@ -212,7 +212,7 @@ namespace LantaLor.DataAccessLayer
             {
                 using (var repository = new Repository(AppSettings.Mdb))
                 {
-                    using (var dataReader = repository.ExecuteSPReturnDR("ItemsZipCode_Select", parameters))
+                    using (var dataReader = repository.ExecuteSPReturnDR("ItemsZip_Select", parameters))
                     {
                         // When nothing matches, Data stays the blank ZipCode created at the start,
                         // not null.
@@ -293,7 +293,7 @@ namespace LantaLor.DataAccessLayer
             var result = new Result<int> { IsSuccessful = true, ReasonForFailure = string.Empty, Data = 0 };
 
             var parameters =
-              Repository.GetCachedParameters("ItemsZipCode_Insert");
+              Repository.GetCachedParameters("ItemsZip_Insert");
 
             if (parameters == null)
             {
@@ -301,7 +301,7 @@ namespace LantaLor.DataAccessLayer
                                  {
                                      Repository.CreateParameter("@Zip", OleDbType.VarChar, 60)
                                  };
-                Repository.CacheParameters("ItemsZipCode_Insert", parameters);
+                Repository.CacheParameters("ItemsZip_Insert", parameters);
             }
 
             parameters[0].Value = data.Name;
@@ -315,7 +315,7 @@ namespace LantaLor.DataAccessLayer
                     // The identity is read on the same repository and inside the open transaction,
                     // before commit, so it belongs to this insert. When no row is affected,
                     // data.Id keeps whatever value it had.
-                    if (repository.ExecuteSP("ItemsZipCode_Insert", parameters) > 0)
+                    if (repository.ExecuteSP("ItemsZip_Insert", parameters) > 0)
                     {
                         result.Data = SelectIdentity(repository).Data;
                         // The new key is written back onto the caller's object as well as into the
@@ -359,7 +359,7 @@ namespace LantaLor.DataAccessLayer
 
             try
             {
-                object item = repository.ExecuteSPReturnScalar("ItemsZipCode_SelectIdentity");
+                object item = repository.ExecuteSPReturnScalar("ItemsZip_SelectIdentity");
                 // A DBNull identity maps to 0, the same value the result starts with when nothing
                 // was inserted.
                 result.Data = item != DBNull.Value ? Convert.ToInt32(item, CultureInfo.CurrentCulture) : 0;
@@ -380,7 +380,7 @@ namespace LantaLor.DataAccessLayer
             var result = new Result<int> { IsSuccessful = true, ReasonForFailure = string.Empty, Data = 0 };
 
             var parameters =
-              Repository.GetCachedParameters("ItemsZipCode_Update");
+              Repository.GetCachedParameters("ItemsZip_Update");
 
             if (parameters == null)
             {
@@ -389,7 +389,7 @@ namespace LantaLor.DataAccessLayer
                                      Repository.CreateParameter("@Zip", OleDbType.VarChar, 60),
                                      Repository.CreateParameter("@Id", OleDbType.Integer, 30)
                                  };
-                Repository.CacheParameters("ItemsZipCode_Update", parameters);
+                Repository.CacheParameters("ItemsZip_Update", parameters);
             }
 
             parameters[0].Value = data.Name;
@@ -403,7 +403,7 @@ namespace LantaLor.DataAccessLayer
 
                     // Data holds the affected row count, so 0 means no row had this Id. The
                     // offline entry is still logged in that case.
-                    result.Data = repository.ExecuteSP("ItemsZipCode_Update", parameters);
+                    result.Data = repository.ExecuteSP("ItemsZip_Update", parameters);
 
                     if (AppSettings.Mode.Equals("Offline"))
                     {
@@ -435,7 +435,7 @@ namespace LantaLor.DataAccessLayer
             var result = new Result<int> { IsSuccessful = true, ReasonForFailure = string.Empty, Data = 0 };
 
             var parameters =
-              Repository.GetCachedParameters("ItemsZipCode_Delete");
+              Repository.GetCachedParameters("ItemsZip_Delete");
 
             if (parameters == null)
             {
@@ -443,7 +443,7 @@ namespace LantaLor.DataAccessLayer
                                  {
                                      Repository.CreateParameter("@Id", OleDbType.BigInt, 4, key)
                                  };
-                Repository.CacheParameters("ItemsZipCode_Delete", parameters);
+                Repository.CacheParameters("ItemsZip_Delete", parameters);
             }
 
             parameters[0].Value = key;
@@ -455,7 +455,7 @@ namespace LantaLor.DataAccessLayer
                     repository.BeginTransaction(System.Data.IsolationLevel.ReadCommitted);
 
                     // Data is the number of rows deleted.
-                    result.Data = repository.ExecuteSP("ItemsZipCode_Delete", parameters);
+                    result.Data = repository.ExecuteSP("ItemsZip_Delete", parameters);
 
                     if (AppSettings.Mode.Equals("Offline"))
                     {

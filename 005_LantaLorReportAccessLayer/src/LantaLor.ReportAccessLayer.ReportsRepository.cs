@@ -172,10 +172,8 @@ namespace LantaLor.ReportAccessLayer
                                                     "RIGHT JOIN SumPaymentsMethod " +
                                                     "ON SumCharges.CustomerID = SumPaymentsMethod.CustomerID)");
                         }
-                        // This drop has no existence check. If ListCharges is missing, the
-                        // exception leaves through the outer catch and the create below does not
-                        // run.
-                        repository.ExecuteQuery("drop proc ListCharges");
+                        // A missing ListCharges is no error here: the create below makes it.
+                        try { repository.ExecuteQuery("drop proc ListCharges"); } catch (OleDbException) { }
                         // Bid prices get the Company surcharge added when IfSurcharge is true. For
                         // example, Price 100 with Surcharge 0.1 gives 110. Company is
                         // cross-joined, so more than one Company row would repeat every bid row.
@@ -183,7 +181,7 @@ namespace LantaLor.ReportAccessLayer
                         // are matched to customers by PaddleNumber rather than CustomerID.
                         repository.ExecuteQuery("create proc ListCharges as SELECT Customers.CustomerID, " +
                                                 "Customers.PaddleNumber, LastName, FirstName, MiddleName, " +
-                                                "IfExpress,Bids.Price + iif(IfSurcharge = true AND Surcharge <> NULL, Bids.Price * Surcharge , 0) AS Price " +
+                                                "IfExpress,Bids.Price + iif(IfSurcharge = true AND Surcharge Is Not Null, Bids.Price * Surcharge , 0) AS Price " +
                                                 "FROM  Company, Items INNER JOIN " +
                                                 "(Customers INNER JOIN Bids ON Customers.CustomerID = Bids.CustomerID) " +
                                                 "ON Items.ItemID = Bids.ItemID " +

@@ -30,9 +30,8 @@ namespace LantaLor.ReportAccessLayer
         public bool SelectionMade;
 
         /// <summary>
-        /// Field initialisers run before the constructor body, so this connection takes the static
-        /// ConnectionString as it stood before this instance's constructor assigns it. Only
-        /// Export2ExcelPaymentAll uses this connection.
+        /// Field initialisers run before the constructor body, so the constructor hands this
+        /// connection the instance's connection string. Only Export2ExcelPaymentAll uses it.
         /// </summary>
         private readonly OleDbConnection con = new OleDbConnection(ConnectionString);
 
@@ -41,6 +40,7 @@ namespace LantaLor.ReportAccessLayer
         public ReportsExport(string connectionString)
         {
             ConnectionString = connectionString;
+            con.ConnectionString = connectionString;
             Disposed = false;
         }
 
@@ -362,7 +362,7 @@ namespace LantaLor.ReportAccessLayer
             var myTable = new DataTable();
             // LEFT JOIN keeps categories whose items have no bids. A category with no bids at all
             // gets a Null TotalPrice.
-            var objectAdapter = new OleDbDataAdapter("SELECT Category, SUM(Value1) As TotalValue, SUM(Price) As TotalPrice,  SUM(Price)/SUM(Value1) As Percentage FROM (Items LEFT JOIN Bids ON Items.ItemID=Bids.ItemID) GROUP BY Category ORDER BY Category", ConnectionString);
+            var objectAdapter = new OleDbDataAdapter("SELECT Category, SUM(Value1) As TotalValue, SUM(Price) As TotalPrice,  iif( SUM(Value1)=0,0, SUM(Price)/SUM(Value1)) As Percentage FROM (Items LEFT JOIN Bids ON Items.ItemID=Bids.ItemID) GROUP BY Category ORDER BY Category", ConnectionString);
             objectAdapter.Fill(myTable);
             WriteCsv(myTable);
             ExportToCSV("Sales Summary Report" , "data.csv" );
@@ -409,7 +409,7 @@ namespace LantaLor.ReportAccessLayer
             lstCol.Add("Title", "Title");
             lstCol.Add("DonorFullName", "Donor");
             lstCol.Add("Value1", "Value");
-            lstCol.Add("BidId", "Starting Bid");
+            lstCol.Add("StartingBid", "Starting Bid");
             ExportToExcel("Items Without Bids", myTable,lstCol);
 
             var returnValue = false;
@@ -427,7 +427,7 @@ namespace LantaLor.ReportAccessLayer
             lstCol.Add("Title", "Title");
             lstCol.Add("DonorFullName", "Donor");
             lstCol.Add("Value1", "Value");
-            lstCol.Add("BidId", "Starting Bid");
+            lstCol.Add("StartingBid", "Starting Bid");
            
             WriteCsv(myTable, lstCol);
             ExportToCSV("Items Without Bids Report" , "data.csv");
@@ -677,7 +677,7 @@ namespace LantaLor.ReportAccessLayer
                     var dataSet = new DataSet();
                     var adapter3 =
                         new OleDbDataAdapter(
-                            "SELECT Balance, CustomerID, PaddleNumber, LastName, FirstName, MiddleName, IfExpress, SumOfPrice, SumOfAmount, Method, LastName + ', ' + FirstName + ' ' + MiddleName AS FullName FROM PaymentsBalanceMethod ORDER BY PaddleNumber", con);
+                            "SELECT Balance, CustomerID, PaddleNumber, LastName, FirstName, MiddleName, IfExpress, SumOfPrice, IIf(IsNull(PaymentsBalanceMethod.SumOfAmount), 0, PaymentsBalanceMethod.SumOfAmount) AS SumOfAmount, Method, LastName + ', ' + FirstName + ' ' + MiddleName AS FullName FROM PaymentsBalanceMethod ORDER BY PaddleNumber", con);
                     adapter3.Fill(dataSet);
 
                     if (dataSet.Tables[0].Rows.Count < 1)
@@ -885,7 +885,7 @@ namespace LantaLor.ReportAccessLayer
             objectDataSet.Tables.Add("InvoicesPaddleNumber");
             objectDataSet.Tables.Add("ItemsOnInvoicesByPaddleNumber");
             var NumberOfRowsTotal = objectAdapter.Fill(objectDataSet, "InvoicesPaddleNumber");
-            var objectAdapter1 = new OleDbDataAdapter("SELECT IIf(IfSurcharge=True AND Surcharge<>Null,Price*Surcharge,0) AS Tax, Price+IIf(IfSurcharge=True AND Surcharge<>Null,Price*Surcharge,0) AS FullPrice, Company.*, Bids.*, Items.ItemID, Items.Title, Items.CatalogueNumber,Items.Value1, Items.DonorLastName, Items.DonorFirstName, Items.Category, Items.Type, Items.Company, Items.Address1,Items.Address2, Items.City, Items.Phone, Items.State, Items.Zip, Items.IfSurcharge, Items.LabelChoice FROM Company, Items INNER JOIN Bids ON Items.ItemID = Bids.ItemID ", ConnectionString);
+            var objectAdapter1 = new OleDbDataAdapter("SELECT IIf(IfSurcharge=True AND Surcharge Is Not Null,Price*Surcharge,0) AS Tax, Price+IIf(IfSurcharge=True AND Surcharge Is Not Null,Price*Surcharge,0) AS FullPrice, Company.*, Bids.*, Items.ItemID, Items.Title, Items.CatalogueNumber,Items.Value1, Items.DonorLastName, Items.DonorFirstName, Items.Category, Items.Type, Items.Company, Items.Address1,Items.Address2, Items.City, Items.Phone, Items.State, Items.Zip, Items.IfSurcharge, Items.LabelChoice FROM Company, Items INNER JOIN Bids ON Items.ItemID = Bids.ItemID ", ConnectionString);
 
             NumberOfRowsTotal = objectAdapter1.Fill(objectDataSet, "ItemsOnInvoicesByPaddleNumber");
             var wordReport = new ExportInvoiceToWord(objectDataSet, "InvoicesPaddleNumber", "ItemsOnInvoicesByPaddleNumber", "Report by bidder no.", ConnectionString);
@@ -937,7 +937,7 @@ namespace LantaLor.ReportAccessLayer
                 objectDataSet.AcceptChanges();
                 objectDataSet.EnforceConstraints = false;
 
-                objectAdapter = new OleDbDataAdapter("SELECT IIf(IfSurcharge=True AND Surcharge<>Null,Price*Surcharge,0) AS Tax, Price+IIf(IfSurcharge=True AND Surcharge<>Null,Price*Surcharge,0) AS FullPrice, Company.*, Bids.*, Items.ItemID, Items.Title, Items.CatalogueNumber, Items.Value1, Items.DonorLastName, Items.DonorFirstName, Items.Category, Items.Type, Items.Company, Items.Address1, Items.Address2, Items.City, Items.Phone, Items.State, Items.Zip, Items.IfSurcharge,Items.LabelChoice FROM Company, Items INNER JOIN Bids ON Items.ItemID = Bids.ItemID", ConnectionString);
+                objectAdapter = new OleDbDataAdapter("SELECT IIf(IfSurcharge=True AND Surcharge Is Not Null,Price*Surcharge,0) AS Tax, Price+IIf(IfSurcharge=True AND Surcharge Is Not Null,Price*Surcharge,0) AS FullPrice, Company.*, Bids.*, Items.ItemID, Items.Title, Items.CatalogueNumber, Items.Value1, Items.DonorLastName, Items.DonorFirstName, Items.Category, Items.Type, Items.Company, Items.Address1, Items.Address2, Items.City, Items.Phone, Items.State, Items.Zip, Items.IfSurcharge,Items.LabelChoice FROM Company, Items INNER JOIN Bids ON Items.ItemID = Bids.ItemID", ConnectionString);
 
                 objectDataSet.Tables.Add("ItemsOnInvoiceOfCustomer");
                 NumberOfRowsTotal = objectAdapter.Fill(objectDataSet, "ItemsOnInvoiceOfCustomer");

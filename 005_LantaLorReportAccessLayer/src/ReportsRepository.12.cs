@@ -428,13 +428,13 @@ namespace LantaLor.ReportAccessLayer
                         try
                         {
                             // Here the test checks Rows.Count, because GetSchema returns an empty
-                            // table rather than null when the view is not found. The INNER JOIN to
+                            // table rather than null when the view is not found. The IN test on
                             // Bids limits the result to customers with at least one bid. The LEFT
                             // JOIN keeps winners with no payments, giving them a Null SumOfAmount
                             // and a Null Method. Grouping by Method gives one row per bidder per
                             // payment method, so a bidder who paid by cash and card gets two rows.
                             if (procedures == null || procedures.Rows.Count == 0)
-                                repo.ExecuteQuery(" Create proc SumPayment_winning as SELECT Customers.CustomerID, Customers.PaddleNumber, Customers.LastName, Customers.FirstName, Customers.MiddleName, Sum(Payments.Amount) AS SumOfAmount, Payments.Method AS Method  FROM (Customers INNER JOIN Bids ON Customers.CustomerID  = Bids.CustomerID) LEFT JOIN Payments ON Customers.CustomerID = Payments.CustomerID  GROUP BY Customers.CustomerID, Customers.PaddleNumber, Customers.LastName, Customers.FirstName, Customers.MiddleName, Payments.Method  ORDER BY Customers.PaddleNumber;");
+                                repo.ExecuteQuery(" Create proc SumPayment_winning as SELECT Customers.CustomerID, Customers.PaddleNumber, Customers.LastName, Customers.FirstName, Customers.MiddleName, Sum(Payments.Amount) AS SumOfAmount, Payments.Method AS Method  FROM Customers LEFT JOIN Payments ON Customers.CustomerID = Payments.CustomerID WHERE Customers.CustomerID IN (SELECT CustomerID FROM Bids) GROUP BY Customers.CustomerID, Customers.PaddleNumber, Customers.LastName, Customers.FirstName, Customers.MiddleName, Payments.Method  ORDER BY Customers.PaddleNumber;");
                         }
                         catch (Exception ex)
                         {

@@ -448,8 +448,8 @@ namespace LantaLor.ReportAccessLayer
                         // and tmpValue both come from Items.Value1.
                         ds.Tables.Add(
                             repository.ExecuteQueryReturnDT("ItemsOnInvoicePaddleNumberNonCheckout",
-                                                            "(SELECT IIF([IfSurcharge] = True AND [Surcharge] <> NULL , [Price] * [Surcharge] , " +
-                                                            "0)AS [Tax], [Price] + IIF( [IfSurcharge] = True  AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS " +
+                                                            "(SELECT IIF([IfSurcharge] = True AND [Surcharge] Is Not Null , [Price] * [Surcharge] , " +
+                                                            "0)AS [Tax], [Price] + IIF( [IfSurcharge] = True  AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS " +
                                                             "[FullPrice], [Company].*, [Bids].*, [Items].[ItemID], [Items].[Title] , [Items].[CatalogueNumber], " +
                                                             "[Items].[Value1] AS [tmpValue], [Items].[DonorLastName], [Items].[DonorFirstName], [Items].[Category] , " +
                                                             "[Items].[Type], [Items].[Company], [Items].[Address1], [Items].[Address2], [Items].[City], [Items].[Phone], " +

@@ -168,8 +168,8 @@ namespace LantaLor.ReportAccessLayer
                         #endregion
 
                         //Bids
-                        dsInvoicesPaddleNumber.Tables.Add(apiRepository.ExecuteQueryReturnDT("ItemsOnInvoicesByPaddleNumber1", "(SELECT IIF([IfSurcharge] = True AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [Tax], "
-                          + "[Price] + IIF( [IfSurcharge] = True  AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [FullPrice], [Company].*, [Bids].*, [Items].[ItemID], [Items].[Title] , [Items].[CatalogueNumber], "
+                        dsInvoicesPaddleNumber.Tables.Add(apiRepository.ExecuteQueryReturnDT("ItemsOnInvoicesByPaddleNumber1", "(SELECT IIF([IfSurcharge] = True AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [Tax], "
+                          + "[Price] + IIF( [IfSurcharge] = True  AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [FullPrice], [Company].*, [Bids].*, [Items].[ItemID], [Items].[Title] , [Items].[CatalogueNumber], "
                           + "[Items].[Value1] AS [tmpValue], [Items].[DonorLastName], [Items].[DonorFirstName], [Items].[Category] , [Items].[Type], [Items].[Company], [Items].[Address1], [Items].[Address2], [Items].[City], "
                           + "[Items].[Phone], [Items].[State], [Items].[Zip], [Items].[IfSurcharge], [Items].[LabelChoice], [Items].[Value1] AS [Value] FROM [Company],[Items] "
                           + "INNER JOIN [Bids] ON [Items].[ItemID] = [Bids].[ItemID] WHERE Bids.CustomerID IN (SELECT Customers.CustomerID "
@@ -408,8 +408,8 @@ namespace LantaLor.ReportAccessLayer
                         #endregion
 
                         //Bids
-                        dsInvoicesTableNumber.Tables.Add(apiRepository.ExecuteQueryReturnDT("ItemsOnInvoicesByTableNumber", "(SELECT IIF([IfSurcharge] = True AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [Tax], " +
-                          "[Price] + IIF( [IfSurcharge] = True  AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [FullPrice], [Company].*, [Bids].*, [Items].[ItemID], [Items].[Title] , [Items].[CatalogueNumber], " +
+                        dsInvoicesTableNumber.Tables.Add(apiRepository.ExecuteQueryReturnDT("ItemsOnInvoicesByTableNumber", "(SELECT IIF([IfSurcharge] = True AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [Tax], " +
+                          "[Price] + IIF( [IfSurcharge] = True  AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [FullPrice], [Company].*, [Bids].*, [Items].[ItemID], [Items].[Title] , [Items].[CatalogueNumber], " +
                           "[Items].[Value1] AS [tmpValue], [Items].[DonorLastName], [Items].[DonorFirstName], [Items].[Category] , [Items].[Type], [Items].[Company], [Items].[Address1], [Items].[Address2], [Items].[City], " +
                           "[Items].[Phone], [Items].[State], [Items].[Zip], [Items].[IfSurcharge], [Items].[LabelChoice], [Items].[Value1] AS [Value] FROM [Company],[Items] " +
                           "INNER JOIN [Bids] ON [Items].[ItemID] = [Bids].[ItemID]) " +

@@ -160,8 +160,8 @@ namespace LantaLor.ReportAccessLayer
                         // Tax of 5 and a FullPrice of 105. Only bids from customers who also have
                         // a non-catalogue purchase are picked up by this first half of the union.
                         dset.Tables.Add(dao.ExecuteQueryReturnDT("ItemsOnInvoicesByTableNumber",
-                                                                    "(SELECT IIF([IfSurcharge] = True AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)" +
-                                                                    "AS [Tax], [Price] + IIF( [IfSurcharge] = True  AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)" +
+                                                                    "(SELECT IIF([IfSurcharge] = True AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)" +
+                                                                    "AS [Tax], [Price] + IIF( [IfSurcharge] = True  AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)" +
                                                                     "AS [FullPrice], [Company].*, [Bids].*, [Items].[ItemID], [Items].[Title] , [Items].[CatalogueNumber], " +
                                                                     "[Items].[Value1] AS [tmpValue], [Items].[DonorLastName], [Items].[DonorFirstName], [Items].[Category] , " +
                                                                     "[Items].[Type], [Items].[Company], [Items].[Address1], [Items].[Address2], [Items].[City], [Items].[Phone], " +
@@ -410,8 +410,8 @@ namespace LantaLor.ReportAccessLayer
                         // other. Value takes the receipt amount only when InvoiceValue is set, and
                         // 0 otherwise.
                         dset.Tables.Add(dao.ExecuteQueryReturnDT("ItemsOnInvoicePaddleNumberCheckout",
-                                                                    "(SELECT IIF([IfSurcharge] = True AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)" +
-                                                                    "AS [Tax], [Price] + IIF( [IfSurcharge] = True  AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)" +
+                                                                    "(SELECT IIF([IfSurcharge] = True AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)" +
+                                                                    "AS [Tax], [Price] + IIF( [IfSurcharge] = True  AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)" +
                                                                     "AS [FullPrice], [Company].*, [Bids].*, [Items].[ItemID], [Items].[Title] , [Items].[CatalogueNumber], " +
                                                                     "[Items].[Value1] AS [tmpValue], [Items].[DonorLastName], [Items].[DonorFirstName], [Items].[Category] , " +
                                                                     "[Items].[Type], [Items].[Company], [Items].[Address1], [Items].[Address2], [Items].[City], [Items].[Phone], " +

@@ -133,7 +133,7 @@ namespace LantaLor.ReportAccessLayer
                         // Value comes from Receipts only when InvoiceValue is True and is 0
                         // otherwise, matched by ItemName against the item title through a LEFT
                         // JOIN.
-                        dst.Tables.Add(dal.ExecuteQueryReturnDT("ItemsOnInvoicePaddleNumberNonCheckout", @"(SELECT IIF([IfSurcharge] = True AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [Tax], [Price] + IIF( [IfSurcharge] = True  AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [FullPrice], [Company].*, [Bids].*, [Items].[ItemID], [Items].[Title] , [Items].[CatalogueNumber], [Items].[Value1] AS [tmpValue], [Items].[DonorLastName], [Items].[DonorFirstName], [Items].[Category] , [Items].[Type], [Items].[Company], [Items].[Address1], [Items].[Address2], [Items].[City], [Items].[Phone], [Items].[State], [Items].[Zip], [Items].[IfSurcharge], [Items].[LabelChoice], [Items].[Value1] AS [Value] FROM [Company],[Items] INNER JOIN [Bids] ON [Items].[ItemID] = [Bids].[ItemID] WHERE Bids.CustomerID IN (SELECT Customers.CustomerID  FROM Customers INNER JOIN NonCatalog ON Customers.PaddleNumber = NonCatalog.PaddleNumber ) ) UNION ALL (Select  LeftTable.*,IIF(Receipts.InvoiceValue=True,Receipts.Amount,0) AS [Value] from (SELECT 0 AS Tax, NonCatalog.Amount AS FullPrice,Company.*,  0 AS BidID, 0 AS ItemID, Customers.CustomerID,NonCatalog.Amount AS Price, '' AS Activity, 0 AS ItemID2, NonCatalog.ItemName AS Title, 0 AS CatalogueNumber,Amount AS [tmpValue], '' AS DonorLastName, '' AS DonorFirstName,'Non-Catalogue' AS Category, '' AS Type, '' AS Company, '' AS Address1, '' AS Address2, '' AS City, '' AS Phone,'' AS State, '' AS Zip, False AS IfSurcharge,'' as LabelChoice FROM Company,Customers INNER JOIN NonCatalog ON Customers.PaddleNumber = NonCatalog.PaddleNumber) AS LeftTable LEFT JOIN Receipts ON Receipts.ItemName = LeftTable.Title)"));
+                        dst.Tables.Add(dal.ExecuteQueryReturnDT("ItemsOnInvoicePaddleNumberNonCheckout", @"(SELECT IIF([IfSurcharge] = True AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [Tax], [Price] + IIF( [IfSurcharge] = True  AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [FullPrice], [Company].*, [Bids].*, [Items].[ItemID], [Items].[Title] , [Items].[CatalogueNumber], [Items].[Value1] AS [tmpValue], [Items].[DonorLastName], [Items].[DonorFirstName], [Items].[Category] , [Items].[Type], [Items].[Company], [Items].[Address1], [Items].[Address2], [Items].[City], [Items].[Phone], [Items].[State], [Items].[Zip], [Items].[IfSurcharge], [Items].[LabelChoice], [Items].[Value1] AS [Value] FROM [Company],[Items] INNER JOIN [Bids] ON [Items].[ItemID] = [Bids].[ItemID] WHERE Bids.CustomerID IN (SELECT Customers.CustomerID  FROM Customers INNER JOIN NonCatalog ON Customers.PaddleNumber = NonCatalog.PaddleNumber ) ) UNION ALL (Select  LeftTable.*,IIF(Receipts.InvoiceValue=True,Receipts.Amount,0) AS [Value] from (SELECT 0 AS Tax, NonCatalog.Amount AS FullPrice,Company.*,  0 AS BidID, 0 AS ItemID, Customers.CustomerID,NonCatalog.Amount AS Price, '' AS Activity, 0 AS ItemID2, NonCatalog.ItemName AS Title, 0 AS CatalogueNumber,Amount AS [tmpValue], '' AS DonorLastName, '' AS DonorFirstName,'Non-Catalogue' AS Category, '' AS Type, '' AS Company, '' AS Address1, '' AS Address2, '' AS City, '' AS Phone,'' AS State, '' AS Zip, False AS IfSurcharge,'' as LabelChoice FROM Company,Customers INNER JOIN NonCatalog ON Customers.PaddleNumber = NonCatalog.PaddleNumber) AS LeftTable LEFT JOIN Receipts ON Receipts.ItemName = LeftTable.Title)"));
                     }
 
                     // These casts throw if the report layout has no object with the given name.
@@ -600,11 +600,11 @@ namespace LantaLor.ReportAccessLayer
                     // filled. Any other value refreshes every grouped or basket row.
                     if (val == 1)
                     {
-                        invoicesDetails = dal.ExecuteQueryReturnDT("invoicesCatalogueNumber", "SELECT ItemID,CatalogueNumber,BasketItemID,GroupID,GroupCatID,BasketCatID FROM Items WHERE (GroupID <> null and GroupCatID is null) OR (BasketItemID <> null and BasketCatID is null)");
+                        invoicesDetails = dal.ExecuteQueryReturnDT("invoicesCatalogueNumber", "SELECT ItemID,CatalogueNumber,BasketItemID,GroupID,GroupCatID,BasketCatID FROM Items WHERE (GroupID Is Not Null and GroupCatID is null) OR (BasketItemID Is Not Null and BasketCatID is null)");
                     }
                     else
                     {
-                        invoicesDetails = dal.ExecuteQueryReturnDT("invoicesCatalogueNumber", "SELECT ItemID,CatalogueNumber,BasketItemID,GroupID,GroupCatID,BasketCatID FROM Items WHERE GroupID <> null  OR BasketItemID <> null");
+                        invoicesDetails = dal.ExecuteQueryReturnDT("invoicesCatalogueNumber", "SELECT ItemID,CatalogueNumber,BasketItemID,GroupID,GroupCatID,BasketCatID FROM Items WHERE GroupID Is Not Null  OR BasketItemID Is Not Null");
                     }
                     
                     if (invoicesDetails.Rows.Count > 0)
@@ -679,7 +679,7 @@ namespace LantaLor.ReportAccessLayer
                 using (Repository dal = new Repository(this.ConnectionString))
                 {
                     DataTable invoicesDetails;
-                    invoicesDetails = dal.ExecuteQueryReturnDT("invoicesCatalogueNumber", "SELECT ItemID,CatalogueNumber,BasketItemID,GroupID,GroupCatID,BasketCatID FROM Items WHERE GroupCatID <> null  OR BasketCatID <> null");
+                    invoicesDetails = dal.ExecuteQueryReturnDT("invoicesCatalogueNumber", "SELECT ItemID,CatalogueNumber,BasketItemID,GroupID,GroupCatID,BasketCatID FROM Items WHERE GroupCatID Is Not Null  OR BasketCatID Is Not Null");
 
                     if (invoicesDetails.Rows.Count > 0)
                     {

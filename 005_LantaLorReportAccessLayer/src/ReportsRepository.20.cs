@@ -57,7 +57,7 @@ namespace LantaLor.ReportAccessLayer
                     // out null and empty names. Names already in the list are skipped, so running
                     // it again adds nothing new. A name that appears on several items is not made
                     // unique, so it can be inserted more than once in one run.
-                    repo.ExecuteQuery("INSERT INTO CompanyList (Company) SELECT Company FROM Items WHERE Items.Company NOT IN(SELECT Company FROM CompanyList) and Items.Company <> null and Items.Company <> '';");
+                    repo.ExecuteQuery("INSERT INTO CompanyList (Company) SELECT Company FROM Items WHERE Items.Company NOT IN(SELECT Company FROM CompanyList) and Items.Company Is Not Null and Items.Company <> '';");
                 }
                 return true;
             }
@@ -442,7 +442,7 @@ namespace LantaLor.ReportAccessLayer
                 {
                     // This works like UpdateCompany for cities: it adds item cities not yet in the
                     // list and skips nulls and empty strings.
-                    repo.ExecuteQuery("INSERT INTO CityItems (City) SELECT City FROM Items WHERE Items.City NOT IN(SELECT City FROM CityItems) and Items.City <> null and Items.City <> '';");
+                    repo.ExecuteQuery("INSERT INTO CityItems (City) SELECT City FROM Items WHERE Items.City NOT IN(SELECT City FROM CityItems) and Items.City Is Not Null and Items.City <> '';");
                 }
                 return true;
             }
@@ -603,7 +603,7 @@ namespace LantaLor.ReportAccessLayer
                 {
                     // Adds the item states missing from StateItems. A state used by several items
                     // can be added more than once in a single run.
-                    repo.ExecuteQuery("INSERT INTO StateItems (State) SELECT State FROM Items WHERE Items.State NOT IN(SELECT State FROM StateItems) and Items.State <> null and Items.State <> '';");
+                    repo.ExecuteQuery("INSERT INTO StateItems (State) SELECT State FROM Items WHERE Items.State NOT IN(SELECT State FROM StateItems) and Items.State Is Not Null and Items.State <> '';");
                 }
                 return true;
             }
@@ -702,7 +702,7 @@ namespace LantaLor.ReportAccessLayer
                 {
                     // Copies customer companies that CompanyAttendees is missing, leaving out
                     // nulls and empty names.
-                    repo.ExecuteQuery("INSERT INTO CompanyAttendees (Company) SELECT Company FROM Customers WHERE Customers.Company NOT IN(SELECT Company FROM CompanyAttendees) and Customers.Company <> null and Customers.Company <> '';");
+                    repo.ExecuteQuery("INSERT INTO CompanyAttendees (Company) SELECT Company FROM Customers WHERE Customers.Company NOT IN(SELECT Company FROM CompanyAttendees) and Customers.Company Is Not Null and Customers.Company <> '';");
                 }
                 return true;
             }
@@ -798,7 +798,7 @@ namespace LantaLor.ReportAccessLayer
                 using (Repository repo = new Repository(ConnectionString))
                 {
                     // Adds customer cities that CityAttendees does not have yet.
-                    repo.ExecuteQuery("INSERT INTO CityAttendees (City) SELECT City FROM Customers WHERE Customers.City NOT IN(SELECT City FROM CityAttendees) and Customers.City <> null and Customers.City <> '';");
+                    repo.ExecuteQuery("INSERT INTO CityAttendees (City) SELECT City FROM Customers WHERE Customers.City NOT IN(SELECT City FROM CityAttendees) and Customers.City Is Not Null and Customers.City <> '';");
                 }
                 return true;
             }
@@ -953,7 +953,7 @@ namespace LantaLor.ReportAccessLayer
                 using (Repository repo = new Repository(ConnectionString))
                 {
                     // Adds the customer states that are missing from StateAttendees.
-                    repo.ExecuteQuery("INSERT INTO StateAttendees (State) SELECT State FROM Customers WHERE Customers.State NOT IN(SELECT State FROM StateAttendees) and Customers.State <> null and Customers.State <> '';");
+                    repo.ExecuteQuery("INSERT INTO StateAttendees (State) SELECT State FROM Customers WHERE Customers.State NOT IN(SELECT State FROM StateAttendees) and Customers.State Is Not Null and Customers.State <> '';");
                 }
                 return true;
             }
@@ -1112,7 +1112,7 @@ namespace LantaLor.ReportAccessLayer
                 {
                     // Adds customer zips missing from ZipAttendees. Values are compared as text,
                     // so 02134 and 2134 count as different.
-                    repo.ExecuteQuery("INSERT INTO ZipAttendees (Zip) SELECT Zip FROM Customers WHERE Customers.Zip NOT IN(SELECT Zip FROM ZipAttendees) and Customers.Zip <> null and Customers.Zip <> '';");
+                    repo.ExecuteQuery("INSERT INTO ZipAttendees (Zip) SELECT Zip FROM Customers WHERE Customers.Zip NOT IN(SELECT Zip FROM ZipAttendees) and Customers.Zip Is Not Null and Customers.Zip <> '';");
                 }
                 return true;
             }

@@ -49,7 +49,7 @@ namespace LantaLor.ReportAccessLayer
                            // is the only distinguishing column.
                            repository.ExecuteQuery(" Create proc ZipCodes_SelectAll as SELECT DISTINCT[Zip] AS Name, 0 AS ID " +
                 "FROM Customers " +
-                "WHERE[Zip] IS NOT NULL AND LEN([Zip]) > 0;" +
+                "WHERE[Zip] IS NOT NULL AND LEN([Zip]) > 0" +
                 " UNION " +
                 "SELECT DISTINCT[Zip] AS Name, 0 AS ID " +
                 "FROM ZipAttendees " +
@@ -68,7 +68,7 @@ namespace LantaLor.ReportAccessLayer
                                 repository.ExecuteQuery("drop proc ZipCodes_SelectAll");
                                 repository.ExecuteQuery(" Create proc ZipCodes_SelectAll as SELECT DISTINCT[Zip] AS Name, 0 AS ID " +
                 "FROM Customers " +
-                "WHERE[Zip] IS NOT NULL AND LEN([Zip]) > 0;" +
+                "WHERE[Zip] IS NOT NULL AND LEN([Zip]) > 0" +
                 " UNION " +
                 "SELECT DISTINCT[Zip] AS Name, 0 AS ID " +
                 "FROM ZipAttendees " +
@@ -104,7 +104,7 @@ namespace LantaLor.ReportAccessLayer
                     repository.ExecuteQuery("INSERT INTO Sponsors (Sponsor) " +
                 "SELECT Sponsor FROM Customers " +
                 "WHERE Customers.Sponsor NOT IN" +
-                "(SELECT Sponsor FROM Sponsors) and Customers.Sponsor <> null and Customers.Sponsor <> '';");
+                "(SELECT Sponsor FROM Sponsors) and Customers.Sponsor Is Not Null and Customers.Sponsor <> '';");
                 }
             }
             catch (OleDbException ex)
@@ -179,7 +179,7 @@ namespace LantaLor.ReportAccessLayer
                     repository.ExecuteQuery("INSERT INTO Classifications (Classification) " +
                 "SELECT Classification FROM Customers " +
                 "WHERE Customers.Classification NOT IN" +
-                "(SELECT Classification FROM Classifications) and Customers.Classification <> null and Customers.Classification <> '';");
+                "(SELECT Classification FROM Classifications) and Customers.Classification Is Not Null and Customers.Classification <> '';");
                 }
             }
             catch (OleDbException ex)

@@ -142,8 +142,8 @@ namespace LantaLor.ReportAccessLayer
                         // with the same ItemName when InvoiceValue is true, and is otherwise 0.
                         // Every receipt whose ItemName matches a title adds its own row.
                         reportData.Tables.Add(repo.ExecuteQueryReturnDT("ItemsOnInvoicePaddleNumberCheckout",
-                                            "(SELECT IIF([IfSurcharge] = True AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [Tax], " +
-			                                                                            "[Price] + IIF( [IfSurcharge] = True  AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [FullPrice], " +
+                                            "(SELECT IIF([IfSurcharge] = True AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [Tax], " +
+			                                                                            "[Price] + IIF( [IfSurcharge] = True  AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [FullPrice], " +
 			                                                                            "[Company].*, [Bids].*, [Items].[ItemID], " +  
 			                                                                            "[Items].[Title] , [Items].[CatalogueNumber], [Items].[Value1] AS [tmpValue], [Items].[DonorLastName], " +  
 	                                                                                    "[Items].[DonorFirstName], [Items].[Category] , [Items].[Type], [Items].[Company], " +  
@@ -371,8 +371,8 @@ namespace LantaLor.ReportAccessLayer
                         // zero tax and take Value from a matching Receipts row when InvoiceValue
                         // is true, otherwise 0.
                         reportData.Tables.Add(repo.ExecuteQueryReturnDT("ItemsOnInvoicePaddleNumberNonCheckout",
-                                            "(SELECT IIF([IfSurcharge] = True AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [Tax], " +
-			                                                                            "[Price] + IIF( [IfSurcharge] = True  AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [FullPrice], " +
+                                            "(SELECT IIF([IfSurcharge] = True AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [Tax], " +
+			                                                                            "[Price] + IIF( [IfSurcharge] = True  AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [FullPrice], " +
 			                                                                            "[Company].*, [Bids].*, [Items].[ItemID], " +  
 			                                                                            "[Items].[Title] , [Items].[CatalogueNumber], [Items].[Value1] AS [tmpValue], [Items].[DonorLastName], " +  
 	                                                                                    "[Items].[DonorFirstName], [Items].[Category] , [Items].[Type], [Items].[Company], " +  

@@ -50,7 +50,7 @@ namespace LantaLor.ReportAccessLayer
                                // they get one row with a null SumOfAmount and a null Method.
                                // Grouping by Method splits each customer's total by payment type,
                                // which the per-method queries below rely on.
-                               r.ExecuteQuery(" Create proc SumPayment_otherbids as SELECT Customers.CustomerID, Customers.PaddleNumber, Customers.LastName, Customers.FirstName, Customers.MiddleName, Sum(Payments.Amount) AS SumOfAmount, Payments.Method AS Method  FROM (Customers INNER JOIN NonCatalog ON Customers.PaddleNumber  = NonCatalog.PaddleNumber) LEFT JOIN Payments ON Customers.CustomerID = Payments.CustomerID  GROUP BY Customers.CustomerID, Customers.PaddleNumber, Customers.LastName, Customers.FirstName, Customers.MiddleName, Payments.Method  ORDER BY Customers.PaddleNumber;");
+                               r.ExecuteQuery(" Create proc SumPayment_otherbids as SELECT Customers.CustomerID, Customers.PaddleNumber, Customers.LastName, Customers.FirstName, Customers.MiddleName, Sum(Payments.Amount) AS SumOfAmount, Payments.Method AS Method  FROM Customers LEFT JOIN Payments ON Customers.CustomerID = Payments.CustomerID WHERE Customers.PaddleNumber IN (SELECT PaddleNumber FROM NonCatalog) GROUP BY Customers.CustomerID, Customers.PaddleNumber, Customers.LastName, Customers.FirstName, Customers.MiddleName, Payments.Method  ORDER BY Customers.PaddleNumber;");
                            }
                        }
                        catch (Exception x)
@@ -373,7 +373,7 @@ namespace LantaLor.ReportAccessLayer
 
                         // The surcharge is added only for items flagged IfSurcharge. A Price of
                         // 100 with a Surcharge of 0.05 gives Tax 5 and FullPrice 105.
-                        ds.Tables.Add(repo.ExecuteQueryReturnDT("ItemsOnInvoicesByTableNumber", "(SELECT IIF([IfSurcharge] = True AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [Tax], [Price] + IIF( [IfSurcharge] = True  AND [Surcharge] <> NULL , [Price] * [Surcharge] , 0)AS [FullPrice], [Company].*, [Bids].*, [Items].[ItemID], [Items].[Title] , [Items].[CatalogueNumber], [Items].[Value1] AS [tmpValue], [Items].[DonorLastName], [Items].[DonorFirstName], [Items].[Category] , [Items].[Type], [Items].[Company], [Items].[Address1], [Items].[Address2], [Items].[City], [Items].[Phone], [Items].[State], [Items].[Zip], [Items].[IfSurcharge], [Items].[LabelChoice], [Items].[Value1] AS [Value] FROM [Company],[Items] INNER JOIN [Bids] ON [Items].[ItemID] = [Bids].[ItemID]) "));
+                        ds.Tables.Add(repo.ExecuteQueryReturnDT("ItemsOnInvoicesByTableNumber", "(SELECT IIF([IfSurcharge] = True AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [Tax], [Price] + IIF( [IfSurcharge] = True  AND [Surcharge] Is Not Null , [Price] * [Surcharge] , 0)AS [FullPrice], [Company].*, [Bids].*, [Items].[ItemID], [Items].[Title] , [Items].[CatalogueNumber], [Items].[Value1] AS [tmpValue], [Items].[DonorLastName], [Items].[DonorFirstName], [Items].[Category] , [Items].[Type], [Items].[Company], [Items].[Address1], [Items].[Address2], [Items].[City], [Items].[Phone], [Items].[State], [Items].[Zip], [Items].[IfSurcharge], [Items].[LabelChoice], [Items].[Value1] AS [Value] FROM [Company],[Items] INNER JOIN [Bids] ON [Items].[ItemID] = [Bids].[ItemID]) "));
                     }
 
                     // These lookups sit outside any inner catch here. A missing report object

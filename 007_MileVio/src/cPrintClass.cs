@@ -200,23 +200,25 @@ public class cPrintClass
 			_Paper = value;
 			// Must be set at the start of each PrintPage event, before any drawing, so bounds and
 			// cursor match that page.
-			Paper.Top = _Paper.PageSettings.PrintableArea.Top;
-			Paper.Left = _Paper.PageSettings.PrintableArea.Left;
+			// Mono leaves PrintableArea empty; the page bounds are then the printable area.
+			RectangleF area = _Paper.PageSettings.PrintableArea.IsEmpty ? (RectangleF)_Paper.PageBounds : _Paper.PageSettings.PrintableArea;
+			Paper.Top = area.Top;
+			Paper.Left = area.Left;
 			if (_Paper.PageSettings.Landscape == true)
 			{
 				// In landscape the printable area's height runs across the page, so width/height
 				// and right/bottom are swapped.
-				Paper.Width = _Paper.PageSettings.PrintableArea.Height;
-				Paper.Right = _Paper.PageSettings.PrintableArea.Bottom;
-				Paper.Height = _Paper.PageSettings.PrintableArea.Width;
-				Paper.Bottom = _Paper.PageSettings.PrintableArea.Right;
+				Paper.Width = area.Height;
+				Paper.Right = area.Bottom;
+				Paper.Height = area.Width;
+				Paper.Bottom = area.Right;
 			}
 			else
 			{
-				Paper.Width = _Paper.PageSettings.PrintableArea.Width;
-				Paper.Right = _Paper.PageSettings.PrintableArea.Right;
-				Paper.Height = _Paper.PageSettings.PrintableArea.Height;
-				Paper.Bottom = _Paper.PageSettings.PrintableArea.Bottom;
+				Paper.Width = area.Width;
+				Paper.Right = area.Right;
+				Paper.Height = area.Height;
+				Paper.Bottom = area.Bottom;
 			}
 			// A new page always starts the cursor at the top-left of the printable area.
 			mCX = Paper.Left;

@@ -132,6 +132,9 @@ namespace System.Data.OleDb
         {
             if (long.TryParse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out long integer)) return integer;
             if (double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double number)) return number;
+            // Jet keeps the types of a created text table in schema.ini and reads its Yes/No column back as Yes/No;
+            // here the True/False that a Yes/No column is written as is read back as Yes/No.
+            if (bool.TryParse(value, out bool flag)) return flag;
             return value;
         }
 

@@ -106,7 +106,6 @@ namespace MileVio
                 catch (Exception ex)
                 {
                     MessageBox.Show("There is a problem with the update process, please try again");
-                    base.Dispose();
                     this.Close();
                     SysLog.LogWriter("frmCheckUpdate - frmLoading_Load() - " + ex.Message);
                     return;
@@ -115,7 +114,6 @@ namespace MileVio
             catch (Exception ex)
             {
                 MessageBox.Show("Please check your internet connection to receive updates");
-                base.Dispose();
                 this.Close();
                 SysLog.LogWriter("frmCheckUpdate - frmLoading_Load() - " + ex.Message);
             }

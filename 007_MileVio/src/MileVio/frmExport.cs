@@ -54,6 +54,14 @@ namespace MileVio
             return "";
         }
 
+        /// <summary>
+        /// A value as one CSV field: the separator and line breaks become spaces.
+        /// </summary>
+        private static string CsvField(string strValue)
+        {
+            return Convert.ToString(strValue).Replace(",", " ").Replace("\r", " ").Replace("\n", " ");
+        }
+
         private void btnExport_Click(object sender, EventArgs e)
         {
             try
@@ -76,7 +84,7 @@ namespace MileVio
                 var result = new StringBuilder();
                 for (int i = 0; i < lstFields.Count; i++)
                 {
-                    result.Append(PayStationCls.RemoveSplCharacter(lstFields[i]));
+                    result.Append(CsvField(lstFields[i]));
                     result.Append(i < lstFields.Count - 1 ? "," : "");
                 }
                 result.AppendLine();
@@ -84,7 +92,7 @@ namespace MileVio
                 {
                     for (int i = 0; i < lstFields.Count; i++)
                     {
-                        result.Append(PayStationCls.RemoveSplCharacter(GetFieldValue(swipe, lstFields[i])));
+                        result.Append(CsvField(GetFieldValue(swipe, lstFields[i])));
                         result.Append(i < lstFields.Count - 1 ? "," : "");
                     }
                     result.AppendLine();

@@ -48,7 +48,7 @@ namespace MileVio
         public bool StartTheard = false;
         System.Net.WebClient objClient = new System.Net.WebClient();
         string sData = "";
-        string URL = "https://support.gomilevio.com/paystation/services/";
+        string URL = Properties.Settings.Default.PayStationServicesURL;
         #endregion
 
         public frmPayStation()
@@ -177,7 +177,7 @@ namespace MileVio
                         if (frmswipe == null)
                         {
                             frmswipe = new frmSwipe();
-                            frmswipe.MdiParent = this;
+                            frmswipe.TopLevel = false;
 
                             pictureBox2.Hide();
                             pnlmainscrn.Controls.Add(frmswipe);
@@ -196,7 +196,7 @@ namespace MileVio
                         {
                             frmrev = new frmReview();
                             frmrev.Tag = this;
-                            frmrev.MdiParent = this;
+                            frmrev.TopLevel = false;
                             pictureBox2.Hide();
                             pnlmainscrn.Controls.Add(frmrev);
                             frmrev.OnSwipeUpdate += new frmReview.onSwipe(frmswipe_OnSwipeUpdate);
@@ -455,6 +455,7 @@ namespace MileVio
                                     if (frmrev == null)
                                     {
                                         frmrev = new frmReview();
+                                        frmrev.Tag = this;
                                         frmrev.MdiParent = this;
                                         frmrev.OnSwipeUpdate += new frmReview.onSwipe(frmswipe_OnSwipeUpdate);
 
@@ -541,6 +542,7 @@ namespace MileVio
                                     if (frmrev == null)
                                     {
                                         frmrev = new frmReview();
+                                        frmrev.Tag = this;
                                         frmrev.MdiParent = this;
                                         frmrev.OnSwipeUpdate += new frmReview.onSwipe(frmswipe_OnSwipeUpdate);
 

@@ -147,11 +147,8 @@ namespace MileVio
                                             // SwipeId, so the report carries no swipe id.
                                             DataTable dtRes = new DataTable();
 
-                                            // strunMatch is a comma-separated list of card holder
-                                            // names that did not match any bidder. The split does
-                                            // not trim, so "Ann, Bob" yields "Ann" and " Bob", and
-                                            // the second only matches a holder name with a leading
-                                            // space.
+                                            // strunMatch is a comma-separated list of the bidder
+                                            // numbers that did not match any bidder.
                                             string[] Array = PayStationCls.strunMatch.Split(',');
 
                                             // Splitting an empty string still gives one empty
@@ -173,17 +170,17 @@ namespace MileVio
                                                 dtRes.Columns.Add("TableNumber", typeof(string));
                                                 dtRes.Columns.Add("BidderName", typeof(string));
 
-                                                // Each name in the list adds at most one row. A name
+                                                // Each number in the list adds at most one row. A number
                                                 // with no swipe is skipped without notice.
                                                 for (int i = 0; i < Array.Count(); i++)
                                                 {
                                                     try
                                                     {
-                                                        // Names are compared with ==, so the match is exact
-                                                        // and case-sensitive. The query is deferred, so each
+                                                        // Bidder numbers are compared as 64-bit integers.
+                                                        // The query is deferred, so each
                                                         // Count() and Single() call below scans dt again.
                                                         var results1 = dt.AsEnumerable()
-                                                        .Where(a => a.Field<string>("CardHolderName") == Array[i])
+                                                        .Where(a => a.Field<Int64>("BidderNumber") == Convert.ToInt64(Array[i]))
                                                         .Select(r => new
                                                         {
                                                             CardHolderName = r.Field<string>("CardHolderName"),

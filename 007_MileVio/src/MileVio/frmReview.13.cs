@@ -54,8 +54,9 @@ namespace MileVio
                     }
                 }
 
-                // dtRes starts with no columns. Each row below writes its fields by column name.
-                DataTable dtRes = new DataTable();
+                // dtRes has the columns of dsauction's tblSwipeInfo. Each row below writes its
+                // fields by column name.
+                DataTable dtRes = new MileVio.dsauction().Tables[0];
 
                 MileVio.dsauction ds1 = new MileVio.dsauction();
                 // When chkAfterEvent is checked, only rows whose DataFlag is 0 are loaded, from
@@ -143,13 +144,13 @@ namespace MileVio
                             // This branch compares trimmed text, so an entry " 12 " matches a
                             // stored "12", but "012" does not match "12".
                             var query3 = dt.AsEnumerable()
-                              .Where(row => row.Field<string>("BidderNumber").Trim() == Array[i].ToString().Trim())
+                              .Where(row => Convert.ToString(row["BidderNumber"]).Trim() == Array[i].ToString().Trim())
                               .Select(row => new
                               {
                                   SwipeId = row.Field<string>("SwipeId"),
                                   CardHolderName = row.Field<string>("CardHolderName"),
                                   CardType = row.Field<string>("CardType"),
-                                  BidderNumber = row.Field<string>("BidderNumber"),
+                                  BidderNumber = Convert.ToString(row["BidderNumber"]),
                                   Amount = row.Field<double>("Amount"),
                                   Notes = row.Field<string>("Notes"),
                                   SwipeDate = row.Field<string>("SwipeDate"),
@@ -260,7 +261,7 @@ namespace MileVio
                 // keeps whatever it already showed, and that is what gets exported below.
                 if (cmbTableNo.Text != "ALL")
                 {
-                    DataTable dtRes = new DataTable();
+                    DataTable dtRes = new MileVio.dsauction().Tables[0];
 
                     MileVio.dsauction ds1 = new MileVio.dsauction();
                     // Unlike the two other loaders, this one has no DataFlag condition, so rows of
@@ -329,13 +330,13 @@ namespace MileVio
                                 // Trimmed text comparison: " 12 " matches "12", but "012" does
                                 // not.
                                 var query3 = dt.AsEnumerable()
-                                  .Where(row => row.Field<string>("BidderNumber").Trim() == Array[i].ToString().Trim())
+                                  .Where(row => Convert.ToString(row["BidderNumber"]).Trim() == Array[i].ToString().Trim())
                                   .Select(row => new
                                   {
                                       SwipeId = row.Field<string>("SwipeId"),
                                       CardHolderName = row.Field<string>("CardHolderName"),
                                       CardType = row.Field<string>("CardType"),
-                                      BidderNumber = row.Field<string>("BidderNumber"),
+                                      BidderNumber = Convert.ToString(row["BidderNumber"]),
                                       Amount = row.Field<double>("Amount"),
                                       Notes = row.Field<string>("Notes"),
                                       SwipeDate = row.Field<string>("SwipeDate"),
@@ -479,7 +480,7 @@ namespace MileVio
                     }
                 }
 
-                DataTable dtRes = new DataTable();
+                DataTable dtRes = new MileVio.dsauction().Tables[0];
 
                 MileVio.dsauction ds1 = new MileVio.dsauction();
                 // The DataFlag=0 condition applies to both tables only while chkAfterEvent is
@@ -558,13 +559,13 @@ namespace MileVio
                         {
                             // Trimmed text comparison, for example " 12 " equals "12".
                             var query3 = dt.AsEnumerable()
-                              .Where(row => row.Field<string>("BidderNumber").Trim() == Array[i].ToString().Trim())
+                              .Where(row => Convert.ToString(row["BidderNumber"]).Trim() == Array[i].ToString().Trim())
                               .Select(row => new
                               {
                                   SwipeId = row.Field<string>("SwipeId"),
                                   CardHolderName = row.Field<string>("CardHolderName"),
                                   CardType = row.Field<string>("CardType"),
-                                  BidderNumber = row.Field<string>("BidderNumber"),
+                                  BidderNumber = Convert.ToString(row["BidderNumber"]),
                                   Amount = row.Field<double>("Amount"),
                                   Notes = row.Field<string>("Notes"),
                                   SwipeDate = row.Field<string>("SwipeDate"),

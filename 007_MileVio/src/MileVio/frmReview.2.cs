@@ -367,7 +367,7 @@ namespace MileVio
                                 for (int counter = 0; counter <= lstswipe.Count - 1; counter++)
                                 {
                                     string cardtype = lstswipe[counter].CardType;
-                                    if (lstswipe[counter].Amount.Trim() != "PRESWIPE" && lstswipe[counter].Amount != "")
+                                    if (lstswipe[counter].Amount.Trim() != "PRESWIPE" && lstswipe[counter].Amount != "" && lstswipe[counter].Amount != "ExpressPay")
                                     {
                                         if (cardtype.ToUpper() == "VISA".ToUpper())
                                         {
@@ -385,7 +385,7 @@ namespace MileVio
                                             cardtype = "MC";
                                         }
                                         IATSLINKLib.WebLink mPost = new IATSLINKLib.WebLink();
-                                        mPost.WebServer = "www.iatspayments.com";
+                                        mPost.WebServer = PayStation.Properties.Settings.Default.IATSWebServer;
                                         mPost.AgentCode = Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].IagentCode);
                                         mPost.Password = Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].IagentPassword);
                                         mPost.CardNumber = lstswipe[counter].CardNumber;
@@ -446,7 +446,7 @@ namespace MileVio
                                 for (int counter = 0; counter <= lstswipe.Count - 1; counter++)
                                 {
                                     string cardtype = lstswipe[counter].CardType;
-                                    if (lstswipe[counter].Amount.Trim() != "PRESWIPE" && lstswipe[counter].Amount != "")
+                                    if (lstswipe[counter].Amount.Trim() != "PRESWIPE" && lstswipe[counter].Amount != "" && lstswipe[counter].Amount != "ExpressPay")
                                     {
                                         if (cardtype.ToUpper() == "VISA".ToUpper())
                                         {
@@ -464,7 +464,7 @@ namespace MileVio
                                             cardtype = "MC";
                                         }
                                         IATSLINKLib.WebLink mPost = new IATSLINKLib.WebLink();
-                                        mPost.WebServer = "www.iatspayments.com";
+                                        mPost.WebServer = PayStation.Properties.Settings.Default.IATSWebServer;
                                         mPost.AgentCode = Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].IagentCode);
                                         mPost.Password = Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].IagentPassword);
                                         mPost.CardNumber = lstswipe[counter].CardNumber;
@@ -535,7 +535,7 @@ namespace MileVio
                                 for (int counter = 0; counter <= lstswipe.Count - 1; counter++)
                                 {
                                     string cardtype = lstswipe[counter].CardType;
-                                    if (lstswipe[counter].Amount.Trim() != "PRESWIPE" && lstswipe[counter].Amount != "")
+                                    if (lstswipe[counter].Amount.Trim() != "PRESWIPE" && lstswipe[counter].Amount != "" && lstswipe[counter].Amount != "ExpressPay")
                                     {
                                         string requestId = PayflowUtility.RequestId;
                                         UserInfo User = new UserInfo(Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].PayPalUsername), Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].PayPalVendorID), Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].PayPalPartner), Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].PayPalPassword));
@@ -660,8 +660,8 @@ namespace MileVio
 
                                                 try
                                                 {
-                                                    if (DebugMode == true) submitPayment.BaseAddress = "https://certification.authorize.net/gateway/transact.dll";
-                                                    else submitPayment.BaseAddress = "https://secure.authorize.net/gateway/transact.dll";
+                                                    if (DebugMode == true) submitPayment.BaseAddress = PayStation.Properties.Settings.Default.AuthorizeNetTestServer;
+                                                    else submitPayment.BaseAddress = PayStation.Properties.Settings.Default.AuthorizeNetServer;
 
                                                     byte[] responseData = submitPayment.UploadValues(submitPayment.BaseAddress, "POST", nvRequest);
                                                     Response = System.Text.Encoding.ASCII.GetString(responseData).Split(",".ToCharArray());

@@ -295,7 +295,7 @@ namespace MileVio
             request = (HttpWebRequest)HttpWebRequest.Create(uri);
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";
-            request.ContentLength = postData.Length;
+            request.ContentLength = Encoding.UTF8.GetByteCount(postData);
             using (Stream outcoming = request.GetRequestStream())
             {
                 UTF8Encoding outcoding = new UTF8Encoding();

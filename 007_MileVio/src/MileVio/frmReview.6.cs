@@ -153,12 +153,11 @@ namespace MileVio
                         {
                             for (int i = 0; i <= GrdReview.SelectedRows.Count - 1; i++)
                             {
-                                lblswipeid.Text = GrdReview.SelectedRows[i].Cells["col_bid"].Value.ToString();
+                                lblswipeid.Text = GrdReview.SelectedRows[i].Cells["col_sid"].Value.ToString();
                                 List<PayStationSwipeCls> rev = PayStationMainDbCls.dbobj.swipeobj;
-                                // List.Find returns only the first record whose bidder number text
-                                // equals the label. If two records share a bidder number, one
-                                // selected row removes only one of them.
-                                rev.Remove(rev.Find(P => P.BidderNumber.ToString() == lblswipeid.Text));
+                                // The record of the selected row is found by its swipe id, so of
+                                // two records that share a bidder number the selected one goes.
+                                rev.Remove(rev.Find(P => P.SwipeId == lblswipeid.Text));
                                 PayStationMainDbCls.dbobj.swipeobj = rev;
                             }
                         }
@@ -313,13 +312,13 @@ namespace MileVio
 
                 else if (e.ColumnIndex == 7)
                 {
-                    if (strSoryExp == "CardExpiryFulldate ASC")
+                    if (strSoryExp == "CardExpiry ASC")
                     {
-                        strSoryExp = "CardExpiryFulldate DESC";
+                        strSoryExp = "CardExpiry DESC";
                     }
                     else
                     {
-                        strSoryExp = "CardExpiryFulldate ASC";
+                        strSoryExp = "CardExpiry ASC";
                     }
                     BindReviewGrid();
                 }

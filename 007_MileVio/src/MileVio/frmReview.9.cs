@@ -162,7 +162,7 @@ namespace MileVio
                                 string[] stringSeparators = new string[] { "," };
                                 string[] result;
 
-                                // strunMatch is a comma-separated list of swipe ids, e.g. "12,15"
+                                // strunMatch is a comma-separated list of bidder numbers, e.g. "12,15"
                                 // yields {"12", "15"}. Empty entries between commas are kept. An
                                 // id repeated in the list adds its row once per occurrence.
                                 result = PayStationCls.strunMatch.Split(stringSeparators, StringSplitOptions.None);
@@ -170,7 +170,7 @@ namespace MileVio
                                 for (int i = 0; i < result.Count(); i++)
                                 {
 
-                                    // The first attempt compares ids as 64-bit integers. The catch
+                                    // The first attempt compares bidder numbers as 64-bit integers. The catch
                                     // handles ids that cannot be compared that way.
                                     try
                                     {
@@ -179,7 +179,7 @@ namespace MileVio
                                         // than one swipe shares the id, which sends that id to the
                                         // catch block.
                                         var writers = from s in swipeTable.AsEnumerable()
-                                                      where Convert.ToInt64(s.Field<string>("SwipeId")) == Convert.ToInt64(result[i])
+                                                      where s.Field<long>("BidderNumber") == Convert.ToInt64(result[i])
                                                       let BidderNumber = s.Field<long>("BidderNumber")
                                                       let ExpressPay = s.Field<string>("ExpressPay")
                                                       let CardHolderName = s.Field<string>("CardHolderName")

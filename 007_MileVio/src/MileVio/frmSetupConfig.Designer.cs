@@ -652,6 +652,7 @@ namespace MileVio
             this.lblEmail.Font = new System.Drawing.Font("Calibri", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblEmail.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(46)))), ((int)(((byte)(104)))));
             this.lblEmail.BackColor = System.Drawing.Color.Transparent;
+            this.lblEmail.Enabled = false;
             this.lblEmail.Location = new System.Drawing.Point(30, 178);
             this.lblEmail.Name = "lblEmail";
             this.lblEmail.Size = new System.Drawing.Size(140, 17);
@@ -663,6 +664,7 @@ namespace MileVio
             this.txtEmail.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txtEmail.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.txtEmail.MaxLength = 120;
+            this.txtEmail.Enabled = false;
             this.txtEmail.Location = new System.Drawing.Point(165, 175);
             this.txtEmail.Name = "txtEmail";
             this.txtEmail.Size = new System.Drawing.Size(230, 20);
@@ -673,6 +675,7 @@ namespace MileVio
             this.pcEmail.Cursor = System.Windows.Forms.Cursors.Help;
             this.pcEmail.Image = global::PayStation.Properties.Resources.text;
             this.pcEmail.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.pcEmail.Enabled = false;
             this.pcEmail.Location = new System.Drawing.Point(382, 178);
             this.pcEmail.Name = "pcEmail";
             this.pcEmail.Size = new System.Drawing.Size(16, 16);
@@ -709,6 +712,7 @@ namespace MileVio
             this.lblreply.Font = new System.Drawing.Font("Calibri", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblreply.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(46)))), ((int)(((byte)(104)))));
             this.lblreply.BackColor = System.Drawing.Color.Transparent;
+            this.lblreply.Enabled = false;
             this.lblreply.Location = new System.Drawing.Point(30, 230);
             this.lblreply.Name = "lblreply";
             this.lblreply.Size = new System.Drawing.Size(140, 17);
@@ -720,6 +724,7 @@ namespace MileVio
             this.txtreplyTo.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txtreplyTo.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.txtreplyTo.MaxLength = 120;
+            this.txtreplyTo.Enabled = false;
             this.txtreplyTo.Location = new System.Drawing.Point(165, 227);
             this.txtreplyTo.Name = "txtreplyTo";
             this.txtreplyTo.Size = new System.Drawing.Size(230, 20);
@@ -730,6 +735,7 @@ namespace MileVio
             this.picReply.Cursor = System.Windows.Forms.Cursors.Help;
             this.picReply.Image = global::PayStation.Properties.Resources.text;
             this.picReply.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.picReply.Enabled = false;
             this.picReply.Location = new System.Drawing.Point(382, 230);
             this.picReply.Name = "picReply";
             this.picReply.Size = new System.Drawing.Size(16, 16);
@@ -2368,7 +2374,7 @@ namespace MileVio
             // frmSetupConfig
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.White;
             this.ClientSize = new System.Drawing.Size(894, 532);
             this.Controls.Add(this.groupBox1);

@@ -50,7 +50,12 @@ namespace EnterpriseApplications.Tests.PayStation
 
                 var main = new frmPayStation();
                 main.Show();
-                Application.DoEvents();
+                // Load posts the count and total to the labels with BeginInvoke.
+                for (var i = 0; i < 100 && main.lblBidCnt.Text == ""; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
 
                 Assert.Equal("Hall A", main.lblPayStation.Text);
                 Assert.Equal("3", main.lblBidCnt.Text);

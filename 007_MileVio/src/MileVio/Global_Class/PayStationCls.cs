@@ -156,7 +156,6 @@ namespace MileVio.Global_Class
             {
                 SaveFileDialog sfd = new SaveFileDialog();
                 sfd.Filter = "PayStation Files (*.PSE)|*.PSE";
-                sfd.FileName = PayStationMainDbCls.dbobj.setobj[0].PayStationName + ".PSE";
                 if (sfd.ShowDialog() == DialogResult.OK)
                 {
                     File.Copy(psdbPath, sfd.FileName, true);
@@ -245,7 +244,7 @@ namespace MileVio.Global_Class
         {
             try
             {
-                Process.Start("http://www.gomilevio.com");
+                Process.Start(PayStation.Properties.Settings.Default.MileVioURL);
             }
             catch (Exception ex)
             {

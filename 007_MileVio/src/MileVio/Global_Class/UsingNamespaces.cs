@@ -20,13 +20,6 @@ namespace ADODB
     }
 }
 
-namespace Payflow_dotNET
-{
-    internal static class Payflow_dotNET
-    {
-    }
-}
-
 namespace MileVio.Global_Class
 {
     public static class CSharpVBConv

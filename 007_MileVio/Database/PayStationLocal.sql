@@ -1,0 +1,3 @@
+CREATE TABLE tblSwipeInfo ([SwipeId] Text(50), [CardHolderName] Text(255), [CardType] Text(50), [BidderNumber] Long, [Amount] Double, [Notes] Memo, [SwipeDate] DateTime, [Phone] Text(50), [Email] Text(255), [ExpressPay] Text(10), [Authorized] Text(50), [CardNumber] Text(50), [TableNumber] Text(30), [BidderName] Text(255), [DataFlag] Long)
+
+CREATE TABLE tblPayment ([SwipeId] Text(50), [CardHolderName] Text(255), [CardType] Text(50), [BidderNumber] Long, [Amount] Double, [Notes] Memo, [SwipeDate] DateTime, [Phone] Text(50), [Email] Text(255), [ExpressPay] Text(10), [Authorized] Text(50), [CardNumber] Text(50), [TableNumber] Text(30), [BidderName] Text(255), [DataFlag] Long)

@@ -1,0 +1,54 @@
+using System.Linq;
+using LantaLor.BusinessObjects;
+using LantaLor.DataAccessLayer;
+using LantaLor.DataAccessLayer.OleDb;
+using Xunit;
+
+namespace EnterpriseApplications.Tests.Data
+{
+    /// <summary>The offline change log: with Mode "Offline" every write also records the row in OFFLINE_CHANGES, which
+    /// the SelectAllOffline… lists and deleted-id lists read back for synchronising.</summary>
+    [Collection("WinForms")]
+    public class OfflineChangeTests
+    {
+        [Fact]
+        public void Offline_writes_are_logged_and_listed_by_change()
+        {
+            var db = new DataTestDatabase();
+            var before = new Bid { ItemId = db.Item.Id, CustomerId = db.Bidder.Id, Price = 100m, Activity = "Sold" };
+            using (var bids = new BidDataAccess(db.Settings)) bids.Insert(before);
+            // Taking the copy offline records the highest id of each table that existed then.
+            using (var repository = new Repository(db.Settings.Mdb))
+            {
+                var table = Repository.CreateParameter("@TableName");
+                var maxId = Repository.CreateParameter("@MaxId");
+                table.Value = "Bids";
+                maxId.Value = before.Id;
+                repository.ExecuteQuery("INSERT INTO OFFLINE_MAXIDENTITYIDS (TableName, MaxId) VALUES (@TableName, @MaxId)", table, maxId);
+            }
+            db.Settings.Mode = "Offline";
+
+            var quilt = new Item { Title = "Quilt", CatalogueNumber = 102 };
+            using (var items = new ItemDataAccess(db.Settings)) Assert.True(items.Insert(quilt).IsSuccessful);
+            using (var bids = new BidDataAccess(db.Settings))
+            using (var log = new OfflineChangeDataAccess(db.Settings))
+            {
+                var added = new Bid { ItemId = quilt.Id, CustomerId = db.Bidder.Id, Price = 50m, Activity = "Sold" };
+                Assert.True(bids.Insert(added).IsSuccessful);
+                added.Price = 60m;
+                Assert.True(bids.Update(added).IsSuccessful);   // made offline: stays an addition
+                before.Price = 120m;
+                Assert.True(bids.Update(before).IsSuccessful);  // older row: an update
+
+                Assert.Equal(new[] { quilt.Id }, log.SelectAllOfflineItems(0).Data.Select(i => i.Id));
+                Assert.Equal(new[] { added.Id }, log.SelectAllOfflineBids(0).Data.Select(b => b.Id));
+                Assert.Equal(new[] { 120m }, log.SelectAllOfflineBids(1).Data.Select(b => b.Price));
+
+                Assert.True(bids.Delete(before.Id).IsSuccessful);
+                Assert.Equal(before.Id.ToString(), log.SelectAllOfflineDeletedBidIds().Data);
+                Assert.Empty(log.SelectAllOfflineBids(1).Data);
+                Assert.Equal(new[] { "Items:0", "Bids:0", "Bids:2" }, log.SelectAll().Data.Select(c => c.TableName + ":" + c.ChangeFlag));
+            }
+        }
+    }
+}

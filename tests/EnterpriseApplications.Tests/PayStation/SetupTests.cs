@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MileVio;
+using MileVio.Global_Class;
+using Xunit;
+
+namespace EnterpriseApplications.Tests.PayStation
+{
+    /// <summary>
+    /// The Setup screen (frmSetupConfig) opened from the started main window as the Setup button
+    /// opens it (modal), on a saved data file in a scratch application-data folder.
+    /// </summary>
+    [Collection("WinForms")]
+    public class SetupTests : IDisposable
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        private readonly string appData = Path.Combine(Path.GetTempPath(), "paystation-setup-" + Guid.NewGuid().ToString("N"));
+        private readonly string folder;
+        private readonly string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
+        private readonly frmPayStation main;
+
+        public SetupTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", appData);
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            folder = Path.Combine(appData, "Paystation", "mdb");
+            PayStationCls.psdbFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\Paystation\mdb";
+            PayStationCls.psdbPath = PayStationCls.psdbFolder + @"\PayStationDb.PSE";
+            PayStationCls.BackupPath = PayStationCls.psdbFolder + @"\PayStationDb_Backup.PSE";
+            PayStationCls.strtestconn = "";
+            Directory.CreateDirectory(folder);
+            global::PayStation.Properties.Settings.Default.IsLiveMode = false;
+
+            var setup = new PayStationSetUpConfigCls
+            {
+                PayStationId = 1, PayStationName = "Hall A", PNtoken = "", PNsharedsecret = "TRUE", password = "", sdPath = folder,
+                cardtype = "VI, MC", tranDate = 1, changeconn = "MSAccess", acpPath = Path.Combine(folder, "Sample.mdb"),
+                BScountry = "USD", IsBeanStream = true, batchFormat = "BEANSTREAM",
+            };
+            var db = new PayStationDbCls
+            {
+                setobj = new List<PayStationSetUpConfigCls> { setup },
+                swipeobj = new List<PayStationSwipeCls>(),
+                regobj = new List<PayStationRegistrationCls> { new PayStationRegistrationCls { registrationId = 1, companyName = "Hall A", phoneNumber = "555-123-4567" } },
+            };
+            PayStationCls.EncryptAndSerialize(Path.Combine(folder, "PayStationDb.PSE"), db, "AZPaySta");
+
+            main = new frmPayStation();
+            main.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            main.Close();
+            global::PayStation.Properties.Settings.Default.IsLiveMode = false;
+            PayStationCls.strtestconn = "";
+            Thread.CurrentThread.CurrentCulture = oldCulture;
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+            try { Directory.Delete(appData, true); } catch (IOException) { }
+        }
+
+        private static T Get<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        private static void Call(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethod(method, Private).Invoke(target, args);
+        }
+
+        private PayStationSetUpConfigCls Saved()
+        {
+            return PayStationCls.DecryptAndDeserialize(Path.Combine(folder, "PayStationDb.PSE"), "AZPaySta").setobj[0];
+        }
+
+        /// <summary>
+        /// Clicks Setup on the main window; whileOpen runs on the shown (modal) setup form, posted so
+        /// that the message boxes it raises are answered. Returns the message boxes' texts.
+        /// </summary>
+        private List<string> RunSetup(Action<frmSetupConfig> whileOpen)
+        {
+            var messages = new List<string>();
+            var ticks = 0;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    ticks++;
+                    foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (form.GetType().Name == "MessageBoxForm")
+                        {
+                            messages.Add((string)form.GetType().GetField("msgbox_text", Private).GetValue(form));
+                            form.Close();
+                        }
+                        else if (form is frmSetupConfig && form.Visible && whileOpen != null)
+                        {
+                            var act = whileOpen;
+                            whileOpen = null;
+                            form.BeginInvoke(new Action(() => act((frmSetupConfig)form)));
+                        }
+                        else if (form is frmSetupConfig && form.Visible && ticks > 100)
+                        {
+                            messages.Add("still open");
+                            form.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                Call(main, "imgSetup_Click", null, EventArgs.Empty);
+                timer.Stop();
+            }
+            return messages;
+        }
+
+        [Fact]
+        public void Apply_SavesTheSetup_AndTheMainWindowShowsTheNewName()
+        {
+            string loaded = null;
+            var messages = RunSetup(form =>
+            {
+                loaded = string.Join("|", Get<TextBox>(form, "txtPayStation").Text, Get<CheckBox>(form, "chkVisa").Checked, Get<CheckBox>(form, "chkMc").Checked,
+                    Get<CheckBox>(form, "chkAm").Checked, Get<ComboBox>(form, "cmbDate").SelectedIndex, Get<RadioButton>(form, "rbAcces").Checked,
+                    Get<ComboBox>(form, "CmdCountry").Text, Get<RadioButton>(form, "rdoBeanStream").Checked);
+                Get<TextBox>(form, "txtPayStation").Text = "Hall B";
+                Get<CheckBox>(form, "chkAm").Checked = true;
+                Get<RadioButton>(form, "rdoOptimal").Checked = true;
+                Get<TextBox>(form, "txt_merchantacctno").Text = "89987100";
+                Get<RadioButton>(form, "rdoLive").Checked = true;
+                Call(form, "btnSetApply_Click", null, EventArgs.Empty);
+            });
+
+            Assert.Equal("Hall A|True|True|False|1|True|USD|True", loaded);
+            Assert.Equal(new[] { "PayStation setup has been configured successfully." }, messages);
+            var saved = Saved();
+            Assert.Equal("Hall B", saved.PayStationName);
+            Assert.Equal("VI, AM, MC", saved.cardtype);
+            Assert.Equal(1, saved.tranDate);
+            Assert.Equal("OPTIMAL", saved.batchFormat);
+            Assert.True(saved.IsOptimal);
+            Assert.Equal("89987100", saved.MerchantAcct);
+            Assert.Equal("MSAccess", saved.changeconn);
+            Assert.Equal(Path.Combine(folder, "Sample.mdb"), saved.acpPath);
+            Assert.True(global::PayStation.Properties.Settings.Default.IsLiveMode);
+            Assert.Equal("Hall B", main.lblPayStation.Text);
+        }
+
+        [Theory]
+        [InlineData("", "pw", "pw", false, "Please enter PayStation name.")]
+        [InlineData("Hall B", "pw", "px", false, "Password and confirm password do not match.")]
+        [InlineData("Hall B", "", "", true, "Please enter Beanstream Merchant ID.")]
+        public void AMistake_ShowsTheFormsMessage_AndSavesNothing(string name, string password, string confirm, bool live, string message)
+        {
+            var closedWith = new List<string>();
+            var stillOpen = false;
+            var messages = RunSetup(form =>
+            {
+                form.SetCloseWindow += closedWith.Add;
+                Get<TextBox>(form, "txtPayStation").Text = name;
+                Get<TextBox>(form, "txtPassword").Text = password;
+                Get<TextBox>(form, "txtConPassword").Text = confirm;
+                Get<RadioButton>(form, live ? "rdoLive" : "rdoTest").Checked = true;
+                Call(form, "btnSetApply_Click", null, EventArgs.Empty);
+                stillOpen = form.Visible;
+                Call(form, "btnSetCancel_Click", null, EventArgs.Empty);
+            });
+
+            Assert.Equal(new[] { message }, messages);
+            Assert.True(stillOpen);
+            Assert.Equal(new[] { "0" }, closedWith);
+            Assert.Equal("Hall A", Saved().PayStationName);
+            Assert.Equal("", Saved().password);
+            Assert.False(global::PayStation.Properties.Settings.Default.IsLiveMode);
+        }
+
+        [Fact]
+        public void PaymentServicePanels_FollowTheRadioButtonsAndTheBatchFormat()
+        {
+            using (var form = new frmSetupConfig())
+            {
+                form.Show();
+                Application.DoEvents();
+                Func<string> shown = () => string.Join(",", new[] { "panelBeanstream", "paneAuthNet", "pnlOptimal", "panel_Beanstream", "panel_Pacnet", "pnlMoneris", "Panel_IATS", "pnlPayPal" }
+                    .Where(p => Get<Panel>(form, p).Visible));
+
+                Get<RadioButton>(form, "rdoAuthNet").Checked = true;
+                Get<ComboBox>(form, "cmbBatch").SelectedItem = "PACNET";
+                Assert.Equal("paneAuthNet,panel_Pacnet", shown());
+
+                Get<RadioButton>(form, "rdoOptimal").Checked = true;
+                Get<ComboBox>(form, "cmbBatch").SelectedItem = "IATS-USD";
+                Assert.Equal("pnlOptimal,Panel_IATS", shown());
+
+                Get<RadioButton>(form, "rdoBeanStream").Checked = true;
+                Get<ComboBox>(form, "cmbBatch").SelectedItem = "PAYPAL";
+                Assert.Equal("panelBeanstream,pnlPayPal", shown());
+            }
+        }
+
+        [Fact]
+        public void SqlServer_TestConnectionFailsWithTheCodesMessage_AndTheUserNameIsKeptApartFromTheDatabase()
+        {
+            var messages = RunSetup(form =>
+            {
+                Get<RadioButton>(form, "rbsqlcon").Checked = true;
+                Get<TextBox>(form, "txtServer").Text = "127.0.0.1,1";
+                Get<TextBox>(form, "txtSqldb").Text = "Auction";
+                Get<TextBox>(form, "txtUsername").Text = "sa";
+                Get<TextBox>(form, "txtConnpassword").Text = "secret";
+                form.CheckConection();
+                Application.DoEvents();
+                Call(form, "btnSetApply_Click", null, EventArgs.Empty);
+                Get<TextBox>(form, "txtConnpassword").Text = "secret";
+                Call(form, "saveSetUp");
+            });
+
+            Assert.Equal(new[]
+            {
+                "Database Connection failed.Please check the server name,database name,username,password and try again.",
+                "Please test the sql server connection before saving.",
+                "PayStation setup has been configured successfully.",
+            }, messages);
+            Assert.Equal("", PayStationCls.strtestconn);
+            var saved = Saved();
+            Assert.Equal("Sql", saved.changeconn);
+            Assert.Equal("127.0.0.1,1", saved.dbserver);
+            Assert.Equal("Auction", saved.dbdatabase);
+            Assert.Equal("sa", saved.cusername);
+            Assert.Equal("", saved.acpPath);
+        }
+    }
+}
