@@ -14,6 +14,7 @@ namespace LantaLor.Reports.Example
     public sealed class DialogAnswers : IDisposable
     {
         private readonly Queue<string> paths;
+        private readonly HashSet<Form> before = new HashSet<Form>(Application.OpenForms.Cast<Form>());
         private readonly Timer timer = new Timer { Interval = 100 };
 
         public readonly List<string> MessageBoxes = new List<string>();
@@ -27,8 +28,8 @@ namespace LantaLor.Reports.Example
 
         private void OnTick(object sender, EventArgs e)
         {
-            // Only the dialogs: other forms may be open in the same process.
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            // Only dialogs that came up since this was made: other forms may be open in the same process.
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !before.Contains(f)).ToArray())
             {
                 if (form.GetType().Name == "MessageBoxForm")
                 {

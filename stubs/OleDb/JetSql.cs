@@ -559,7 +559,7 @@ namespace System.Data.OleDb
             public string Op;
             public Expr Left, Right;
 
-            public bool HasJetOperator => Op == "+" || Op == "&" || (Left?.HasJetOperator ?? false) || (Right?.HasJetOperator ?? false);
+            public bool HasJetOperator => Op == "+" || Op == "&" || Op == "/" || (Left?.HasJetOperator ?? false) || (Right?.HasJetOperator ?? false);
 
             public string Emit(JetStatement statement)
             {
@@ -572,6 +572,7 @@ namespace System.Data.OleDb
                     case "&": return "jet_cat(" + l + ", " + r + ")";
                     case "MOD": return "(" + l + " % " + r + ")";
                     case "\\": return "CAST((" + l + ") / (" + r + ") AS INTEGER)";
+                    case "/": return "(CAST(" + l + " AS REAL) / " + r + ")";
                     default: return "(" + l + " " + Op + " " + r + ")";
                 }
             }

@@ -100,7 +100,8 @@ namespace MileVio.Import
 
         /// <summary>
         /// Copies the profile columns (frmSetupConfig.btnSaveProfile_Click writes them) into
-        /// ImportPSData. Receipt flags become "True"/"False", the text frmSetupConfig_Load tests.
+        /// ImportPSData. Receipt flags become "True"/"False", the text frmSetupConfig_Load tests; the
+        /// date-format index (TransactionDate) becomes the cmbDate item text it sets (TransactionDateType).
         /// </summary>
         private void FillImportData(DataRow row)
         {
@@ -108,6 +109,7 @@ namespace MileVio.Import
             ImportPSData.Header1 = Convert.ToString(row["Header1"]);
             ImportPSData.Header2 = Convert.ToString(row["Header2"]);
             ImportPSData.TransactionDate = Convert.ToString(row["TransactionDate"]);
+            ImportPSData.TransactionDateType = new[] { "MM/dd/yyyy", "dd/MM/yyyy", "yyyy/MM/dd", "MMM/dd/yyyy" }[Convert.ToInt32(row["TransactionDate"])];
             ImportPSData.PrintReceipt1 = ToBool(row["PrintReceipt1"]) ? "True" : "False";
             ImportPSData.PrintReceipt2 = ToBool(row["PrintReceipt2"]) ? "True" : "False";
             ImportPSData.Password = Convert.ToString(row["Password"]);

@@ -831,7 +831,7 @@ namespace MileVio
                     {
                         if (PayStationMainDbCls.dbobj.setobj.Count > 0)
                         {
-                            lblPayStation.Text = Convert.ToString(PayStationMainDbCls.dbobj.setobj[0].PayStationName);
+                            lblPayStation.Text = compname;
                         }
                     }
                 }

@@ -17,8 +17,9 @@ namespace MileVio
             try
             {
                 // CellValidating also fires when focus leaves a cell that was not edited. This
-                // check keeps plain navigation from rewriting the store.
-                if (GrdReview.IsCurrentCellDirty)
+                // check keeps plain navigation from rewriting the store. (Mono never sets
+                // IsCurrentCellDirty; its editing control records the change itself.)
+                if (GrdReview.IsCurrentCellDirty || (GrdReview.EditingControl is IDataGridViewEditingControl editor && editor.EditingControlValueChanged))
                 {
                     if (GrdReview.SelectedRows.Count > 0)
                     {

@@ -493,7 +493,7 @@ namespace MileVio
                         {
                             if (MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj.Count > 0)
                             {
-                                frmPayStation P1 = new frmPayStation();
+                                frmPayStation P1 = (frmPayStation)Application.OpenForms["frmPayStation"];
 
                                 P1.lblPayStation.Text = Convert.ToString(MileVio.Global_Class.PayStationMainDbCls.dbobj.setobj[0].PayStationName);
                             }

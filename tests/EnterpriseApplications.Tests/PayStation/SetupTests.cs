@@ -60,6 +60,7 @@ namespace EnterpriseApplications.Tests.PayStation
         public void Dispose()
         {
             main.Close();
+            main.Dispose();
             global::PayStation.Properties.Settings.Default.IsLiveMode = false;
             PayStationCls.strtestconn = "";
             Thread.CurrentThread.CurrentCulture = oldCulture;
@@ -83,13 +84,15 @@ namespace EnterpriseApplications.Tests.PayStation
         }
 
         /// <summary>
-        /// Clicks Setup on the main window; whileOpen runs on the shown (modal) setup form, posted so
-        /// that the message boxes it raises are answered. Returns the message boxes' texts.
+        /// Clicks Setup (or the given menu handler) on the main window; whileOpen runs on the shown
+        /// (modal) setup form and other on any other modal form, posted so that the message boxes
+        /// they raise are answered; file dialogs get the given file. Returns the message boxes' texts.
         /// </summary>
-        private List<string> RunSetup(Action<frmSetupConfig> whileOpen)
+        private List<string> RunSetup(Action<frmSetupConfig> whileOpen, string file = null, Action<Form> other = null, string click = "imgSetup_Click")
         {
             var messages = new List<string>();
             var ticks = 0;
+            var answered = new HashSet<Form>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 timer.Tick += (sender, e) =>
@@ -108,6 +111,20 @@ namespace EnterpriseApplications.Tests.PayStation
                             whileOpen = null;
                             form.BeginInvoke(new Action(() => act((frmSetupConfig)form)));
                         }
+                        else if (form.GetType().Name == "DialogForm" && form.Visible && answered.Add(form))
+                        {
+                            var dialog = (FileDialog)form.GetType().GetField("owner", Private).GetValue(form);
+                            form.BeginInvoke(new Action(() =>
+                            {
+                                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = file;
+                                ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
+                            }));
+                        }
+                        else if (other != null && form.Visible && form.Modal && form != main && !(form is frmSetupConfig && whileOpen != null) && answered.Add(form))
+                        {
+                            var act = other;
+                            form.BeginInvoke(new Action(() => act(form)));
+                        }
                         else if (form is frmSetupConfig && form.Visible && ticks > 100)
                         {
                             messages.Add("still open");
@@ -116,7 +133,7 @@ namespace EnterpriseApplications.Tests.PayStation
                     }
                 };
                 timer.Start();
-                Call(main, "imgSetup_Click", null, EventArgs.Empty);
+                Call(main, click, null, EventArgs.Empty);
                 timer.Stop();
             }
             return messages;
@@ -236,6 +253,160 @@ namespace EnterpriseApplications.Tests.PayStation
             Assert.Equal("Auction", saved.dbdatabase);
             Assert.Equal("sa", saved.cusername);
             Assert.Equal("", saved.acpPath);
+        }
+        [Fact]
+        public void SaveProfile_WritesTheWorkbook_AndLoadProfileShowsItsValuesInANewSetup()
+        {
+            var profile = Path.Combine(appData, "Gala-Profile.PSE");
+            var messages = RunSetup(form =>
+            {
+                Get<TextBox>(form, "txtRecptHdr1").Text = "Spring Gala";
+                Get<TextBox>(form, "txtPassword").Text = "pw";
+                Get<TextBox>(form, "txtConPassword").Text = "pw";
+                Get<CheckBox>(form, "chkAm").Checked = true;
+                Get<ComboBox>(form, "cmbDate").SelectedIndex = 3;
+                Call(form, "btnSaveProfile_Click", null, EventArgs.Empty);
+            }, profile);
+            Assert.Empty(messages);
+            Assert.True(File.Exists(profile));
+            Assert.Equal("pw", Saved().password);
+            PayStationMainDbCls.dbobj.setobj[0].tranDate = 0;
+
+            string shown = null;
+            messages = RunSetup(form => Call(form, "btnLoadProfile_Click", null, EventArgs.Empty), null, form =>
+            {
+                if (form is global::MileVio.Import.frmImportXlsData)
+                {
+                    Get<TextBox>(form, "txtFile").Text = profile;
+                    Call(form, "btnImport_Click", null, EventArgs.Empty);
+                }
+                else if (form is frmSetupConfig)
+                {
+                    shown = string.Join("|", Get<TextBox>(form, "txtPayStation").Text, Get<TextBox>(form, "txtRecptHdr1").Text, Get<TextBox>(form, "txtPassword").Text,
+                        Get<CheckBox>(form, "chkVisa").Checked, Get<CheckBox>(form, "chkAm").Checked, Get<RadioButton>(form, "rdoBeanStream").Checked,
+                        Get<TextBox>(form, "txtAcpPath").Text, Get<ComboBox>(form, "cmbDate").SelectedIndex);
+                    Call(form, "btnSetCancel_Click", null, EventArgs.Empty);
+                }
+            });
+
+            Assert.Equal(new[] { "Profile loaded. Please enter the PayStation name and password, then apply the setup." }, messages);
+            Assert.Equal("|Spring Gala||True|True|True|" + Path.Combine(folder, "Sample.mdb") + "|3", shown);
+            Assert.Equal("", global::PayStation.Global_Class.ImportPSData.PaystationName);
+        }
+        [Fact]
+        public void AdminLogin_RefusesAWrongPassword_AcceptsTheSetupPassword_AndLogsOut()
+        {
+            PayStationMainDbCls.dbobj.setobj[0].password = "pw";
+            var typed = new Queue<string>(new[] { "guess", "pw" });
+            var messages = RunSetup(null, null, form =>
+            {
+                Get<TextBox>(form, "txtPassword").Text = typed.Dequeue();
+                Call(form, "btnLogin_Click", null, EventArgs.Empty);
+                if (form.Visible)
+                {
+                    Get<TextBox>(form, "txtPassword").Text = typed.Dequeue();
+                    Call(form, "btnLogin_Click", null, EventArgs.Empty);
+                }
+            }, "menuLogin_Click");
+
+            Assert.Equal(new[] { "Invalid password, please try again" }, messages);
+            Assert.True(main.hasLogged);
+            Assert.Equal("Admin Logout", ((ToolStripMenuItem)typeof(frmPayStation).GetField("menuLogin", Private).GetValue(main)).Text);
+
+            Call(main, "menuLogin_Click", null, EventArgs.Empty);
+            Assert.False(main.hasLogged);
+        }
+
+        [Fact]
+        public void AdminLogin_WithNoPasswordSet_OpensSetup_AndLogsInOnceOneIsSaved()
+        {
+            var messages = RunSetup(form =>
+            {
+                Get<TextBox>(form, "txtPayStation").Text = "Hall C";
+                Get<TextBox>(form, "txtPassword").Text = "pw";
+                Get<TextBox>(form, "txtConPassword").Text = "pw";
+                Call(form, "btnSetApply_Click", null, EventArgs.Empty);
+            }, null, null, "menuLogin_Click");
+
+            Assert.Equal(new[] { "PayStation setup has been configured successfully." }, messages);
+            Assert.Equal("pw", Saved().password);
+            Assert.True(main.hasLogged);
+            Assert.Equal("Hall C", main.lblPayStation.Text);
+        }
+        [Fact]
+        public void Register_RefusesAnEmptyCompanyName_SavesTheCompanyAndPhone_AndTheMainWindowShowsTheNewName()
+        {
+            var messages = new List<string>();
+            string shown;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        messages.Add((string)form.GetType().GetField("msgbox_text", Private).GetValue(form));
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                Call(main, "imgRegister_Click", null, EventArgs.Empty);
+                Application.DoEvents();
+                var register = Application.OpenForms.OfType<frmRegister>().Single();
+                shown = Get<TextBox>(register, "txtCompanyName").Text + "/" + Get<TextBox>(register, "txtPhoneNumber").Text;
+
+                Get<TextBox>(register, "txtCompanyName").Text = " ";
+                Call(register, "btnRegApply_Click", null, EventArgs.Empty);
+                Assert.Equal("Hall A", PayStationCls.DecryptAndDeserialize(PayStationCls.psdbPath, "AZPaySta").regobj.Single().companyName);
+
+                Get<TextBox>(register, "txtCompanyName").Text = "Hall Gala Society";
+                Get<TextBox>(register, "txtPhoneNumber").Text = "555-765-4321";
+                Call(register, "btnRegApply_Click", null, EventArgs.Empty);
+                timer.Stop();
+            }
+
+            Assert.Equal("Hall A/555-123-4567", shown);
+            Assert.Equal(new[] { "Please enter Company Name", "Registration details saved successfully" }, messages);
+            var saved = PayStationCls.DecryptAndDeserialize(PayStationCls.psdbPath, "AZPaySta").regobj.Single();
+            Assert.Equal("Hall Gala Society/555-765-4321", saved.companyName + "/" + saved.phoneNumber);
+            Assert.Equal("Hall Gala Society", main.lblPayStation.Text);
+            Assert.Empty(Application.OpenForms.OfType<frmRegister>());
+        }
+
+        /// <summary>Made without the main window's CloseWindow handler, so the save does not restart the test host.</summary>
+        [Fact]
+        public void DeviceSettings_ShowTheReaderDefaults_RefuseAnEmptyVendorId_AndSaveTheReader()
+        {
+            var messages = new List<string>();
+            using (var device = new frmDevice())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        messages.Add((string)form.GetType().GetField("msgbox_text", Private).GetValue(form));
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                device.Show();
+                Application.DoEvents();
+                var shown = Get<TextBox>(device, "txtVendorID").Text + "/" + Get<TextBox>(device, "txtProductCode").Text;
+
+                Get<TextBox>(device, "txtVendorID").Text = "";
+                Call(device, "btnRegApply_Click", null, EventArgs.Empty);
+                Assert.Empty(PayStationCls.DecryptAndDeserialize(PayStationCls.psdbPath, "AZPaySta").Deviceobj ?? new List<PayStationDeviceCls>());
+
+                Get<TextBox>(device, "txtVendorID").Text = "0801";
+                Get<TextBox>(device, "txtProductCode").Text = "0002";
+                Call(device, "btnRegApply_Click", null, EventArgs.Empty);
+                timer.Stop();
+
+                Assert.Equal("0980/9025", shown);
+            }
+            Assert.Equal(new[] { "Please enter Vendor ID" }, messages);
+            var reader = PayStationCls.DecryptAndDeserialize(PayStationCls.psdbPath, "AZPaySta").Deviceobj.Single();
+            Assert.Equal("0801/0002", reader.vendorID + "/" + reader.productId);
         }
     }
 }

@@ -28,6 +28,7 @@ namespace MileVio.Global_Class
                 if (!File.Exists(LocalDbPath))
                 {
                     Directory.CreateDirectory(PayStationCls.psdbFolder);
+                    File.WriteAllBytes(LocalDbPath, new byte[0]);
                     conn.Open();
                     foreach (string statement in Regex.Split(File.ReadAllText(Path.Combine(Path.GetDirectoryName(new Uri(typeof(LocalConnection).Assembly.CodeBase).LocalPath), "Database", "PayStationLocal.sql")), @"\r?\n[ \t]*\r?\n"))
                     {

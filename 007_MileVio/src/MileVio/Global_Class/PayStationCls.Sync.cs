@@ -48,7 +48,7 @@ namespace MileVio.Global_Class
         /// <summary>
         /// Invoice totals sync: matches the bidder numbers, then the amount owing in LantaLor
         /// (charges of SumCharges less the payments) overwrites the amount of each matched swipe
-        /// that is not approved yet (0 becomes "ExpressPay", as in the swipe screen), and the store
+        /// that is not approved yet (nothing owing becomes "ExpressPay", as 0 does in the swipe screen), and the store
         /// is saved.
         /// </summary>
         public static void SyncProcess2()
@@ -69,7 +69,7 @@ namespace MileVio.Global_Class
                         decimal decOwing = decCharges - decPaid;
                         foreach (PayStationSwipeCls swipe in PayStationMainDbCls.dbobj.swipeobj.Where(s => s.BidderNumber == lngBidder && s.Authorized != "Approved"))
                         {
-                            swipe.Amount = decOwing == 0 ? "ExpressPay" : decOwing.ToString("N2");
+                            swipe.Amount = decOwing <= 0 ? "ExpressPay" : decOwing.ToString("N2");
                         }
                     }
                 }
