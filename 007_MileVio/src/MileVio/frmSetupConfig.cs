@@ -8,6 +8,169 @@ namespace MileVio
 {
     public partial class frmSetupConfig : Form
     {
+        public delegate void onSetupWindowClose(string toggle);
+        public event onSetupWindowClose SetCloseWindow;
+
+        public frmSetupConfig()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The data file that save writes: the same file the main window reads and writes
+        /// (PayStationCls.psdbPath).
+        /// </summary>
+        private string dbPath
+        {
+            get { return PayStationCls.psdbPath; }
+        }
+
+        /// <summary>
+        /// The transaction date formats. The setup stores the index of the chosen item (tranDate),
+        /// so the order of these items must not change.
+        /// </summary>
+        private void fillDateFormat()
+        {
+            if (cmbDate.Items.Count == 0)
+            {
+                cmbDate.Items.Add("MM/dd/yyyy");
+                cmbDate.Items.Add("dd/MM/yyyy");
+                cmbDate.Items.Add("yyyy/MM/dd");
+                cmbDate.Items.Add("MMM/dd/yyyy");
+            }
+        }
+
+        /// <summary>
+        /// The batch formats that cmbBatch_SelectedIndexChanged shows a panel for and that the
+        /// review screen's batch export writes.
+        /// </summary>
+        private void fillBatchFormat()
+        {
+            if (cmbBatch.Items.Count == 0)
+            {
+                cmbBatch.Items.Add("BEANSTREAM");
+                cmbBatch.Items.Add("PACNET");
+                cmbBatch.Items.Add("MONERIS");
+                cmbBatch.Items.Add("IATS-CAD");
+                cmbBatch.Items.Add("IATS-USD");
+                cmbBatch.Items.Add("PAYPAL");
+            }
+        }
+
+        /// <summary>
+        /// The currencies payments are processed in (see the PicCountry tooltip).
+        /// </summary>
+        private void fillCountry()
+        {
+            if (CmdCountry.Items.Count == 0)
+            {
+                CmdCountry.Items.Add("USD");
+                CmdCountry.Items.Add("CAD");
+            }
+        }
+
+        /// <summary>
+        /// Shows today's date in the chosen format as the tooltip of the date combo.
+        /// </summary>
+        private void switchDateFormat(int index)
+        {
+            buttonToolTip.SetToolTip(cmbDate, DateTime.Now.ToString(cmbDate.Items[index].ToString()));
+        }
+
+        /// <summary>
+        /// Checks the fields before a save: a station name, matching passwords, an address for
+        /// each e-mail option that is on, a currency, a tested SQL Server connection in SQL mode,
+        /// and in live mode the merchant details of the chosen payment service.
+        /// </summary>
+        private bool SetupValidate()
+        {
+            if (txtPayStation.Text.Trim() == "")
+            {
+                MessageBox.Show("Please enter PayStation name.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                txtPayStation.Focus();
+                return false;
+            }
+            if (txtPassword.Text.Trim() != txtConPassword.Text.Trim())
+            {
+                MessageBox.Show("Password and confirm password do not match.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                txtConPassword.Focus();
+                return false;
+            }
+            if (chkEmail.Checked && (txtEmail.Text.Trim() == "" || !frmReview.isValidEmail(txtEmail.Text.Trim())))
+            {
+                MessageBox.Show("Please enter a valid email address.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                txtEmail.Focus();
+                return false;
+            }
+            if (chkHolderEmail.Checked && (txtreplyTo.Text.Trim() == "" || !frmReview.isValidEmail(txtreplyTo.Text.Trim())))
+            {
+                MessageBox.Show("Please enter a valid reply to email address.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                txtreplyTo.Focus();
+                return false;
+            }
+            if (CmdCountry.SelectedIndex < 0)
+            {
+                MessageBox.Show("Please select the currency.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                CmdCountry.Focus();
+                return false;
+            }
+            if (rbsqlcon.Checked && PayStationCls.strtestconn != "True")
+            {
+                MessageBox.Show("Please test the sql server connection before saving.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                btntestconn.Focus();
+                return false;
+            }
+            if (rdoLive.Checked)
+            {
+                if (rdoBeanStream.Checked && txt_BS_merchantID.Text.Trim() == "")
+                {
+                    MessageBox.Show("Please enter Beanstream Merchant ID.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    txt_BS_merchantID.Focus();
+                    return false;
+                }
+                if (rdoOptimal.Checked && txt_merchantacctno.Text.Trim() == "")
+                {
+                    MessageBox.Show("Please enter Optimal merchant account number.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    txt_merchantacctno.Focus();
+                    return false;
+                }
+                if (rdoAuthNet.Checked && (txtLoginID.Text.Trim() == "" || txtTranKey.Text.Trim() == ""))
+                {
+                    MessageBox.Show("Please enter Authorize.Net login ID and transaction key.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    txtLoginID.Focus();
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Closes the setup without saving, the same way the device form cancels: only when the
+        /// data file can be reached, telling the main window first.
+        /// </summary>
+        private void CancelEvent()
+        {
+            try
+            {
+                bool blnresult = PayStationCls.checkDbFilePath();
+                if (!blnresult)
+                {
+                    return;
+                }
+
+                if (SetCloseWindow != null)
+                {
+                    SetCloseWindow("0");
+                }
+                this.Close();
+            }
+            catch (Exception er)
+            {
+                MessageBox.Show(er.Message);
+                PayStation.Global_Class.SysLog.LogWriter("frmSetupConfig - CancelEvent() - " + er.Message);
+            }
+        }
+
         /// <summary>
         /// Builds one setup record from the form, replaces the stored setup and registration lists,
         /// writes the encrypted file and closes the form. Unlike saveSetUp, it has no exception

@@ -119,48 +119,25 @@ namespace EnterpriseApplications.Tests.PayStation
         /// (or, with print, Print pressed, the print dialog's OK, then Cancel).</summary>
         private void Answering(Action job, bool print = false)
         {
-            var answered = new HashSet<Form>();
-            Action<Form, Action> answer = (form, act) => { if (answered.Add(form)) form.BeginInvoke(act); };
-            using (new System.Threading.Timer(state =>
+            Dialogs.Answering(job, form =>
             {
-                try
-                {
-                    foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                var text = Dialogs.MessageText(form);
+                if (text != null)
+                    return () => { lock (messages) messages.Add(text); form.DialogResult = DialogResult.OK; };
+                if (form is global::PayStation.frmTranscationResult result)
+                    return () =>
                     {
-                        if (form.GetType().Name == "MessageBoxForm")
-                        {
-                            var text = (string)form.GetType().GetField("msgbox_text", Private).GetValue(form);
-                            answer(form, () => { lock (messages) messages.Add(text); form.DialogResult = DialogResult.OK; });
-                        }
-                        else if (form is global::PayStation.frmTranscationResult result && form.Visible)
-                        {
-                            answer(form, () =>
-                            {
-                                reports.Add(result.txtReport.Text);
-                                if (print) { result.btnPrint.PerformClick(); result.btnCancel.PerformClick(); }
-                                else result.btnReport.PerformClick();
-                            });
-                        }
-                        else if (form.GetType().Name == "DialogForm" && form.Visible && form.GetType().GetField("owner", Private).GetValue(form) is PrintDialog printDialog)
-                        {
-                            answer(form, () => ((Button)typeof(PrintDialog).GetField("accept_button", Private).GetValue(printDialog)).PerformClick());
-                        }
-                        else if (form.GetType().Name == "DialogForm" && form.Visible)
-                        {
-                            var dialog = (FileDialog)form.GetType().GetField("owner", Private).GetValue(form);
-                            answer(form, () =>
-                            {
-                                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = Path.Combine(appData, "report.txt");
-                                ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
-                            });
-                        }
-                    }
-                }
-                catch (InvalidOperationException) { }
-            }, null, 100, 100))
-            {
-                job();
-            }
+                        reports.Add(result.txtReport.Text);
+                        if (print) { result.btnPrint.PerformClick(); result.btnCancel.PerformClick(); }
+                        else result.btnReport.PerformClick();
+                    };
+                var dialog = Dialogs.Owner(form);
+                if (dialog is PrintDialog)
+                    return () => ((Button)typeof(PrintDialog).GetField("accept_button", Private).GetValue(dialog)).PerformClick();
+                if (dialog is FileDialog file)
+                    return () => Dialogs.Choose(file, Path.Combine(appData, "report.txt"));
+                return null;
+            });
         }
 
         private void Upload(bool print = false)

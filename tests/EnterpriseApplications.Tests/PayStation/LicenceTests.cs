@@ -89,9 +89,9 @@ namespace EnterpriseApplications.Tests.PayStation
                 {
                     foreach (var form in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        if (form.GetType().Name == "MessageBoxForm")
+                        if (Dialogs.MessageText(form) is string text)
                         {
-                            lines.Add("message: " + form.GetType().GetField("msgbox_text", Private).GetValue(form));
+                            lines.Add("message: " + text);
                             form.Close();
                         }
                         else if (form is frmPayStation && form.Visible && step == 0)

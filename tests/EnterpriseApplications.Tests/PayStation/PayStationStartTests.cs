@@ -63,6 +63,7 @@ namespace EnterpriseApplications.Tests.PayStation
 
                 PayStationMainDbCls.dbobj.swipeobj.Add(Swipe(104, "5.00"));
                 main.Close();
+                Application.DoEvents(); // the quit message of the main window's Application.Exit, before another test's dialog loop
 
                 var saved = PayStationCls.DecryptAndDeserialize(Path.Combine(folder, "PayStationDb.PSE"), "AZPaySta");
                 Assert.Equal(4, saved.swipeobj.Count);

@@ -52,6 +52,7 @@ namespace EnterpriseApplications.Tests.PayStation
         public void Dispose()
         {
             if (!main.IsDisposed) main.Close();
+            Application.DoEvents(); // the quit message of the main window's Application.Exit, before another test's dialog loop
             Thread.CurrentThread.CurrentCulture = oldCulture;
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
             try { Directory.Delete(appData, true); } catch (IOException) { }
@@ -88,47 +89,23 @@ namespace EnterpriseApplications.Tests.PayStation
         /// restore's duplicate question "Add all", the duplicates notice No, any other form through other.</summary>
         private void Answering(Action job, string file = null, string password = null, Action<Form> other = null)
         {
-            var answered = new HashSet<Form>();
-            Action<Form, Action> answer = (form, act) => { if (answered.Add(form)) form.BeginInvoke(act); };
-            using (new System.Threading.Timer(state =>
+            Dialogs.Answering(job, form =>
             {
-                try
-                {
-                    foreach (var form in Application.OpenForms.Cast<Form>().ToList())
-                    {
-                        if (form.GetType().Name == "MessageBoxForm")
-                        {
-                            var text = (string)form.GetType().GetField("msgbox_text", Private).GetValue(form);
-                            answer(form, () =>
-                            {
-                                lock (messages) messages.Add(text);
-                                form.DialogResult = text.Contains("sure") ? DialogResult.Yes : DialogResult.OK;
-                            });
-                        }
-                        else if (form.GetType().Name == "DialogForm" && form.Visible)
-                        {
-                            var dialog = (FileDialog)form.GetType().GetField("owner", Private).GetValue(form);
-                            answer(form, () =>
-                            {
-                                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = file;
-                                ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
-                            });
-                        }
-                        else if (form is InputBoxDialog box)
-                            answer(form, () => { box.DefaultValue = password; Invoke(box, "btnOK_Click"); });
-                        else if (form is global::PayStation.UIMessage)
-                            answer(form, () => form.DialogResult = DialogResult.Yes);
-                        else if (form is global::PayStation.frmBidderDuplicates)
-                            answer(form, () => { lock (messages) messages.Add("duplicates"); form.DialogResult = DialogResult.No; });
-                        else if (other != null && form.Modal && form != main)
-                            answer(form, () => { try { other(form); } catch (Exception ex) { lock (messages) messages.Add(ex.ToString()); form.Close(); } });
-                    }
-                }
-                catch (InvalidOperationException) { }
-            }, null, 100, 100))
-            {
-                job();
-            }
+                var text = Dialogs.MessageText(form);
+                if (text != null)
+                    return () => { lock (messages) messages.Add(text); form.DialogResult = text.Contains("sure") ? DialogResult.Yes : DialogResult.OK; };
+                if (Dialogs.Owner(form) is FileDialog dialog)
+                    return () => Dialogs.Choose(dialog, file);
+                if (form is InputBoxDialog box)
+                    return () => { box.DefaultValue = password; Invoke(box, "btnOK_Click"); };
+                if (form is global::PayStation.UIMessage)
+                    return () => form.DialogResult = DialogResult.Yes;
+                if (form is global::PayStation.frmBidderDuplicates)
+                    return () => { lock (messages) messages.Add("duplicates"); form.DialogResult = DialogResult.No; };
+                if (other != null && form.Modal && form != main)
+                    return () => { try { other(form); } catch (Exception ex) { lock (messages) messages.Add(ex.ToString()); form.Close(); } };
+                return null;
+            });
             Application.DoEvents();
         }
 

@@ -60,6 +60,7 @@ namespace EnterpriseApplications.Tests.PayStation
         public void Dispose()
         {
             main.Close();
+            Application.DoEvents(); // the quit message of the main window's Application.Exit, before another test's dialog loop
             main.Dispose();
             global::PayStation.Properties.Settings.Default.IsLiveMode = false;
             PayStationCls.strtestconn = "";
@@ -100,9 +101,9 @@ namespace EnterpriseApplications.Tests.PayStation
                     ticks++;
                     foreach (var form in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        if (form.GetType().Name == "MessageBoxForm")
+                        if (Dialogs.MessageText(form) is string text)
                         {
-                            messages.Add((string)form.GetType().GetField("msgbox_text", Private).GetValue(form));
+                            messages.Add(text);
                             form.Close();
                         }
                         else if (form is frmSetupConfig && form.Visible && whileOpen != null)
@@ -111,14 +112,9 @@ namespace EnterpriseApplications.Tests.PayStation
                             whileOpen = null;
                             form.BeginInvoke(new Action(() => act((frmSetupConfig)form)));
                         }
-                        else if (form.GetType().Name == "DialogForm" && form.Visible && answered.Add(form))
+                        else if (Dialogs.Owner(form) is FileDialog dialog && answered.Add(form))
                         {
-                            var dialog = (FileDialog)form.GetType().GetField("owner", Private).GetValue(form);
-                            form.BeginInvoke(new Action(() =>
-                            {
-                                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = file;
-                                ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
-                            }));
+                            form.BeginInvoke(new Action(() => Dialogs.Choose(dialog, file)));
                         }
                         else if (other != null && form.Visible && form.Modal && form != main && !(form is frmSetupConfig && whileOpen != null) && answered.Add(form))
                         {
@@ -338,17 +334,8 @@ namespace EnterpriseApplications.Tests.PayStation
         {
             var messages = new List<string>();
             string shown;
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            using (Dialogs.ClosingMessages(messages))
             {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        messages.Add((string)form.GetType().GetField("msgbox_text", Private).GetValue(form));
-                        form.Close();
-                    }
-                };
-                timer.Start();
                 Call(main, "imgRegister_Click", null, EventArgs.Empty);
                 Application.DoEvents();
                 var register = Application.OpenForms.OfType<frmRegister>().Single();
@@ -361,7 +348,6 @@ namespace EnterpriseApplications.Tests.PayStation
                 Get<TextBox>(register, "txtCompanyName").Text = "Hall Gala Society";
                 Get<TextBox>(register, "txtPhoneNumber").Text = "555-765-4321";
                 Call(register, "btnRegApply_Click", null, EventArgs.Empty);
-                timer.Stop();
             }
 
             Assert.Equal("Hall A/555-123-4567", shown);
@@ -378,17 +364,8 @@ namespace EnterpriseApplications.Tests.PayStation
         {
             var messages = new List<string>();
             using (var device = new frmDevice())
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            using (Dialogs.ClosingMessages(messages))
             {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        messages.Add((string)form.GetType().GetField("msgbox_text", Private).GetValue(form));
-                        form.Close();
-                    }
-                };
-                timer.Start();
                 device.Show();
                 Application.DoEvents();
                 var shown = Get<TextBox>(device, "txtVendorID").Text + "/" + Get<TextBox>(device, "txtProductCode").Text;
@@ -400,7 +377,6 @@ namespace EnterpriseApplications.Tests.PayStation
                 Get<TextBox>(device, "txtVendorID").Text = "0801";
                 Get<TextBox>(device, "txtProductCode").Text = "0002";
                 Call(device, "btnRegApply_Click", null, EventArgs.Empty);
-                timer.Stop();
 
                 Assert.Equal("0980/9025", shown);
             }

@@ -65,6 +65,7 @@ namespace EnterpriseApplications.Tests.PayStation
         public void Dispose()
         {
             main.Close();
+            Application.DoEvents(); // the quit message of the main window's Application.Exit, before another test's dialog loop
             Thread.CurrentThread.CurrentCulture = oldCulture;
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
             try { Directory.Delete(appData, true); } catch (IOException) { }

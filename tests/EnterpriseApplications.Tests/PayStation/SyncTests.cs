@@ -74,6 +74,7 @@ namespace EnterpriseApplications.Tests.PayStation
         public void Dispose()
         {
             main.Close();
+            Application.DoEvents(); // the quit message of the main window's Application.Exit, before another test's dialog loop
             Thread.CurrentThread.CurrentCulture = oldCulture;
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
             try { Directory.Delete(appData, true); } catch (IOException) { }
@@ -94,54 +95,22 @@ namespace EnterpriseApplications.Tests.PayStation
         /// question Yes, other message boxes OK, the ExpressPay choice "Add Only" (or expressPayChoice).</summary>
         private void Answering(Action job, string reportFile = null, DialogResult expressPayChoice = DialogResult.OK)
         {
-            var answered = new HashSet<Form>();
-            Action<Form, Action> answer = (form, act) =>
+            Dialogs.Answering(job, form =>
             {
-                if (form.Visible && form.IsHandleCreated && !answered.Contains(form))
-                {
-                    form.BeginInvoke(act);
-                    answered.Add(form);
-                }
-            };
-            using (new System.Threading.Timer(state =>
-            {
-                try
-                {
-                    lock (answered)
+                var text = Dialogs.MessageText(form);
+                if (text != null)
+                    return () =>
                     {
-                        foreach (var form in Application.OpenForms.Cast<Form>().ToList())
-                        {
-                            if (form.GetType().Name == "MessageBoxForm")
-                            {
-                                var text = (string)form.GetType().GetField("msgbox_text", Private).GetValue(form);
-                                answer(form, () =>
-                                {
-                                    lock (messages) messages.Add(text);
-                                    form.DialogResult = text.Contains("Would you like") ? (reportFile != null ? DialogResult.Yes : DialogResult.No)
-                                        : text.Contains("Are you sure") ? DialogResult.Yes : DialogResult.OK;
-                                });
-                            }
-                            else if (form is global::PayStation.frmExpressPayMsg)
-                            {
-                                answer(form, () => form.DialogResult = expressPayChoice);
-                            }
-                            else if (form.GetType().Name == "DialogForm")
-                            {
-                                var dialog = (FileDialog)form.GetType().GetField("owner", Private).GetValue(form);
-                                answer(form, () =>
-                                {
-                                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = reportFile;
-                                    ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
-                                });
-                            }
-                        }
-                    }
-                }
-                catch (Exception) { } // a form closing or opening meanwhile: the next tick sees it again
-            }, null, 100, 100))
-            {
-                job();
-            }
+                        lock (messages) messages.Add(text);
+                        form.DialogResult = text.Contains("Would you like") ? (reportFile != null ? DialogResult.Yes : DialogResult.No)
+                            : text.Contains("Are you sure") ? DialogResult.Yes : DialogResult.OK;
+                    };
+                if (form is global::PayStation.frmExpressPayMsg)
+                    return () => form.DialogResult = expressPayChoice;
+                if (Dialogs.Owner(form) is FileDialog dialog)
+                    return () => Dialogs.Choose(dialog, reportFile);
+                return null;
+            });
         }
 
         private frmReview OpenReview()

@@ -57,9 +57,9 @@ namespace EnterpriseApplications.Tests.PayStation
                     ticks++;
                     foreach (var form in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        if (form.GetType().Name == "MessageBoxForm")
+                        if (Dialogs.MessageText(form) is string text)
                         {
-                            messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                            messages.Add(text);
                             form.Close();
                         }
                         else if (form is frmCheckupdate && whileOpen != null)

@@ -52,6 +52,21 @@ namespace EnterpriseApplications.Tests.Reports
         }
 
         [Fact]
+        public void Single_invoice_in_Word_holds_only_that_bidders_purchases_and_total()
+        {
+            string file = NewFile(".docx");
+            using (var export = new ReportsExport(ReportTests.NewEvent().Mdb))
+            using (new DialogAnswers(file))
+                export.SingleInvoiceExportToWord(102);
+            string text;
+            using (var stream = File.OpenRead(file))
+                text = string.Join("\n", new NPOI.XWPF.UserModel.XWPFDocument(stream).Paragraphs.Select(p => p.Text));
+            Assert.Contains("Jones", text);
+            Assert.DoesNotContain("Smith", text); // only the chosen paddle number
+            Assert.Contains("Total: $", text);
+        }
+
+        [Fact]
         public void Empty_database_gives_the_codes_own_no_records_reasons()
         {
             AppSettings settings = LantaLorDatabase.Create(NewFile(".mdb"));
