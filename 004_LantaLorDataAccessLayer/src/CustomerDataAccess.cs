@@ -406,6 +406,9 @@ namespace LantaLor.DataAccessLayer
                             Application.DoEvents();
                         }
                     }
+                    // Customers_SelectAllSearch reads every bidder: only the asked page is kept (-1 keeps all).
+                    if (result.PageSize != -1)
+                        result.Data = new Collection<Customer>(result.Data.Skip((result.PageNumber - 1) * result.PageSize).Take(result.PageSize).ToList());
                     result.PageSize = pagedSearchCriteria.PageSize;
                     result.TotalRows = totalrecords;
                 }

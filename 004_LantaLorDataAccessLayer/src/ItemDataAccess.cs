@@ -857,14 +857,19 @@ namespace LantaLor.DataAccessLayer
         }
 
         /// <summary>
-        /// Selects the <see cref="Item"/> that fit the <see cref="ItemPagedSearchCriteria"/> (type,
+        /// Selects the page of <see cref="Item"/> that fit the <see cref="ItemPagedSearchCriteria"/> (type,
         /// category, only those without a catalogue number), with their basket columns.
         /// </summary>
         public virtual PagedCollectionResult<Item> SelectAllNew(IPagedSearchCriteria pagedSearchCriteria)
         {
             var itemCriteria = pagedSearchCriteria as ItemPagedSearchCriteria ?? new ItemPagedSearchCriteria();
-            return SelectPage(pagedSearchCriteria, "Items_SelectAllSearch",
+            int pageSize = pagedSearchCriteria.PageSize;
+            PagedCollectionResult<Item> result = SelectPage(pagedSearchCriteria, "Items_SelectAllSearch",
                 totalrecords => SearchParameters("Items_SelectAllSearch", itemCriteria.FilterType, itemCriteria.FilterCategory, itemCriteria.CatalogueIsNull, 0));
+            // Items_SelectAllSearch reads every item: only the asked page is kept (-1 keeps all).
+            if (pageSize != -1)
+                result.Data = new Collection<Item>(result.Data.Skip((result.PageNumber - 1) * pageSize).Take(pageSize).ToList());
+            return result;
         }
 
         /// <summary>

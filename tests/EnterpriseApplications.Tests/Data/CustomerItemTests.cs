@@ -48,5 +48,25 @@ namespace EnterpriseApplications.Tests.Data
                 Assert.False(items.ItemNumberIsExists(102).Data);
             }
         }
+
+        [Fact]
+        public void Items_and_bidders_are_read_a_page_at_a_time()
+        {
+            var db = new DataTestDatabase();
+            using (var items = new ItemDataAccess(db.Settings))
+            using (var customers = new CustomerDataAccess(db.Settings))
+            {
+                for (int i = 1; i <= 5; i++)
+                {
+                    items.Insert(new Item { Title = "Lot " + i, CatalogueNumber = 101 + i });
+                    customers.Insert(new Customer { FirstName = "Bidder", LastName = "No " + i, PaddleNumber = 7 + i });
+                }
+                PagedCollectionResult<Item> itemPage(int n) => items.SelectAllNew(new ItemPagedSearchCriteria { PageNumber = n, PageSize = 4 });
+                PagedCollectionResult<Customer> bidderPage(int n) => customers.SelectAllNew(new ItemPagedSearchCriteria { PageNumber = n, PageSize = 4 });
+                Assert.Equal(new[] { 106, 105, 104, 103, 102, 101 }, itemPage(1).Data.Concat(itemPage(2).Data).Select(i => i.CatalogueNumber));
+                Assert.Equal(new[] { 12, 11, 10, 9, 8, 7 }, bidderPage(1).Data.Concat(bidderPage(2).Data).Select(c => c.PaddleNumber));
+                Assert.Equal(new[] { 4, 2, 6, 4, 2, 6 }, new[] { itemPage(1).Data.Count, itemPage(2).Data.Count, itemPage(2).TotalRows, bidderPage(1).Data.Count, bidderPage(2).Data.Count, bidderPage(2).TotalRows });
+            }
+        }
     }
 }
