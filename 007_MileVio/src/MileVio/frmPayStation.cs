@@ -230,7 +230,7 @@ namespace MileVio
                                 {
                                     if (PayStationMainDbCls.dbobj.setobj != null)
                                     {
-                                        if (PayStationMainDbCls.dbobj.setobj[0].batchFormat == "CUSTOM FORMAT")
+                                        if (PayStationMainDbCls.dbobj.setobj[0].batchFormat == "CUSTOM FORMAT" || PayStationMainDbCls.dbobj.setobj[0].custombatch)
                                         {
                                             ToggleMenuButtons("5");
                                         }
@@ -472,7 +472,7 @@ namespace MileVio
                                     {
                                         if (PayStationMainDbCls.dbobj.setobj != null)
                                         {
-                                            if (PayStationMainDbCls.dbobj.setobj[0].batchFormat == "CUSTOM FORMAT")
+                                            if (PayStationMainDbCls.dbobj.setobj[0].batchFormat == "CUSTOM FORMAT" || PayStationMainDbCls.dbobj.setobj[0].custombatch)
                                             {
                                                 frmexp.ShowDialog();
                                             }

@@ -32,7 +32,7 @@ namespace EnterpriseApplications.Tests.PayStation
         private static readonly string[] SettingNames =
         {
             "AuthorizeNetServer", "PayStation_com_optimalpayments_webservices_CreditCardServiceV1",
-            "PayStation_com_optimalpayments_test_webservices_CreditCardServiceV1", "PayStationServicesURL", "SmtpPort",
+            "PayStation_com_optimalpayments_test_webservices_CreditCardServiceV1", "PayStationServicesURL", "SmtpPort", "BeanstreamMerchantPrefixes",
         };
 
         private readonly string appData = Path.Combine(Path.GetTempPath(), "paystation-authorise-" + Guid.NewGuid().ToString("N"));
@@ -40,7 +40,6 @@ namespace EnterpriseApplications.Tests.PayStation
         private readonly CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
         private readonly Dictionary<string, object> oldSettings = SettingNames.ToDictionary(n => n, n => Settings.Default[n]);
         private readonly string oldBeanstream = PayStationCls.BEANSTREAM_SERVER;
-        private readonly string[] oldPrefixes = PayStationCls.MerchantPREFIX;
         private readonly StandInServer server;
         private readonly PayStationSetUpConfigCls setup;
         private readonly List<string> messages = new List<string>();
@@ -64,7 +63,7 @@ namespace EnterpriseApplications.Tests.PayStation
             Settings.Default["PayStationServicesURL"] = server.BaseUrl + "paystation/services/";
             Settings.Default["SmtpPort"] = server.SmtpPort;
             PayStationCls.BEANSTREAM_SERVER = server.BaseUrl + "scripts/process_transaction.asp";
-            PayStationCls.MerchantPREFIX = new[] { "3000", "3001" };
+            Settings.Default["BeanstreamMerchantPrefixes"] = "3000,3001";
 
             setup = new PayStationSetUpConfigCls
             {
@@ -90,7 +89,6 @@ namespace EnterpriseApplications.Tests.PayStation
             WebLink.Approve = false;
             foreach (var setting in oldSettings) Settings.Default[setting.Key] = setting.Value;
             PayStationCls.BEANSTREAM_SERVER = oldBeanstream;
-            PayStationCls.MerchantPREFIX = oldPrefixes;
             Thread.CurrentThread.CurrentCulture = oldCulture;
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
             try { Directory.Delete(appData, true); } catch (IOException) { }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Common;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -261,34 +260,16 @@ namespace EnterpriseApplications.Tests.PayStation
         }
 
         [Fact]
-        public void BidderReport_ReadsTheSwipesAndPaymentsOfTheCheckedBidders_AfterTheEvent_InTheDateRange_ToExcel()
+        public void BidderReport_ShowsTheSwipesOfTheCheckedBiddersInTheDateRange_AfterAnEditAndADelete_ToExcel()
         {
-            using (DbConnection conn = LocalConnection.LocalDbConnection)
-            {
-                conn.Open();
-                Action<string, long, double, DateTime, int> row = (table, bidder, amount, date, flag) =>
-                {
-                    using (var cmd = conn.CreateCommand())
-                    {
-                        cmd.CommandText = "INSERT INTO " + table + " (SwipeId, CardHolderName, CardType, BidderNumber, Amount, SwipeDate, TableNumber, DataFlag) VALUES (@a, @b, @c, @d, @e, @f, @g, @h)";
-                        foreach (var value in new object[] { Guid.NewGuid().ToString(), "HOLDER " + bidder, "VI", bidder, amount, date, "4", flag })
-                        {
-                            var parameter = cmd.CreateParameter();
-                            parameter.ParameterName = "@" + (char)('a' + cmd.Parameters.Count);
-                            parameter.Value = value;
-                            cmd.Parameters.Add(parameter);
-                        }
-                        cmd.ExecuteNonQuery();
-                    }
-                };
-                row("tblSwipeInfo", 201, 25, DateTime.Today.AddDays(-1), 0);
-                row("tblSwipeInfo", 201, 99, DateTime.Today.AddDays(-30), 0);
-                row("tblSwipeInfo", 202, 40, DateTime.Today.AddDays(-1), 1);
-                row("tblPayment", 201, 10, DateTime.Today.AddDays(-2), 0);
-            }
+            PayStationMainDbCls.dbobj.swipeobj.Add(Swipe(202, "5.00", "VI", "5"));
+            PayStationMainDbCls.dbobj.swipeobj.Last().swipedate = DateTime.Now.AddDays(-30);
             var review = OpenReview();
-            Find<DateTimePicker>(review, "dtpFromDate").Value = DateTime.Today.AddDays(-7);
-            Find<DateTimePicker>(review, "dtpToDate").Value = DateTime.Today;
+            var grid = Find<DataGridView>(review, "GrdReview");
+            Edit(grid, Row(grid, 202, "40.00"), "col_amts", "45");
+            grid.ClearSelection();
+            Row(grid, 201, "12.50").Selected = true;
+            Answering(() => Invoke(review, "btnDelete_Click"));
             Find<CheckBox>(review, "chkAfterEvent").Checked = true;
             var bidders = Find<CheckedListBox>(review, "cmbBidders");
             Assert.Equal(new[] { "ALL", "201", "202" }, bidders.Items.Cast<string>());
@@ -298,9 +279,8 @@ namespace EnterpriseApplications.Tests.PayStation
             var report = Path.Combine(appData, "bidders.xlsx");
             Answering(() => Invoke(review, "button2_Click_1"), report);
 
-            var rows = ((DataTable)typeof(frmReview).GetMethod("GetDataTableExcel", Private).Invoke(review, new object[] { report, "", ".xlsx" })).Rows.Cast<DataRow>().ToList();
-            Assert.Equal(new[] { "201", "201" }, rows.Select(r => Convert.ToString(r["Bidder Number"])));
-            Assert.Equal(new[] { 25.0, 10.0 }, rows.Select(r => Convert.ToDouble(r["Amount"])).OrderByDescending(a => a));
+            var rows = ((DataTable)typeof(frmReview).GetMethod("GetDataTableExcel", Private).Invoke(review, new object[] { report, "", ".xlsx" })).Rows.Cast<DataRow>();
+            Assert.Equal(new[] { "201 25 HOLDER 201", "202 45 HOLDER 202" }, rows.Select(r => r["Bidder Number"] + " " + Convert.ToDouble(r["Amount"]) + " " + r["Card Holder Name"]));
         }
 
         [Fact]

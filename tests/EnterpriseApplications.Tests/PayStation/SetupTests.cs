@@ -251,6 +251,27 @@ namespace EnterpriseApplications.Tests.PayStation
             Assert.Equal("", saved.acpPath);
         }
         [Fact]
+        public void CustomBatchFormat_TickedInSetup_ExportAndAuthoriseWriteTheTickedColumnsThroughTheCustomExport()
+        {
+            PayStationMainDbCls.dbobj.swipeobj.Add(new PayStationSwipeCls { SwipeId = "1", swipedate = DateTime.Now, BidderNumber = 301, Amount = "25.00" });
+            PayStationMainDbCls.dbobj.swipeobj.Add(new PayStationSwipeCls { SwipeId = "2", swipedate = DateTime.Now, BidderNumber = 302, Amount = "40.00" });
+            RunSetup(form => { Get<CheckBox>(form, "chkCustom").Checked = true; Call(form, "btnSetApply_Click", null, EventArgs.Empty); });
+            Assert.True(Saved().custombatch);
+            foreach (var click in new[] { "imgExport_Click", "imgUtility_Click" })
+            {
+                var file = Path.Combine(appData, click + ".csv");
+                var messages = RunSetup(null, file, form =>
+                {
+                    var fields = Get<CheckedListBox>(form, "chkFields");
+                    for (int i = 0; i < fields.Items.Count; i++)
+                        fields.SetItemChecked(i, new[] { "Bidder Number", "Amount" }.Contains(fields.Items[i]));
+                    Call(form, "btnExport_Click", null, EventArgs.Empty);
+                }, click);
+                Assert.Equal(new[] { "Transactions exported successfully" }, messages);
+                Assert.Equal(new[] { "Bidder Number,Amount", "301,25.00", "302,40.00" }, File.ReadAllLines(file));
+            }
+        }
+        [Fact]
         public void SaveProfile_WritesTheWorkbook_AndLoadProfileShowsItsValuesInANewSetup()
         {
             var profile = Path.Combine(appData, "Gala-Profile.PSE");

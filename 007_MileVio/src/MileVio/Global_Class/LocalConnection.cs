@@ -40,6 +40,24 @@ namespace MileVio.Global_Class
                     }
                     conn.Close();
                 }
+                // tblSwipeInfo holds the swipes of the data file, written anew at each use so that
+                // edits and deletes show; DataFlag 0 (not synced yet). SwipeDate is the swipe's day,
+                // as the report's date range picks whole days. tblPayment stays as it is.
+                conn.Open();
+                using (OleDbCommand cmd = new OleDbCommand("DELETE FROM tblSwipeInfo", conn))
+                    cmd.ExecuteNonQuery();
+                foreach (PayStationSwipeCls swipe in PayStationMainDbCls.dbobj.swipeobj)
+                {
+                    double amount;
+                    double.TryParse(swipe.Amount, out amount);
+                    using (OleDbCommand cmd = new OleDbCommand("INSERT INTO tblSwipeInfo (SwipeId, CardHolderName, CardType, BidderNumber, Amount, Notes, SwipeDate, Phone, Email, ExpressPay, Authorized, CardNumber, TableNumber, BidderName, DataFlag) VALUES (@SwipeId, @CardHolderName, @CardType, @BidderNumber, @Amount, @Notes, @SwipeDate, @Phone, @Email, @ExpressPay, @Authorized, @CardNumber, @TableNumber, @BidderName, 0)", conn))
+                    {
+                        foreach (object value in new object[] { swipe.SwipeId, swipe.CardHolderName, swipe.CardType, swipe.BidderNumber, amount, swipe.Notes, swipe.swipedate.Date, swipe.Phone, swipe.Email, swipe.ExpressPay, swipe.Authorized, swipe.CardNumber, swipe.TableNumber, swipe.BidderName })
+                            cmd.Parameters.Add(new OleDbParameter { Value = value ?? DBNull.Value });
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+                conn.Close();
                 return conn;
             }
         }

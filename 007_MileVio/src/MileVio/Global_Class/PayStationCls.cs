@@ -52,8 +52,9 @@ namespace MileVio.Global_Class
         #region Gateway constants
         public static string BEANSTREAM_SERVER = PayStation.Properties.Settings.Default.BeanstreamServer;
         public static string TERM_URL = PayStation.Properties.Settings.Default.BeanstreamTermUrl;
-        // First four characters of the Beanstream merchant IDs that are accepted.
-        public static string[] MerchantPREFIX = { };
+        // First four characters of the Beanstream merchant IDs that are accepted, comma-separated
+        // in the BeanstreamMerchantPrefixes setting (PayStation.exe.config).
+        public static string[] MerchantPREFIX { get { return PayStation.Properties.Settings.Default.BeanstreamMerchantPrefixes.Split(','); } }
         // iATS reject codes and their messages.
         public static Dictionary<string, string> IATSErrorCodeDic = new Dictionary<string, string>();
         #endregion
