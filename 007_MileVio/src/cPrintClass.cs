@@ -198,6 +198,8 @@ public class cPrintClass
 		set
 		{
 			_Paper = value;
+			// Mono's printer Graphics takes a unit as a point and ignores PageUnit; the layout is in 1/100 inch.
+			if (Type.GetType("Mono.Runtime") != null) _Paper.Graphics.Transform = new Matrix(0.72f, 0, 0, 0.72f, 0, 0);
 			// Must be set at the start of each PrintPage event, before any drawing, so bounds and
 			// cursor match that page.
 			// Mono leaves PrintableArea empty; the page bounds are then the printable area.

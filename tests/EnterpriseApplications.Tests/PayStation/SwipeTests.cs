@@ -150,14 +150,14 @@ namespace EnterpriseApplications.Tests.PayStation
         /// $HOME/PDF (see the README); pdftotext reads the receipt back.
         /// </summary>
         [Fact]
-        public void Receipt_IsPrinted_WithTheMaskedCardNumberAndTheHeaderFromSetup()
+        public void Receipt_IsPrintedWhole_WithTheMaskedCardNumberAndTheHeaderFromSetup()
         {
             PayStationMainDbCls.dbobj.setobj[0].printOrg = true;
             var pdfFolder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             var before = Directory.Exists(pdfFolder) ? Directory.GetFiles(pdfFolder, "*.pdf") : new string[0];
 
-            Box("txtBidder").Text = "105";
-            Box("txtAmount").Text = "40";
+            Box("txtBidder").Text = "10512345";
+            Box("txtAmount").Text = "25.50";
             Type(Box("txtAmount"), Visa);
             Assert.DoesNotContain("could not be printed", Box("lblStatus").Text);
 
@@ -180,6 +180,12 @@ namespace EnterpriseApplications.Tests.PayStation
             Assert.Contains("XXXX XXXX XXXX 1111", text);
             Assert.DoesNotContain("4111111111111111", text);
             Assert.Contains("JOHN DOE", text);
+            // Whole lines up to the right edge of the 2.72 inch receipt.
+            Assert.Matches(@"Amount:\s+\$25\.50", text);
+            Assert.Contains(DateTime.Today.ToString("MMM/dd/yyyy"), text);
+            Assert.Contains("10512345", text);
+            Assert.Contains("according to my", text);
+            Assert.Contains("www.checkoutdesk.example", text);
         }
 
         [Fact]
