@@ -52,6 +52,10 @@ namespace MileVio
         private void GrdReview_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
            System.Diagnostics.Debug.WriteLine(e.Context.ToString());
+            // Mono parses the edit into the Int64 column before GrdReview_CellValidating runs, so an
+            // emptied bidder number fails here; it gets that check's message.
+            if (e.ColumnIndex == GrdReview.Columns["col_bid"].Index && GrdReview.EditingControl != null && GrdReview.EditingControl.Text.Trim() == "")
+                MessageBox.Show("Please enter bidder number", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Error);
             // Cancelling suppresses the grid's default error dialog; the error context goes only
             // to debug output.
             e.Cancel = true;

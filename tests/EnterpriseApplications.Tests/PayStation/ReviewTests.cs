@@ -171,6 +171,16 @@ namespace EnterpriseApplications.Tests.PayStation
             Assert.Equal("Cabin", shadow.Notes);
         }
 
+        [Fact]
+        public void Review_AnEmptiedBidderNumber_GetsItsMessage_AndNothingIsSaved()
+        {
+            var grid = Find<DataGridView>(OpenReview(), "GrdReview");
+            Answering(() => Edit(grid, Row(grid, 202, null), "col_bid", ""));
+            Assert.Equal(new[] { "Please enter bidder number" }, messages);
+            Assert.Equal(new long[] { 201, 201, 202 }, Saved().Select(s => s.BidderNumber));
+            grid.CancelEdit();
+        }
+
         /// <summary>Reprint needs the cups-pdf default printer (see SwipeTests).</summary>
         [Fact]
         public void Delete_RemovesTheSelectedSwipeNotItsBidderTwin_AndReprintPrintsTheReceipt()
