@@ -36,7 +36,18 @@ namespace PayStation
 
             GrdReview.CellValidating += new DataGridViewCellValidatingEventHandler(GrdReview_CellValidating);
             GrdReview.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(GrdReview_EditingControlShowing);
+            GrdReview.DataError += new DataGridViewDataErrorEventHandler(GrdReview_DataError);
 
+        }
+
+        /// <summary>
+        /// Mono parses the edit into the Int64 column before GrdReview_CellValidating runs, so a
+        /// blank bidder number fails here; it gets that check's message.
+        /// </summary>
+        void GrdReview_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
+            if (e.ColumnIndex == GrdReview.Columns["col_bid"].Index && GrdReview.EditingControl != null && GrdReview.EditingControl.Text.Trim() == "")
+                MessageBox.Show("Bidder number should not blank!", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         void GrdReview_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
@@ -277,9 +288,9 @@ namespace PayStation
                     {
                         GrdReview.Focus();
                         // col_bid is read-only in the designer. It is unlocked for this one edit
-                        // and relocked for the whole column in GrdReview_CellEndEdit.
-                        GrdReview.Rows[rowIndex].Cells["col_bid"].ReadOnly = false;
-                        GrdReview.BeginEdit(true);
+                        // (the column, as a cell of a read-only column cannot be edited under Mono)
+                        // and relocked in GrdReview_CellEndEdit.
+                        GrdReview.Columns["col_bid"].ReadOnly = false;
                         GrdReview.Rows[rowIndex].Cells["col_bid"].Style.BackColor = Color.DarkGreen;
                         GrdReview.Rows[rowIndex].Cells["col_bid"].Style.ForeColor = Color.Yellow;
                         GrdReview.Rows[rowIndex].Cells["col_bid"].Style.SelectionBackColor = Color.DarkGreen;
@@ -288,6 +299,7 @@ namespace PayStation
                         GrdReview.ClearSelection();
                         GrdReview.CurrentCell = GrdReview.Rows[rowIndex].Cells["col_bid"];
                         GrdReview.Rows[rowIndex].Cells["col_bid"].Selected = true;
+                        GrdReview.BeginEdit(true);
                         // Later clicks on a cell start editing at once.
                         GrdReview.EditMode = DataGridViewEditMode.EditOnEnter;
                     }

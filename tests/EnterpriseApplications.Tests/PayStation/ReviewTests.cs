@@ -230,14 +230,16 @@ namespace EnterpriseApplications.Tests.PayStation
                 int edit = row(201, "12.50"), delete = row(202, "5.00");
                 grid.CurrentCell = grid.Rows[edit].Cells[0];
                 Invoke(form, "GrdReview_CellClick", grid, new DataGridViewCellEventArgs(0, edit));
-                grid.Rows[edit].Cells["col_bid"].Value = 203L;
-                Invoke(form, "GrdReview_CellEndEdit", grid, new DataGridViewCellEventArgs(grid.Columns["col_bid"].Index, edit));
+                grid.EditingControl.Text = "";
+                grid.EndEdit();
+                grid.EditingControl.Text = "203";
                 grid.CurrentCell = grid.Rows[delete].Cells[1];
                 Invoke(form, "GrdReview_CellClick", grid, new DataGridViewCellEventArgs(1, delete));
                 Invoke(form, "btnSave_Click");
             });
 
             Assert.True(messages.Contains("All duplicates have been resolved successfully."), string.Join("\n", messages));
+            Assert.Equal("Bidder number should not blank!", messages[0]);
             Assert.Equal(new long[] { 201, 203, 202 }, Saved().Select(s => s.BidderNumber));
             Assert.False(Find<Button>(review, "btnResolve").Visible);
             Assert.Equal(3, Find<DataGridView>(review, "GrdReview").Rows.Count);
