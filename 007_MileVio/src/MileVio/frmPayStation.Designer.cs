@@ -877,7 +877,6 @@ namespace MileVio
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.ClientSize = new System.Drawing.Size(849, 609);
             this.ControlBox = false;
             this.Controls.Add(this.menuStrip1);
             this.Controls.Add(this.panel1);
@@ -893,6 +892,7 @@ namespace MileVio
             this.Name = "frmPayStation";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "PayStation";
+            this.ClientSize = new System.Drawing.Size(849, 609);
             this.TransparencyKey = System.Drawing.Color.White;
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmPayStation_FormClosed);
             this.Load += new System.EventHandler(this.frmPayStation_Load);

@@ -106,7 +106,7 @@ namespace MileVio
                     frmreg.Close();
                     frmreg = null;
                 }
-                if (frmsetup != null)
+                if (frmsetup != null && !frmsetup.Modal)
                 {
                     frmsetup.Dispose();
                     frmsetup.Close();
@@ -831,7 +831,7 @@ namespace MileVio
                     {
                         if (PayStationMainDbCls.dbobj.setobj.Count > 0)
                         {
-                            lblPayStation.Text = compname;
+                            lblPayStation.Text = Convert.ToString(PayStationMainDbCls.dbobj.setobj[0].PayStationName);
                         }
                     }
                 }
@@ -1004,8 +1004,7 @@ namespace MileVio
                                 {
                                     Properties.Settings.Default.IsLiveMode = false;
                                     Properties.Settings.Default.Save();
-                                    Close();
-                                    Application.Exit();
+                                    Environment.Exit(0);
                                 }
                             }
                         }
@@ -1079,8 +1078,7 @@ namespace MileVio
                         {
                             Properties.Settings.Default.IsLiveMode = false;
                             Properties.Settings.Default.Save();
-                            Close();
-                            Application.Exit();
+                            Environment.Exit(0);
                         }
                     }
                 }
@@ -1718,6 +1716,7 @@ namespace MileVio
                 setEnableDisable(false);
                 getDbData();
                 loadTitle();
+                lblBidCnt.BringToFront();
                 loadBidderreviewDetails();
                 prgbar.Style = ProgressBarStyle.Marquee;
                 prgbar.MarqueeAnimationSpeed = 100;

@@ -674,11 +674,12 @@ namespace MileVio
 
         private void btnLoadProfile_Click(object sender, EventArgs e)
         {
-            // This form is hidden, not closed, while the import form runs modally. ShowDialog
-            // blocks until that form closes, and nothing here shows this form again.
+            // This form is hidden while the import form runs modally, then closed: under Mono a
+            // hidden modal form's ShowDialog leaves the main window disabled.
             this.Hide();
             Import.frmImportXlsData imFrm = new Import.frmImportXlsData();
             imFrm.ShowDialog();
+            this.Close();
         }
 
         /// <summary>

@@ -2213,7 +2213,6 @@ namespace MileVio
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.White;
-            this.ClientSize = new System.Drawing.Size(894, 532);
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.pnlProgress);
             this.Controls.Add(this.btnSaveProfile);
@@ -2229,6 +2228,7 @@ namespace MileVio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "PayStation Setup";
+            this.ClientSize = new System.Drawing.Size(894, 532);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmSetupConfig_FormClosed);
             this.Load += new System.EventHandler(this.frmSetupConfig_Load);
             this.Shown += new System.EventHandler(this.frmSetupConfig_Shown);

@@ -260,7 +260,7 @@ namespace MileVio
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "frmSwipe";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Swipe";
             this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.frmSwipe_KeyPress);
             this.VisibleChanged += new System.EventHandler(this.frmSwipe_VisibleChanged);

@@ -32,27 +32,7 @@ namespace EnterpriseApplications.Tests.PayStation
         [Fact]
         public void Activation_RefusesAWrongSerial_AndTheLicenceStaysDemoAtTheNextStart()
         {
-            var start = new ProcessStartInfo(new Uri(typeof(global::ChildProcessHost.Program).Assembly.CodeBase).LocalPath,
-                "\"" + new Uri(typeof(LicenceTests).Assembly.CodeBase).LocalPath + "\" " + typeof(LicenceTests).FullName + " " + nameof(StartActivateAndRestart))
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            start.EnvironmentVariables["HOME"] = home;
-            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            string output, error;
-            using (var process = Process.Start(start))
-            {
-                var stdout = process.StandardOutput.ReadToEndAsync();
-                var stderr = process.StandardError.ReadToEndAsync();
-                if (!process.WaitForExit(120000)) process.Kill();
-                process.WaitForExit();
-                output = stdout.Result;
-                error = stderr.Result;
-                Assert.True(process.ExitCode == 0, error);
-            }
+            var output = RunChild(nameof(StartActivateAndRestart));
 
             Assert.Equal(new[]
             {
@@ -63,7 +43,64 @@ namespace EnterpriseApplications.Tests.PayStation
                 "next start: demo",
                 "no install date: lock",
             }, output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
-            Assert.True(Directory.Exists(Path.Combine(home, ".mono", "registry", "CurrentUser", "software", "paystation")), error);
+            Assert.True(Directory.Exists(Path.Combine(home, ".mono", "registry", "CurrentUser", "software", "paystation")));
+        }
+
+        /// <summary>Runs the named method of this class in ChildProcessHost with the scratch HOME; returns its output.</summary>
+        private string RunChild(string method)
+        {
+            var start = new ProcessStartInfo(new Uri(typeof(global::ChildProcessHost.Program).Assembly.CodeBase).LocalPath,
+                "\"" + new Uri(typeof(LicenceTests).Assembly.CodeBase).LocalPath + "\" " + typeof(LicenceTests).FullName + " " + method)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            start.EnvironmentVariables["HOME"] = home;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            using (var process = Process.Start(start))
+            {
+                var stdout = process.StandardOutput.ReadToEndAsync();
+                var stderr = process.StandardError.ReadToEndAsync();
+                if (!process.WaitForExit(120000)) process.Kill();
+                process.WaitForExit();
+                Assert.True(process.ExitCode == 0, stderr.Result);
+                return stdout.Result;
+            }
+        }
+
+        /// <summary>
+        /// A first start left at once by the welcome screen's Exit ends without an unhandled exception,
+        /// and the next start reads the licence state the first one wrote (demo).
+        /// </summary>
+        [Fact]
+        public void ExitOnTheWelcomeScreen_EndsTheProgram_AndTheNextStartIsDemo()
+        {
+            Assert.Equal("", RunChild(nameof(StartAndExitOnWelcome)));
+            Assert.Equal("demo", RunChild(nameof(NextStart)));
+        }
+
+        public static void StartAndExitOnWelcome()
+        {
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    var welcome = Application.OpenForms.OfType<global::PayStation.WelcomeScreen>().FirstOrDefault(f => f.Visible);
+                    if (welcome == null) return;
+                    timer.Stop();
+                    welcome.BeginInvoke(new Action(((Button)welcome.Controls.Find("btnExit", true).Single()).PerformClick));
+                };
+                timer.Start();
+                typeof(global::PayStation.Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            }
+        }
+
+        public static void NextStart()
+        {
+            RegistrySettings.SetSoftwareStatus();
+            Console.Write(PayStationCls.SoftwareStatus);
         }
 
         /// <summary>

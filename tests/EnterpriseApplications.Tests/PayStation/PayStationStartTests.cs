@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Threading;
@@ -20,6 +21,22 @@ namespace EnterpriseApplications.Tests.PayStation
         private static PayStationSwipeCls Swipe(long bidder, string amount)
         {
             return new PayStationSwipeCls { SwipeId = Guid.NewGuid().ToString(), BidderNumber = bidder, Amount = amount, CardType = "VI", swipedate = DateTime.Now };
+        }
+
+        /// <summary>True once the count label's screen area shows its dark text (nothing stacked over it).</summary>
+        private static bool CountOnScreen(frmPayStation main)
+        {
+            var box = main.lblBidCnt.RectangleToScreen(main.lblBidCnt.ClientRectangle);
+            using (var shot = new Bitmap(box.Width, box.Height))
+            using (var g = Graphics.FromImage(shot))
+                for (var i = 0; i < 50; i++, Application.DoEvents(), Thread.Sleep(20))
+                {
+                    g.CopyFromScreen(box.Location, Point.Empty, box.Size);
+                    for (var x = 0; x < box.Width; x++)
+                        for (var y = 0; y < box.Height; y++)
+                            if (shot.GetPixel(x, y).R < 160) return true;
+                }
+            return false;
         }
 
         [Fact]
@@ -44,7 +61,8 @@ namespace EnterpriseApplications.Tests.PayStation
                 {
                     setobj = new List<PayStationSetUpConfigCls> { setup },
                     swipeobj = new List<PayStationSwipeCls> { Swipe(101, "25.00"), Swipe(102, "10.50"), Swipe(103, "ExpressPay") },
-                    regobj = new List<PayStationRegistrationCls> { new PayStationRegistrationCls { registrationId = 1, companyName = "Hall A", phoneNumber = "" } },
+                    // The station name shown is Setup's, not the registration's company name.
+                    regobj = new List<PayStationRegistrationCls> { new PayStationRegistrationCls { registrationId = 1, companyName = "PayStation", phoneNumber = "" } },
                 };
                 PayStationCls.EncryptAndSerialize(Path.Combine(folder, "PayStationDb.PSE"), db, "AZPaySta");
 
@@ -60,6 +78,7 @@ namespace EnterpriseApplications.Tests.PayStation
                 Assert.Equal("Hall A", main.lblPayStation.Text);
                 Assert.Equal("3", main.lblBidCnt.Text);
                 Assert.Equal("35.50", main.lblTolal.Text);
+                Assert.True(CountOnScreen(main), "the record count is hidden");
 
                 PayStationMainDbCls.dbobj.swipeobj.Add(Swipe(104, "5.00"));
                 main.Close();

@@ -167,6 +167,21 @@ namespace EnterpriseApplications.Tests.PayStation
             Assert.Equal("Hall B", main.lblPayStation.Text);
         }
 
+        /// <summary>The main window stays disabled (greyed, menus dead) under Mono when Setup is not closed properly.</summary>
+        [Fact]
+        public void SetupClosedByCancel_LeavesTheMainWindowWorking()
+        {
+            RunSetup(form => Call(form, "btnSetCancel_Click", null, EventArgs.Empty));
+
+            Assert.True(MainEnabled());
+            Assert.Empty(RunSetup(form => Call(form, "btnSetCancel_Click", null, EventArgs.Empty)));
+        }
+
+        private bool MainEnabled()
+        {
+            return (bool)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { main.Handle });
+        }
+
         [Theory]
         [InlineData("", "pw", "pw", false, "Please enter PayStation name.")]
         [InlineData("Hall B", "pw", "px", false, "Password and confirm password do not match.")]
@@ -309,6 +324,7 @@ namespace EnterpriseApplications.Tests.PayStation
             Assert.Equal(new[] { "Profile loaded. Please enter the PayStation name and password, then apply the setup." }, messages);
             Assert.Equal("|Spring Gala||True|True|True|" + Path.Combine(folder, "Sample.mdb") + "|3", shown);
             Assert.Equal("", global::PayStation.Global_Class.ImportPSData.PaystationName);
+            Assert.True(MainEnabled());
         }
         [Fact]
         public void AdminLogin_RefusesAWrongPassword_AcceptsTheSetupPassword_AndLogsOut()
@@ -351,7 +367,7 @@ namespace EnterpriseApplications.Tests.PayStation
             Assert.Equal("Hall C", main.lblPayStation.Text);
         }
         [Fact]
-        public void Register_RefusesAnEmptyCompanyName_SavesTheCompanyAndPhone_AndTheMainWindowShowsTheNewName()
+        public void Register_RefusesAnEmptyCompanyName_SavesTheCompanyAndPhone_AndTheMainWindowKeepsTheStationName()
         {
             var messages = new List<string>();
             string shown;
@@ -375,7 +391,7 @@ namespace EnterpriseApplications.Tests.PayStation
             Assert.Equal(new[] { "Please enter Company Name", "Registration details saved successfully" }, messages);
             var saved = PayStationCls.DecryptAndDeserialize(PayStationCls.psdbPath, "AZPaySta").regobj.Single();
             Assert.Equal("Hall Gala Society/555-765-4321", saved.companyName + "/" + saved.phoneNumber);
-            Assert.Equal("Hall Gala Society", main.lblPayStation.Text);
+            Assert.Equal("Hall A", main.lblPayStation.Text);
             Assert.Empty(Application.OpenForms.OfType<frmRegister>());
         }
 
