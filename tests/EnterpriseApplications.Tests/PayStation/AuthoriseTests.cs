@@ -216,24 +216,9 @@ namespace EnterpriseApplications.Tests.PayStation
         public void ResultReport_Prints_AndCancelAsksBeforeClosingUnsaved()
         {
             Use("BEANSTREAM");
-            var pdfFolder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-            var before = Directory.Exists(pdfFolder) ? Directory.GetFiles(pdfFolder, "*.pdf") : new string[0];
-
-            Upload(print: true);
+            var text = CupsPdf.Printed(() => Upload(print: true));
 
             Assert.Equal("Are you sure you don't want to save a copy of the transaction report?", messages.Single());
-            string pdf = null;
-            for (int i = 0; i < 150 && pdf == null; i++)
-            {
-                Thread.Sleep(200);
-                if (Directory.Exists(pdfFolder)) pdf = Directory.GetFiles(pdfFolder, "*.pdf").Except(before).FirstOrDefault();
-            }
-            Assert.NotNull(pdf);
-            Thread.Sleep(1000);
-            var pdftotext = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            var text = pdftotext.StandardOutput.ReadToEnd();
-            pdftotext.WaitForExit();
-            File.Delete(pdf);
             Assert.Contains("Successfully Uploaded Transaction : 0", text);
             Assert.Contains("Failed Transaction : 1", text);
             Assert.Contains("Bidder Number : 10", text);

@@ -194,24 +194,9 @@ namespace EnterpriseApplications.Tests.PayStation
             Assert.Equal(new[] { "25.00", "40.00" }, Saved().Select(s => s.Amount));
             Assert.Equal("65.00", main.lblTolal.Text);
 
-            var pdfFolder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-            var before = Directory.Exists(pdfFolder) ? Directory.GetFiles(pdfFolder, "*.pdf") : new string[0];
             grid.ClearSelection();
             Row(grid, 202, "40.00").Selected = true;
-            Invoke(review, "btnReprint_Click");
-            string pdf = null;
-            for (int i = 0; i < 150 && pdf == null; i++)
-            {
-                Thread.Sleep(200);
-                if (Directory.Exists(pdfFolder))
-                    pdf = Directory.GetFiles(pdfFolder, "*.pdf").Except(before).FirstOrDefault();
-            }
-            Assert.NotNull(pdf);
-            Thread.Sleep(1000);
-            var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            var text = pdftotext.StandardOutput.ReadToEnd();
-            pdftotext.WaitForExit();
-            File.Delete(pdf);
+            var text = CupsPdf.Printed(() => Invoke(review, "btnReprint_Click"));
             Assert.Contains("Spring Gala", text);
             Assert.Contains("XXXX XXXX XXXX 0004", text);
             Assert.Contains("HOLDER 202", text);

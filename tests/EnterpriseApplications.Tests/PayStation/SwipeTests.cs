@@ -153,27 +153,13 @@ namespace EnterpriseApplications.Tests.PayStation
         public void Receipt_IsPrintedWhole_WithTheMaskedCardNumberAndTheHeaderFromSetup()
         {
             PayStationMainDbCls.dbobj.setobj[0].printOrg = true;
-            var pdfFolder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-            var before = Directory.Exists(pdfFolder) ? Directory.GetFiles(pdfFolder, "*.pdf") : new string[0];
-
-            Box("txtBidder").Text = "10512345";
-            Box("txtAmount").Text = "25.50";
-            Type(Box("txtAmount"), Visa);
-            Assert.DoesNotContain("could not be printed", Box("lblStatus").Text);
-
-            string pdf = null;
-            for (int i = 0; i < 150 && pdf == null; i++)
+            var text = CupsPdf.Printed(() =>
             {
-                Thread.Sleep(200);
-                if (Directory.Exists(pdfFolder))
-                    pdf = Directory.GetFiles(pdfFolder, "*.pdf").Except(before).FirstOrDefault();
-            }
-            Assert.NotNull(pdf);
-            Thread.Sleep(1000);
-            var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-            var text = pdftotext.StandardOutput.ReadToEnd();
-            pdftotext.WaitForExit();
-            File.Delete(pdf);
+                Box("txtBidder").Text = "10512345";
+                Box("txtAmount").Text = "25.50";
+                Type(Box("txtAmount"), Visa);
+                Assert.DoesNotContain("could not be printed", Box("lblStatus").Text);
+            });
 
             Assert.Contains("Spring Gala", text);
             Assert.Contains("Main Hall", text);
