@@ -73,7 +73,6 @@ namespace MileVio
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(400, 120);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.txtInput);
@@ -86,6 +85,7 @@ namespace MileVio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "PayStation";
+            this.ClientSize = new System.Drawing.Size(400, 120);
             this.Shown += new System.EventHandler(this.InputBoxDialog_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();

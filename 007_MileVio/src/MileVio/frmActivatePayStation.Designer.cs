@@ -136,7 +136,6 @@ namespace MileVio
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(500, 210);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnActivate);
             this.Controls.Add(this.lblStatus);
@@ -155,6 +154,7 @@ namespace MileVio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Activate PayStation Pro";
+            this.ClientSize = new System.Drawing.Size(500, 210);
             this.Load += new System.EventHandler(this.frmActivatePayStation_Load);
             this.ResumeLayout(false);
             this.PerformLayout();

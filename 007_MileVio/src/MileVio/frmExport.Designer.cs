@@ -94,7 +94,6 @@ namespace MileVio
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(400, 380);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnExport);
             this.Controls.Add(this.chkFields);
@@ -108,6 +107,7 @@ namespace MileVio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Custom Export";
+            this.ClientSize = new System.Drawing.Size(400, 380);
             this.Load += new System.EventHandler(this.frmExport_Load);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -107,7 +107,6 @@ namespace MileVio.Import
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(480, 140);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnImport);
             this.Controls.Add(this.btnBrowse);
@@ -122,6 +121,7 @@ namespace MileVio.Import
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Load Profile";
+            this.ClientSize = new System.Drawing.Size(480, 140);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -53,7 +53,6 @@ namespace MileVio
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btnClose;
-            this.ClientSize = new System.Drawing.Size(400, 120);
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.lblMessage);
             this.ControlBox = false;
@@ -64,6 +63,7 @@ namespace MileVio
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Restore";
+            this.ClientSize = new System.Drawing.Size(400, 120);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -96,7 +96,6 @@ namespace PayStation
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btnSkipAll;
-            this.ClientSize = new System.Drawing.Size(480, 120);
             this.ControlBox = false;
             this.Controls.Add(this.btnSkipAll);
             this.Controls.Add(this.btnSkip);
@@ -110,6 +109,7 @@ namespace PayStation
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "PayStation";
+            this.ClientSize = new System.Drawing.Size(480, 120);
             this.ResumeLayout(false);
 
         }

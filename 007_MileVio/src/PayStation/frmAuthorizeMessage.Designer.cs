@@ -81,7 +81,6 @@ namespace PayStation
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(480, 135);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnSetup);
             this.Controls.Add(this.btnContinue);
@@ -94,6 +93,7 @@ namespace PayStation
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "PayStation";
+            this.ClientSize = new System.Drawing.Size(480, 135);
             this.Load += new System.EventHandler(this.frmAuthorizeMessage_Load);
             this.ResumeLayout(false);
             this.PerformLayout();

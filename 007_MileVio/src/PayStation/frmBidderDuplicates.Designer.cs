@@ -67,7 +67,6 @@ namespace PayStation
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btnNo;
-            this.ClientSize = new System.Drawing.Size(420, 125);
             this.Controls.Add(this.btnNo);
             this.Controls.Add(this.btnYes);
             this.Controls.Add(this.lblMessage);
@@ -79,6 +78,7 @@ namespace PayStation
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "PayStation";
+            this.ClientSize = new System.Drawing.Size(420, 125);
             this.ResumeLayout(false);
             this.PerformLayout();
 

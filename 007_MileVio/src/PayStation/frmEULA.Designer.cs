@@ -77,7 +77,6 @@ namespace PayStation
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btnClose;
-            this.ClientSize = new System.Drawing.Size(460, 320);
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.lnkWeb);
             this.Controls.Add(this.txtDetails);
@@ -90,6 +89,7 @@ namespace PayStation
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "License Agreement";
+            this.ClientSize = new System.Drawing.Size(460, 320);
             this.Load += new System.EventHandler(this.frmEULA_Load);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -96,7 +96,6 @@ namespace PayStation
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(520, 125);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnReport);
             this.Controls.Add(this.btnUpload);
@@ -110,6 +109,7 @@ namespace PayStation
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "PayStation";
+            this.ClientSize = new System.Drawing.Size(520, 125);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -69,7 +69,6 @@ namespace PayStation
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.CancelButton = this.btnResolve;
-            this.ClientSize = new System.Drawing.Size(480, 125);
             this.Controls.Add(this.btnResolve);
             this.Controls.Add(this.btnProcess);
             this.Controls.Add(this.lblMessage);
@@ -81,6 +80,7 @@ namespace PayStation
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "PayStation";
+            this.ClientSize = new System.Drawing.Size(480, 125);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -261,7 +261,6 @@ namespace PayStation
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
-            this.ClientSize = new System.Drawing.Size(993, 365);
             this.ControlBox = false;
             this.Controls.Add(this.btnIgnore);
             this.Controls.Add(this.btnSave);
@@ -272,6 +271,7 @@ namespace PayStation
             this.Name = "frmResolveDuplicates";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Resolve Duplicates";
+            this.ClientSize = new System.Drawing.Size(993, 365);
             this.Load += new System.EventHandler(this.frmResolveDuplicates_Load);
             this.Shown += new System.EventHandler(this.frmResolveDuplicates_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.GrdReview)).EndInit();

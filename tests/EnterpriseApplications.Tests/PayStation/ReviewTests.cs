@@ -181,6 +181,24 @@ namespace EnterpriseApplications.Tests.PayStation
             grid.CancelEdit();
         }
 
+        /// <summary>Under Mono, Review's lists take the main window's white text unless they set their own colour, and a
+        /// bordered form's window is made smaller than its designed ClientSize unless ClientSize is set last.</summary>
+        [Fact]
+        public void ReviewListsShowTheirText_AndEachBorderedFormKeepsItsDesignedSize()
+        {
+            var review = OpenReview();
+            foreach (var control in new[] { "cmbTableNo", "cmbBidders", "chkAfterEvent" }.Select(name => Find<Control>(review, name)))
+                Assert.True(control.ForeColor.ToArgb() != control.BackColor.ToArgb(), control.Name + " draws its text in its background colour");
+
+            foreach (var type in typeof(frmPayStation).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Form))))
+                using (var form = (Form)(type.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(type) : Activator.CreateInstance(type, "")))
+                {
+                    var designed = form.ClientSize;
+                    if (form.FormBorderStyle == FormBorderStyle.None) continue;
+                    Assert.True(form.Handle != IntPtr.Zero && form.ClientSize == designed, type.Name + " is made " + form.ClientSize + ", not " + designed);
+                }
+        }
+
         /// <summary>Reprint needs the cups-pdf default printer (see SwipeTests).</summary>
         [Fact]
         public void Delete_RemovesTheSelectedSwipeNotItsBidderTwin_AndReprintPrintsTheReceipt()
