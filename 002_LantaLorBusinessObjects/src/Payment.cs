@@ -117,7 +117,7 @@ namespace LantaLor.BusinessObjects
                 PaddleNumber = reader.IsDBNull(fldPaddleNumber) ? 0 : frmPath ?  Convert.ToInt32(reader.GetValue(fldPaddleNumber)) : reader.GetInt32(fldPaddleNumber),
                 FirstName = reader.IsDBNull(fldFirstName) ? null : frmPath ?  Convert.ToString(reader.GetValue(fldFirstName)) : reader.GetString(fldFirstName),
                 LastName = reader.IsDBNull(fldLastName) ? null : frmPath ?  Convert.ToString(reader.GetValue(fldLastName)) : reader.GetString(fldLastName),
-                Express = (reader.IsDBNull(fldExpress)) ? false : reader.GetBoolean(fldExpress)
+                Express = (reader.IsDBNull(fldExpress)) ? false : frmPath ? Convert.ToBoolean(reader.GetValue(fldExpress)) : reader.GetBoolean(fldExpress)
 
             };
         }
