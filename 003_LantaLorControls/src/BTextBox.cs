@@ -149,7 +149,14 @@ namespace LantaLor.Controls
             get { return _txtBox; }
             set
             {
+                this._txtBox.GotFocus -= new EventHandler(TextBoxGotFocus);
+                this._txtBox.LostFocus -= new EventHandler(TextBoxLostFocus);
+                this.Controls.Remove(_txtBox);
                 _txtBox = value;
+                this._txtBox.Dock = DockStyle.Fill;
+                this.Controls.Add(_txtBox);
+                this._txtBox.GotFocus += new EventHandler(TextBoxGotFocus);
+                this._txtBox.LostFocus += new EventHandler(TextBoxLostFocus);
             }
         }
 
