@@ -102,6 +102,7 @@ namespace LantaLor.Controls
                         // are enough.
                         grfx.FillPath(brsh, path);
                     }
+                    grfx.Dispose();
                     break;
             }
         }
