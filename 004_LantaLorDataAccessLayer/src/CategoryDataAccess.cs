@@ -90,7 +90,7 @@ namespace LantaLor.DataAccessLayer
             if (param == null)
             {
                 param = new OleDbParameter[] {
-                                                Repository.CreateParameter("@Category", OleDbType.VarChar, 30)
+                                                Repository.CreateParameter("@Category", OleDbType.VarChar, 60)
                                              };
                 Repository.CacheParameters("Categories_Insert", param);
             }
@@ -132,12 +132,12 @@ namespace LantaLor.DataAccessLayer
             result.ReasonForFailure = string.Empty;
 
             // Shares the cached "Categories_Insert" parameters with the other Insert, so both must
-            // build the same single VarChar(30) parameter.
+            // build the same single VarChar(60) parameter.
             OleDbParameter[] param = Repository.GetCachedParameters("Categories_Insert");
             if (param == null)
             {
                 param = new OleDbParameter[] {
-                                                Repository.CreateParameter("@Category", OleDbType.VarChar, 30)
+                                                Repository.CreateParameter("@Category", OleDbType.VarChar, 60)
                                              };
                 Repository.CacheParameters("Categories_Insert", param);
             }
@@ -178,7 +178,7 @@ namespace LantaLor.DataAccessLayer
             if (param == null)
             {
                 param = new OleDbParameter[] {
-                                                Repository.CreateParameter("@Category", OleDbType.VarChar, 30)
+                                                Repository.CreateParameter("@Category", OleDbType.VarChar, 60)
                                              };
                 Repository.CacheParameters("Categories_SelectCount", param);
             }
@@ -215,7 +215,7 @@ namespace LantaLor.DataAccessLayer
             if (param == null)
             {
                 param = new OleDbParameter[] {
-                                                Repository.CreateParameter("@Category", OleDbType.VarChar, 30)
+                                                Repository.CreateParameter("@Category", OleDbType.VarChar, 60)
                                              };
                 Repository.CacheParameters("Categories_SelectCount", param);
             }

@@ -87,15 +87,15 @@ namespace LantaLor.DataAccessLayer
             {
                 var newparameters = new[]
                 {
-                    Repository.CreateParameter("@Category", OleDbType.VarChar, 30)
+                    Repository.CreateParameter("@Category", OleDbType.VarChar, 60)
                 };
 
                 Repository.CacheParameters("Categories_Insert", newparameters);
                 parameters = newparameters;
             }
 
-            // Name is bound to a 30-character VarChar parameter. Update and Select use 60
-            // characters for the same value.
+            // Name is bound to a 60-character VarChar parameter, the same width Update and Select
+            // use for this value.
             parameters[0].Value = data.Name;
 
 
@@ -138,7 +138,7 @@ namespace LantaLor.DataAccessLayer
             {
                 var newparameters = new[]
                 {
-                    Repository.CreateParameter("@Category", OleDbType.VarChar, 30)
+                    Repository.CreateParameter("@Category", OleDbType.VarChar, 60)
                 };
 
                 Repository.CacheParameters("Categories_Insert", newparameters);
@@ -221,7 +221,7 @@ namespace LantaLor.DataAccessLayer
             {
                 var newparameters =
                     new[] {
-                                    Repository.CreateParameter("@Category", OleDbType.VarChar, 30)
+                                    Repository.CreateParameter("@Category", OleDbType.VarChar, 60)
                                     };
 
                 Repository.CacheParameters("Categories_SelectCount", newparameters);
@@ -263,7 +263,7 @@ namespace LantaLor.DataAccessLayer
             {
                 var newparameters =
                     new[] {
-                                    Repository.CreateParameter("@Category", OleDbType.VarChar, 30)
+                                    Repository.CreateParameter("@Category", OleDbType.VarChar, 60)
                                     };
 
                 Repository.CacheParameters("Categories_SelectCount", newparameters);
