@@ -153,7 +153,7 @@ namespace LantaLor.DataAccessLayer
                             dataAccess.Save(repository,
                                             new OfflineChange
                                             {
-                                                TableName = "Items",
+                                                TableName = "CityAttendees",
                                                 ChangedId = data.Id,
                                                 ChangeFlag = 0
                                             });
