@@ -407,7 +407,7 @@ namespace LantaLor.DataAccessLayer
                         {
                             offlineChangeDataAccess.Save(repository,
                                                          new OfflineChange
-                                                         { TableName = "Customers", ChangedId = data.Id, ChangeFlag = 1 });
+                                                         { TableName = "Classifications", ChangedId = data.Id, ChangeFlag = 1 });
                         }
                     }
                     repository.CommitTransaction();

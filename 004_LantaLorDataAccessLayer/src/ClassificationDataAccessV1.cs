@@ -427,7 +427,7 @@ namespace LantaLor.DataAccessLayer
                     {
                         using (var offlineChangeDataAccess = new OfflineChangeDataAccess(AppSettings))
                         {
-                            offlineChangeDataAccess.Save(repository, new OfflineChange { TableName = "Customers", ChangedId = data.Id, ChangeFlag = 1 });
+                            offlineChangeDataAccess.Save(repository, new OfflineChange { TableName = "Classifications", ChangedId = data.Id, ChangeFlag = 1 });
                         }
                     }
                     
