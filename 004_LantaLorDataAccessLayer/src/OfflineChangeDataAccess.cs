@@ -368,15 +368,15 @@ namespace LantaLor.DataAccessLayer
             }
             
             // A deletion of a record whose id is above the stored MaxId removes its change markers
-            // instead of recording the deletion. The DELETE filters on ChangedId alone, so markers
-            // with that id under any table name are removed.
+            // instead of recording the deletion. The DELETE filters on both TableName and ChangedId,
+            // so only that table's markers with that id are removed.
             if (data.ChangeFlag == (int)ChangeFlags.Deleted)
             {
                 if (Convert.ToInt64(data.ChangedId) > maxChangedId)
                 {
                     // The id is put into the SQL text directly. It is a 64-bit integer, so the
                     // text contains only digits and a possible sign.
-                    repository.ExecuteQuery(string.Format("DELETE FROM OFFLINE_CHANGES WHERE ChangedId ={0}", Convert.ToInt64(data.ChangedId)));
+                    repository.ExecuteQuery(string.Format("DELETE FROM OFFLINE_CHANGES WHERE TableName = @TableName AND ChangedId ={0}", Convert.ToInt64(data.ChangedId)), CreateTableNameParameters(data.TableName));
                 }
             }
 
