@@ -308,11 +308,11 @@ namespace LantaLor.DataAccessLayer.OleDb
         private OleDbDataReader ExecuteDataReader(string cmdText, CommandType cmdType, params OleDbParameter[] dbParams)
         {
             // Disposing the command leaves the returned reader open. The caller must close the
-            // reader, and closing it also closes the shared connection; the next command reopens
-            // it.
+            // reader, and outside a transaction closing it also closes the shared connection; the
+            // next command reopens it.
             using (OleDbCommand cmd = CreateCommand(cmdText, cmdType, dbParams))
             {
-                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                return cmd.ExecuteReader(InTransaction ? CommandBehavior.Default : CommandBehavior.CloseConnection);
             }
         }
 
@@ -528,11 +528,11 @@ namespace LantaLor.DataAccessLayer.OleDb
                 Transaction.Dispose();
             }
 
-            if (Connection.State == ConnectionState.Open)
+            if (Connection != null && Connection.State == ConnectionState.Open)
             {
                 Connection.Close();
             }
-            Connection.Dispose();
+            if (Connection != null) Connection.Dispose();
 
             Transaction = null;
             Connection = null;
