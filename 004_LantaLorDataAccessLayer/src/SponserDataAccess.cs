@@ -182,7 +182,15 @@ namespace LantaLor.DataAccessLayer
                     {
                         // The identity is read on the same repository and transaction as the
                         // insert so it returns this row's id.
-                        result.Data = SelectIdentity(repository).Data;
+                        Result<int> identityResult = SelectIdentity(repository);
+                        if (!identityResult.IsSuccessful)
+                        {
+                            repository.RollbackTransaction();
+                            result.IsSuccessful = false;
+                            result.ReasonForFailure = identityResult.ReasonForFailure;
+                            return result;
+                        }
+                        result.Data = identityResult.Data;
                         data.Id = result.Data;
                     }
 
