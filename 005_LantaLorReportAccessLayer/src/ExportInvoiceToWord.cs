@@ -37,11 +37,12 @@ namespace LantaLor.ReportAccessLayer
         private readonly Microsoft.Office.Interop.Word.Application wrdApp =
                 new Application();
 
-        private readonly OleDbConnection con = new OleDbConnection(ConnectionString);
+        private readonly OleDbConnection con;
 
         public ExportInvoiceToWord(DataSet ds, string ParentTable, string ChildTable, string RepName, string connectionString)
         {
             ConnectionString = connectionString;
+            con = new OleDbConnection(ConnectionString);
             
             Disposed = false;
             m_AuctionCheckoutDataSet1 = ds;
