@@ -67,8 +67,7 @@ namespace LantaLor.ReportAccessLayer
                         {
                             // If the drop above failed silently and the query is still there, the
                             // create fails with "already exists". That case gets one more drop and
-                            // create. Any other create failure is swallowed, and the method
-                            // returns normally without the query.
+                            // create. Any other create failure is rethrown to the caller.
                             if (ex.Message.ToLower().Contains("already exists"))
                             {
                                 // An exception thrown here or by the second create is not caught
@@ -76,13 +75,14 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesClassification_SelectCount");
                                 dbContext.ExecuteQuery(" Create proc AttendeesClassification_SelectCount as SELECT COUNT([Classification]) AS ToTalRecord FROM Classifications; ");
                             }
+                            else throw;
                         }
                     }
                 }
                 catch (Exception)
                 {
-                    // Only failures from opening the connection, the schema lookup or building the
-                    // Repository get this far, plus failures from the retry path. They go to the
+                    // Failures from opening the connection, the schema lookup, building the
+                    // Repository, the create or the retry path get this far. They go to the
                     // caller after the connection is closed. The using block would also close it.
                     connection.Close();
                     throw;
@@ -135,6 +135,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesClassification_Insert");
                                 dbContext.ExecuteQuery(" Create proc AttendeesClassification_Insert as PARAMETERS [@Classification] Text ( 20 ) = NULL; INSERT INTO Classifications(Classification) VALUES([@Classification]); ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -185,15 +186,16 @@ namespace LantaLor.ReportAccessLayer
                             // same value. An empty table returns no rows at all. For example, with
                             // 3 rows in the table and a last insert id of 42, the result is three
                             // rows of 42.
-                            dbContext.ExecuteQuery(" Create proc AttendeesClassification_SelectIdentity as SELECT @@IDENTITY AS NewId FROM Customers; ");
+                            dbContext.ExecuteQuery(" Create proc AttendeesClassification_SelectIdentity as SELECT @@IDENTITY AS NewId FROM Classifications; ");
                         }
                         catch (Exception ex)
                         {
                             if (ex.Message.ToLower().Contains("already exists"))
                             {
                                 dbContext.ExecuteQuery("drop proc AttendeesClassification_SelectIdentity");
-                                dbContext.ExecuteQuery(" Create proc AttendeesClassification_SelectIdentity as SELECT @@IDENTITY AS NewId FROM Customers; ");
+                                dbContext.ExecuteQuery(" Create proc AttendeesClassification_SelectIdentity as SELECT @@IDENTITY AS NewId FROM Classifications; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -251,6 +253,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesClassification_Update");
                                 dbContext.ExecuteQuery(" Create proc AttendeesClassification_Update as PARAMETERS [@Classification] Text ( 20 ) = NULL; UPDATE Classifications SET Classification = [@Classification] WHERE Classification = [@HdnName]; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -307,6 +310,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesClassification_Select");
                                 dbContext.ExecuteQuery(" Create proc AttendeesClassification_Select as PARAMETERS [@Name] Text ( 255 );SELECT[Classification] FROM Classifications WHERE(((Classification) =[@Name])); ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -362,6 +366,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesZipCode_Select");
                                 dbContext.ExecuteQuery(" Create proc AttendeesZipCode_Select as PARAMETERS [@Id] Long; SELECT[Zip], [ID] AS ID FROM ZipAttendees WHERE(((ID) =[@Id])); ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -418,6 +423,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesZipCode_Insert");
                                 dbContext.ExecuteQuery(" Create proc AttendeesZipCode_Insert as PARAMETERS [@Zip] Text ( 20 ) = NULL; INSERT INTO ZipAttendees(Zip) VALUES([@Zip]); ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -474,6 +480,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesZipCode_SelectIdentity");
                                 dbContext.ExecuteQuery(" Create proc AttendeesZipCode_SelectIdentity as SELECT @@IDENTITY AS NewId FROM ZipAttendees; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -529,6 +536,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesZipCode_Update");
                                 dbContext.ExecuteQuery(" Create proc AttendeesZipCode_Update as PARAMETERS [@Zip] Text ( 20 ) = NULL; UPDATE ZipAttendees SET Zip = [@Zip] WHERE ID = [@Id]; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -584,6 +592,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesZipCode_Delete");
                                 dbContext.ExecuteQuery(" Create proc AttendeesZipCode_Delete as PARAMETERS [@Id] Long; DELETE * FROM ZipAttendees WHERE[ID] = [@Id]; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -621,13 +630,14 @@ namespace LantaLor.ReportAccessLayer
                         }
                         catch (Exception ex)
                         {
-                            // As with the drops, the catch body is empty. Any failure of the
-                            // delete or the insert is swallowed. If the delete succeeds and the
-                            // insert fails, no 'Basket' row is left.
+                            // A missing table or constraint is swallowed. Any other failure of the
+                            // delete or the insert goes to the caller. If the delete succeeds and
+                            // the insert fails, no 'Basket' row is left.
                             if (ex.Message.ToLower().Contains("cannot find table or constraint"))
                             {
                                 //ok to proceed
                             }
+                            else throw;
                             connection.Close();
                         }
                         connection.Close();
@@ -686,6 +696,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc ItemsZipCode_Select");
                                 dbContext.ExecuteQuery(" Create proc ItemsZipCode_Select as PARAMETERS [@Id] Long; SELECT[State], [ID] FROM StateItems WHERE(((ID) =[@Id])); ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -740,6 +751,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc ItemsZipCode_Insert");
                                 dbContext.ExecuteQuery(" Create proc ItemsZipCode_Insert as PARAMETERS [@State] Text ( 20 ) = NULL; INSERT INTO StateItems(State) VALUES([@State]); ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -795,6 +807,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc ItemsZipCode_Update");
                                 dbContext.ExecuteQuery(" Create proc ItemsZipCode_Update as PARAMETERS [@State] Text ( 20 ) = NULL; UPDATE StateItems SET State = [@State] WHERE ID = [@Id]; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -848,6 +861,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc ItemsZipCode_Delete");
                                 dbContext.ExecuteQuery(" Create proc ItemsZipCode_Delete as PARAMETERS [@Id] Long; DELETE * FROM StateItems WHERE[ID] = [@Id]; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -904,6 +918,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc ItemsZipCode_SelectIdentity");
                                 dbContext.ExecuteQuery(" Create proc ItemsZipCode_SelectIdentity as SELECT @@IDENTITY AS NewId FROM StateItems; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -960,6 +975,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesSponser_Select");
                                 dbContext.ExecuteQuery(" Create proc AttendeesSponser_Select as PARAMETERS [@Name] Text ( 255 ); SELECT[Sponsor] FROM Sponsors WHERE(((Sponsor) =[@Name])); ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -1017,6 +1033,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesSponser_SelectAll");
                                 dbContext.ExecuteQuery(" Create proc AttendeesSponser_SelectAll as PARAMETERS [@PageSize] Short, [@PageNumber] Short; SELECT * FROM (SELECT [Sponsor] FROM Sponsors WHERE Sponsor <> '' and isnull(Sponsor) <> -1)  AS Resultset; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -1073,6 +1090,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesSponser_SelectCount");
                                 dbContext.ExecuteQuery(" Create proc AttendeesSponser_SelectCount as SELECT COUNT([Sponsor]) AS ToTalRecord FROM Sponsors; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -1128,6 +1146,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesSponser_SelectIdentity");
                                 dbContext.ExecuteQuery(" Create proc AttendeesSponser_SelectIdentity as SELECT @@IDENTITY AS NewId FROM Sponsors; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -1182,6 +1201,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesSponser_Insert");
                                 dbContext.ExecuteQuery(" Create proc AttendeesSponser_Insert as PARAMETERS [@Sponsor] Text ( 20 ) = NULL; INSERT INTO Sponsors(Sponsor) VALUES([@Sponsor]); ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -1237,6 +1257,7 @@ namespace LantaLor.ReportAccessLayer
                                 dbContext.ExecuteQuery("drop proc AttendeesSponser_Update");
                                 dbContext.ExecuteQuery(" Create proc AttendeesSponser_Update as PARAMETERS [@Sponsor] Text ( 20 ) = NULL; UPDATE Sponsors SET Sponsor = [@Sponsor] WHERE Sponsor = [@HdnName]; ");
                             }
+                            else throw;
                         }
                     }
                 }

@@ -64,13 +64,14 @@ namespace LantaLor.ReportAccessLayer
                     catch (Exception ex)
                     {
                         // If the create reports that the query already exists, drop it and create
-                        // it again. Any other create failure is swallowed here.
+                        // it again. Any other create failure is rethrown.
                         if (ex.Message.ToLower().Contains("already exists"))
                         {
                             repository.ExecuteQuery("drop proc AttendeesState_SelectCount");
                                 // This must stay identical to the SQL in the first attempt above.
                                 repository.ExecuteQuery(" Create proc AttendeesState_SelectCount as  SELECT COUNT([State]) AS ToTalRecord FROM StateAttendees; ");
                             }
+                        else throw;
                     }
                     }
                    
@@ -138,6 +139,7 @@ namespace LantaLor.ReportAccessLayer
                                 // or the query's definition will depend on which branch ran.
                                 repository.ExecuteQuery(" Create proc Items_SelectCount as PARAMETERS [@SearchText] Text ( 100 ) = NULL, [@Type] Text ( 255 ) = NULL, [@Category] Text ( 255 ) = NULL, [@CatalogIsNull] Bit = false; SELECT COUNT([ItemID]) AS ToTalRecord FROM Items WHERE(GroupID is NULL AND[@SearchText] IS NULL OR[Title] LIKE[@SearchText] + '%' OR[DonorFirstName] LIKE[@SearchText] + '%' OR[DonorLastName] LIKE[@SearchText] + '%' OR[Company] LIKE[@SearchText] + '%' OR[Description] LIKE[@SearchText] + '%' ) AND(([@Type] IS NULL OR[Type] = [@Type]) AND([@Category] IS NULL OR[Category] = [@Category])) AND IIF((Len(IIF(IsNull(CatalogueNumber), '', CatalogueNumber)) <= 0), true, false) In(true,[@CatalogIsNull]); ");
                             }
+                            else throw;
                         }
                     }
 
@@ -197,6 +199,7 @@ namespace LantaLor.ReportAccessLayer
                                 repository.ExecuteQuery("drop proc Bid_SelectAllPaged");
                                 repository.ExecuteQuery(" Create proc Bid_SelectAllPaged as PARAMETERS [@PageSize] Short, [@PageNumber] Short;SELECT * FROM(SELECT [Bids.BidID] As Id, [Items.ItemID] As ItemId,[Bids.Activity] As Activity,[Items.CatalogueNumber] As CatalogueNumber,[Bids.CustomerID] As CustomerId,[Bids.Price] As Price,[Items.Title] As Title,[Customers.LastName] As BidderName,[Customers.PaddleNumber] As PaddleNumber FROM(Bids INNER JOIN Customers ON Customers.CustomerID = Bids.CustomerID) INNER JOIN Items ON Items.ItemID = Bids.ItemID)  AS Resultset; ");
                             }
+                            else throw;
                         }
                     }
 
@@ -324,6 +327,7 @@ namespace LantaLor.ReportAccessLayer
                                 repository.ExecuteQuery("drop proc Items_Select");
                                 repository.ExecuteQuery(" Create proc Items_Select as PARAMETERS [@ItemID] Long;  SELECT I.[ItemID] AS ID, [Title], [CatalogueNumber], [Value1], [DonorFirstName], [DonorLastName], [Category], [Type], [Company], [Address1], [Address2], [City], [Phone], [State], [Zip], [Description],[Description2],[Description3],[Description4], [IfSurcharge], [Item1], [Item2], [Item3], [Item4], [StartingBid], [Increment], [LabelChoice], [ItemDt] AS ItemDate, [Email], [WebAddress], [BidID], [FirstName], [LastName], [Price] AS AmountOfBid, [GroupID], [BasketItemID],[BasketCatID]  FROM Items AS I LEFT JOIN (SELECT B.BidID, B.ItemID,C.FirstName, C.LastName, B.Price  FROM Bids AS B INNER JOIN Customers AS C ON B.CustomerID = C.CustomerID)  AS B ON I.ItemID = B.ItemID   WHERE I.[ItemID] = [@ItemID];");
                             }
+                            else throw;
                         }
                     }
                    
@@ -405,6 +409,7 @@ namespace LantaLor.ReportAccessLayer
                                 repository.ExecuteQuery("drop proc Items_SelectCatalogueNumber");
                                 repository.ExecuteQuery(" Create proc Items_SelectCatalogueNumber as PARAMETERS [@CatalogueNumber] Long;   SELECT I.[ItemID] AS ID, [Title], [CatalogueNumber], [Value1], [DonorFirstName], [DonorLastName], [Category], [Type], [Company], [Address1], [Address2], [City], [Phone], [State], [Zip], [Description],[Description2],[Description3],[Description4], [IfSurcharge], [Item1], [Item2], [Item3], [Item4], [StartingBid], [Increment], [LabelChoice], [ItemDt] AS ItemDate, [Email], [WebAddress], [BidID], [FirstName], [LastName], [Price] AS AmountOfBid,(SELECT CatalogueNumber FROM Items WHERE ItemID = I.GroupID) as GroupID  FROM Items AS I LEFT JOIN (SELECT B.BidID, B.ItemID,C.FirstName, C.LastName, B.Price  FROM Bids AS B INNER JOIN Customers AS C ON B.CustomerID = C.CustomerID)  AS B ON I.ItemID = B.ItemID  WHERE I.[CatalogueNumber] = [@CatalogueNumber]; ");
                             }
+                            else throw;
                         }
                     }
                    
@@ -465,6 +470,7 @@ namespace LantaLor.ReportAccessLayer
                             repository.ExecuteQuery("drop proc Items_SelectAllIDSearchBasket");
                                 repository.ExecuteQuery(" Create proc Items_SelectAllIDSearchBasket as PARAMETERS [@SearchItems] Long; SELECT I.[ItemID] AS ID FROM Items AS I LEFT JOIN(SELECT B.BidID, B.ItemID, C.FirstName, C.LastName, B.Price FROM Bids AS B INNER JOIN Customers AS C ON B.CustomerID = C.CustomerID)  AS B ON I.ItemID = B.ItemID WHERE ((I.GroupID) In ([@SearchItems]) OR (I.ItemID = [@SearchItems]));");
                             }
+                        else throw;
                     }
                     }
                    
@@ -525,6 +531,7 @@ namespace LantaLor.ReportAccessLayer
                             repository.ExecuteQuery("drop proc Items_SelectAllPagedSearchNewBasket");
                                 repository.ExecuteQuery(" Create proc Items_SelectAllPagedSearchNewBasket as PARAMETERS [@SearchItems] Long = 0; SELECT * FROM Items_SelectAllSearchBasket WHERE CLng([ID]) Between CLng([@FromID]) And CLng([@ToID]); ");
                             }
+                        else throw;
                     }
                     }
                    
@@ -585,6 +592,7 @@ namespace LantaLor.ReportAccessLayer
                                 repository.ExecuteQuery("drop proc Items_SelectAllSearchBasket");
                                 repository.ExecuteQuery(" Create proc Items_SelectAllSearchBasket as PARAMETERS [@SearchItems] Long;  SELECT I.[ItemID] AS ID, [Title], [CatalogueNumber], [Value1], [DonorFirstName], [DonorLastName], [Category], [Type], [Company], [Address1], [Address2], [City], [Phone], [State], [Zip], [Description], [Description2],[Description3], [Description4], [IfSurcharge], [Item1], [Item2], [Item3], [Item4], [StartingBid], [Increment], [LabelChoice], [ItemDt] AS ItemDate, [Email], [WebAddress], [BidID], [FirstName], [LastName], [Price] AS AmountOfBid, I.GroupID, I.BasketItemID,I.BasketCatID, I.GroupCatID   FROM Items AS I LEFT JOIN (SELECT C.PaddleNumber as BidID, B.ItemID,C.FirstName, C.LastName, B.Price   FROM Bids AS B INNER JOIN Customers AS C ON B.CustomerID = C.CustomerID)  AS B ON I.ItemID = B.ItemID WHERE ([@SearchItems] = 0 OR ([GroupID] = [@SearchItems] OR I.[ItemID] = [@SearchItems])) ORDER BY CatalogueNumber DESC;");
                             }
+                            else throw;
                         }
                     }
 
@@ -647,6 +655,7 @@ namespace LantaLor.ReportAccessLayer
                             repository.ExecuteQuery("drop proc Sponser_SelectAll");
                                 repository.ExecuteQuery(" Create proc Sponser_SelectAll as SELECT DISTINCT [Sponsor] AS Name, 0 AS ID FROM Customers WHERE [Sponsor] IS NOT NULL AND LEN([Sponsor])>0 UNION SELECT DISTINCT[Sponsor] AS Name, 0 AS ID FROM Sponsors WHERE Sponsors.Sponsor not in (SELECT Sponsor FROM Customers where Customers.Sponsor <> null and Customers.Sponsor <> '') and Sponsors.Sponsor Is Not Null AND Len(Sponsors.Sponsor) > 0; ");
                             }
+                        else throw;
                     }
                     }
                    
@@ -734,6 +743,7 @@ namespace LantaLor.ReportAccessLayer
                             repository.ExecuteQuery("drop proc Items_SelectAll");
                                 repository.ExecuteQuery(" Create proc Items_SelectAll as SELECT I.ItemID AS ID, I.[Title], I.[CatalogueNumber], I.[Value1], I.[DonorFirstName], I.[DonorLastName], I.[Category], I.[Type], I.[Company], I.[Address1], I.[Address2], I.[City], I.[Phone], I.[State], I.[Zip], I.[Description],I.[Description2],I.[Description3],I.[Description4], I.[IfSurcharge], I.[Item1], I.[Item2], I.[Item3], I.[Item4], I.[StartingBid], I.[Increment], I.[LabelChoice], I.[ItemDt], I.[Email], I.[WebAddress], B.[BidID], B.[FirstName], B.[LastName], B.[Price] AS AmountOfBid  FROM Items AS I LEFT JOIN (SELECT B.BidID, B.ItemID,C.FirstName, C.LastName, B.Price  FROM Bids AS B INNER JOIN Customers AS C ON B.CustomerID = C.CustomerID)  AS B ON I.ItemID = B.ItemID; ");
                             }
+                        else throw;
                     }
                     }
                    

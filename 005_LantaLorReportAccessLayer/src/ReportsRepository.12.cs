@@ -10,7 +10,7 @@ namespace LantaLor.ReportAccessLayer
         /// <summary>
         /// Installs or refreshes the saved query Items_SelectAllSearch. The old query is dropped
         /// and the new one created, so its SQL always matches the text below. Any exception from
-        /// the drop, or any create error other than "already exists", is caught and not rethrown.
+        /// the drop is caught; a create error other than "already exists" is rethrown.
         /// </summary>
         public void ItemsSelectAllSearch()
         {
@@ -65,8 +65,7 @@ namespace LantaLor.ReportAccessLayer
                             // This runs only when the create hit "already exists", for example
                             // when the drop above failed for another reason. The query is dropped
                             // once more and created again. If this second attempt throws, the
-                            // outer catch rethrows it. Any other create error is swallowed here,
-                            // and the old query, if any, stays gone.
+                            // outer catch rethrows it. Any other create error is rethrown.
                             if (ex.Message.ToLower().Contains("already exists"))
                             {
                                 repo.ExecuteQuery("drop proc Items_SelectAllSearch");
@@ -74,6 +73,7 @@ namespace LantaLor.ReportAccessLayer
                                 // will differ depending on which path ran.
                                 repo.ExecuteQuery(" Create proc Items_SelectAllSearch as PARAMETERS [@SearchText] Text ( 100 ) = NULL, [@Type] Text ( 255 ) = NULL, [@Category] Text ( 255 ) = NULL, [@CatalogIsNull] Bit = false;  SELECT I.[ItemID] AS ID, [Title], [CatalogueNumber], [Value1], [DonorFirstName], [DonorLastName], [Category], [Type], [Company], [Address1], [Address2], [City], [Phone], [State], [Zip], [Description],[Description2],[Description3],[Description4], [IfSurcharge], [Item1], [Item2], [Item3], [Item4], [StartingBid], [Increment], [LabelChoice], [ItemDt] AS ItemDate, [Email], [WebAddress], [BidID], [FirstName], [LastName], [Price] AS AmountOfBid  FROM Items AS I LEFT JOIN (SELECT C.PaddleNumber as BidID, B.ItemID,C.FirstName, C.LastName, B.Price  FROM Bids AS B INNER JOIN Customers AS C ON B.CustomerID = C.CustomerID)  AS B ON I.ItemID = B.ItemID WHERE ( [@SearchText] IS NULL OR [Title] LIKE  '%' + [@SearchText] + '%' OR [DonorFirstName] LIKE  '%' + [@SearchText] + '%' OR [DonorLastName] LIKE  '%' + [@SearchText] + '%'  OR [Company] LIKE  '%' + [@SearchText] + '%'  OR [Description] LIKE  '%' + [@SearchText] + '%' OR [CatalogueNumber] LIKE  '%' + [@SearchText] + '%' OR [Value1] LIKE  '%' + [@SearchText] + '%' OR [Description] LIKE  '%' + [@SearchText] + '%' OR [Category] LIKE  '%' + [@SearchText] + '%' ) AND (([@Type] IS NULL OR [Type] = [@Type]) AND ([@Category] IS NULL OR [Category] = [@Category])) AND IIF((Len(IIF(IsNull(CatalogueNumber) OR CatalogueNumber=0,'',CatalogueNumber))<=0),true,false) In (true,[@CatalogIsNull])  ORDER BY CatalogueNumber DESC; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -129,6 +129,7 @@ namespace LantaLor.ReportAccessLayer
                                 // install the same query.
                                 repo.ExecuteQuery(" Create proc Items_SelectCatalogNumber as PARAMETERS [@CatalogueNumber] Long;  SELECT I.[ItemID] AS ID, [Title], [CatalogueNumber], [Value1], [DonorFirstName], [DonorLastName], [Category], [Type], [Company], [Address1], [Address2], [City], [Phone], [State], [Zip], [Description],[Description2],[Description3],[Description4], [IfSurcharge], [Item1], [Item2], [Item3], [Item4], [StartingBid], [Increment], [LabelChoice], [ItemDt] AS ItemDate, [Email], [WebAddress], [BidID], [FirstName], [LastName], [Price] AS AmountOfBid  FROM Items AS I LEFT JOIN (SELECT B.BidID, B.ItemID,C.FirstName, C.LastName, B.Price  FROM Bids AS B INNER JOIN Customers AS C ON B.CustomerID = C.CustomerID)  AS B ON I.ItemID = B.ItemID  WHERE I.[CatalogueNumber] = [@CatalogueNumber]; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -184,6 +185,7 @@ namespace LantaLor.ReportAccessLayer
                                 // Must match the create text above, parameter for parameter.
                                 repo.ExecuteQuery(" Create proc Items_Update as PARAMETERS [@Title] Text ( 10 ) = NULL, [@CatalogueNumber] Long = NULL, [@Value1] Currency = NULL, [@DonorFirstName] Text ( 30 ) = NULL, [@DonorLastName] Text ( 30 ) = NULL, [@Category] Text ( 30 ) = NULL, [@Type] Text ( 30 ) = NULL, [@Company] Text ( 30 ) = NULL, [@Address1] Text ( 500 ) = NULL, [@Address2] Text ( 30 ) = NULL, [@City] Text ( 30 ) = NULL, [@Phone] Text ( 30 ) = NULL, [@State] Text ( 30 ) = NULL, [@Zip] Text ( 30 ) = NULL, [@Description] Memo = NULL, [@IfSurcharge] Bit = NULL, [@Item1] Text ( 30 ) = NULL, [@Item2] Text ( 30 ) = NULL, [@Item3] Text ( 30 ) = NULL, [@Item4] Text ( 30 ) = NULL, [@StartingBid] Currency = NULL, [@Increment] Currency = NULL, [@LabelChoice] Text ( 30 ) = NULL, [@ItemDt] DateTime = NULL, [@Email] Text ( 30 ) = NULL, [@WebAddress] Text ( 30 ) = NULL, [@ItemID] Long = NULL,[@Description2] Memo = NULL,[@Description3] Memo = NULL,[@Description4] Memo = NULL;  UPDATE Items SET Title = [@Title], CatalogueNumber = [@CatalogueNumber], Value1 = [@Value1], DonorFirstName = [@DonorFirstName], DonorLastName = [@DonorLastName], Category = [@Category], Type = [@Type], Company = [@Company], Address1 = [@Address1], Address2 = [@Address2], City = [@City], Phone = [@Phone], State = [@State], Zip = [@Zip], Description = [@Description], IfSurcharge = [@IfSurcharge], Item1 = [@Item1], Item2 = [@Item2], Item3 = [@Item3], Item4 = [@Item4], StartingBid = [@StartingBid], Increment = [@Increment], LabelChoice = [@LabelChoice], ItemDt = [@ItemDt], Email = [@Email], WebAddress = [@WebAddress], Description2 = [@Description2], Description3 = [@Description3], Description4 = [@Description4]  WHERE [ItemID] = [@ItemID]; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -237,6 +239,7 @@ namespace LantaLor.ReportAccessLayer
                                 // columns.
                                 repo.ExecuteQuery(" Create proc Items_Insert as PARAMETERS [@Title] Text ( 10 ) = NULL, [@CatalogueNumber] Long = NULL, [@Value1] Currency = NULL, [@DonorFirstName] Text ( 30 ) = NULL, [@DonorLastName] Text ( 30 ) = NULL, [@Category] Text ( 30 ) = NULL, [@Type] Text ( 30 ) = NULL, [@Company] Text ( 30 ) = NULL, [@Address1] Text ( 500 ) = NULL, [@Address2] Text ( 30 ) = NULL, [@City] Text ( 30 ) = NULL, [@Phone] Text ( 30 ) = NULL, [@State] Text ( 30 ) = NULL, [@Zip] Text ( 30 ) = NULL, [@Description] Memo = NULL, [@IfSurcharge] Bit = NULL, [@Item1] Text ( 30 ) = NULL, [@Item2] Text ( 30 ) = NULL, [@Item3] Text ( 30 ) = NULL, [@Item4] Text ( 30 ) = NULL, [@StartingBid] Currency = NULL, [@Increment] Currency = NULL, [@LabelChoice] Text ( 30 ) = NULL, [@ItemDt] DateTime = NULL, [@Email] Text ( 30 ) = NULL, [@WebAddress] Text ( 30 ) = NULL,[@Description2] Memo = NULL,[@Description3] Memo = NULL,[@Description4] Memo = NULL,[@BasketItemID] Text ( 100 ) = NULL,[@GroupID] Long = NULL,[@BasketCatID] Text ( 100 ) = NULL,[@GroupCatID] Long = NULL;  INSERT INTO Items ( Title, CatalogueNumber, Value1, DonorFirstName, DonorLastName, Category, Type, Company, Address1, Address2, City, Phone, State, Zip, Description, IfSurcharge, Item1, Item2, Item3, Item4, StartingBid, Increment, LabelChoice, ItemDt, Email, WebAddress,Description2,Description3,Description4,BasketItemID,GroupID,BasketCatID,GroupCatID )  VALUES ([@Title], [@CatalogueNumber], [@Value1], [@DonorFirstName], [@DonorLastName], [@Category], [@Type], [@Company], [@Address1], [@Address2], [@City], [@Phone], [@State], [@Zip], [@Description], [@IfSurcharge], [@Item1], [@Item2], [@Item3], [@Item4], [@StartingBid], [@Increment], [@LabelChoice], [@ItemDt], [@Email], [@WebAddress], [@Description2], [@Description3], [@Description4],[@BasketItemID],[@GroupID],[@BasketCatID],[@GroupCatID]); ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -291,6 +294,7 @@ namespace LantaLor.ReportAccessLayer
                                 repo.ExecuteQuery("drop proc Items_SelectAllSearchV1");
                                 repo.ExecuteQuery(" Create proc Items_SelectAllSearchV1 as PARAMETERS [@SearchText] Text ( 100 ) = NULL, [@Type] Text ( 255 ) = NULL, [@Category] Text ( 255 ) = NULL, [@CatalogIsNull] Bit = false;  SELECT I.[ItemID] AS ID, [Title], [CatalogueNumber], [Value1] as [Value], [DonorFirstName], [DonorLastName], [Category], [Type], [Company], [Address1], [Address2], [City], [Phone], [State], [Zip], Description as [BidSheetDescription], Description2 as [CertificateDescription],Description3 as [DisplayDescription], Description4 as [OtherDescription], [IfSurcharge], [Item1], [Item2], [Item3], [Item4], [StartingBid], [Increment], [LabelChoice], [ItemDt] AS ItemDate, [Email], [WebAddress], [BidID], [FirstName], [LastName], [Price] AS AmountOfBid  FROM Items AS I LEFT JOIN (SELECT B.BidID, B.ItemID,C.FirstName, C.LastName, B.Price  FROM Bids AS B INNER JOIN Customers AS C ON B.CustomerID = C.CustomerID)  AS B ON I.ItemID = B.ItemID WHERE ( [@SearchText] IS NULL OR [Title] LIKE  '%' + [@SearchText] + '%' OR [DonorFirstName] LIKE  '%' + [@SearchText] + '%' OR [DonorLastName] LIKE  '%' + [@SearchText] + '%'  OR [Company] LIKE  '%' + [@SearchText] + '%'  OR [Description] LIKE  '%' + [@SearchText] + '%' OR [CatalogueNumber] LIKE  '%' + [@SearchText] + '%' OR [Value1] LIKE  '%' + [@SearchText] + '%' OR [Description] LIKE  '%' + [@SearchText] + '%' OR [Category] LIKE  '%' + [@SearchText] + '%' ) AND (([@Type] IS NULL OR [Type] = [@Type]) AND ([@Category] IS NULL OR [Category] = [@Category])) AND IIF((Len(IIF(IsNull(CatalogueNumber) OR CatalogueNumber=0,'',CatalogueNumber))<=0),true,false) In (true,[@CatalogIsNull])  ORDER BY CatalogueNumber DESC; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -344,6 +348,7 @@ namespace LantaLor.ReportAccessLayer
                                 repo.ExecuteQuery("drop proc Items_SelectAllPagedSearchNewV1");
                                 repo.ExecuteQuery(" Create proc Items_SelectAllPagedSearchNewV1 as PARAMETERS [@SearchText] Text ( 100 ) = NULL, [@Type] Text ( 255 ) = NULL, [@Category] Text ( 255 ) = NULL, [@CatalogIsNull] Bit = false;  SELECT *  FROM Items_SelectAllSearchV1 WHERE CLng([ID]) Between CLng([@FromID]) And CLng([@ToID]);  ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -398,6 +403,7 @@ namespace LantaLor.ReportAccessLayer
                                 // same columns.
                                 repo.ExecuteQuery(" Create proc Customers_SelectAllSearch as PARAMETERS  [@SearchText]  Text ( 100 ) = NULL;  SELECT [CustomerID] AS ID,* FROM Customers   WHERE ( [@SearchText] IS NULL  OR [FirstName] LIKE '%' +  [@SearchText] + '%'  OR [LastName] LIKE '%' +  [@SearchText] + '%'   OR [MiddleName] LIKE '%' +  [@SearchText] + '%' OR CStr(IIF(IsNull([PaddleNumber]),0,[PaddleNumber])) LIKE '%' +  [@SearchText] + '%'  OR [PartnerFirstName] LIKE '%' +  [@SearchText] + '%'  OR [PartnerLastName] LIKE '%' +  [@SearchText] + '%'   OR [PartnerMiddleName] LIKE '%' +  [@SearchText] + '%'   OR [Email] LIKE '%' +  [@SearchText] + '%'  ) ORDER BY PaddleNumber DESC; ");
                             }
+                            else throw;
                         }
                     }
                 }

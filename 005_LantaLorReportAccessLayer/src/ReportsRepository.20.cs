@@ -126,7 +126,7 @@ namespace LantaLor.ReportAccessLayer
 						{
 							// This runs only when the create fails because the query is still
 							// there, for example after the earlier drop was swallowed. Any other
-							// failure is swallowed here and the query is left as it was.
+							// failure is rethrown.
 							if (ex.Message.ToLower().Contains("already exists"))
 							{
                                 targetRepo.ExecuteQuery("drop proc ItemCompany_SelectAll");
@@ -135,6 +135,7 @@ namespace LantaLor.ReportAccessLayer
                                 // caller.
                                 targetRepo.ExecuteQuery(" Create proc ItemCompany_SelectAll as SELECT DISTINCT 0 AS ID, Company AS Name, Address1, Address2, City, State, Zip, Phone, Email, WebAddress FROM ITEMS WHERE Company Is Not Null AND Len(Company) > 0 UNION SELECT DISTINCT 0 AS ID, Company AS Name, '' as Address1, '' as Address2, '' as City, '' as State, '' as Zip, '' as Phone, '' as Email, '' as WebAddress FROM CompanyList WHERE CompanyList.Company not in (SELECT Company FROM Items where Items.Company <> null and Items.Company <> '') and CompanyList.Company Is Not Null AND Len(CompanyList.Company) > 0; ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -295,6 +296,7 @@ namespace LantaLor.ReportAccessLayer
                                 targetRepo.ExecuteQuery(
                                 " Create proc ItemsCity_SelectIdentity as SELECT @@IDENTITY AS NewId FROM CityItems; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -360,6 +362,7 @@ namespace LantaLor.ReportAccessLayer
                                 targetRepo.ExecuteQuery("drop proc ItemsCity_Update");
                                 targetRepo.ExecuteQuery(" Create proc ItemsCity_Update as PARAMETERS [@City] Text ( 20 ) = NULL; UPDATE CityItems SET City = [@City] WHERE ID = [@Id]; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -423,6 +426,7 @@ namespace LantaLor.ReportAccessLayer
                                 targetRepo.ExecuteQuery("drop proc Cities_SelectAll");
                                 targetRepo.ExecuteQuery(" Create proc Cities_SelectAll as SELECT DISTINCT [City] AS Name, 0 AS ID FROM Items WHERE [City] IS NOT NULL AND LEN([City])>0 UNION SELECT DISTINCT City AS Name,0 AS ID FROM CityItems WHERE CityItems.City not in (SELECT City FROM Items where Items.City <> null and Items.City <> '') and CityItems.City Is Not Null AND Len(CityItems.City) > 0; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -584,6 +588,7 @@ namespace LantaLor.ReportAccessLayer
                                 targetRepo.ExecuteQuery("drop proc States_SelectAll");
                                 targetRepo.ExecuteQuery(" Create proc States_SelectAll as SELECT DISTINCT [State] AS Name, 0 AS ID FROM Items WHERE [State] IS NOT NULL AND LEN([State])>0 UNION SELECT DISTINCT  State AS Name, 0 AS ID FROM StateItems WHERE StateItems.State not in (SELECT State FROM Items where Items.State <> null and Items.State <> '') and StateItems.State Is Not Null AND Len(StateItems.State) > 0; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -915,6 +920,7 @@ namespace LantaLor.ReportAccessLayer
                                 targetRepo.ExecuteQuery("drop proc CustomerCities_SelectAll");
                                 targetRepo.ExecuteQuery(" Create proc CustomerCities_SelectAll as SELECT DISTINCT [City] AS Name, 0 AS ID FROM Customers WHERE [City] IS NOT NULL AND LEN([City])>0 UNION SELECT DISTINCT[City] AS Name, 0 AS ID FROM CityAttendees WHERE CityAttendees.City not in (SELECT City FROM Customers where Customers.City <> null and Customers.City <> '') and CityAttendees.City Is Not Null AND Len(CityAttendees.City) > 0; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -1071,6 +1077,7 @@ namespace LantaLor.ReportAccessLayer
                                 targetRepo.ExecuteQuery("drop proc CustomerStates_SelectAll");
                                 targetRepo.ExecuteQuery(" Create proc CustomerStates_SelectAll as SELECT DISTINCT[State] AS Name, 0 AS ID FROM Customers WHERE[State] IS NOT NULL AND LEN([State]) > 0 UNION SELECT DISTINCT[State] AS Name, 0 AS ID FROM StateAttendees WHERE StateAttendees.State not in (SELECT State FROM Customers where Customers.State <> null and Customers.State <> '') and StateAttendees.State Is Not Null AND Len(StateAttendees.State) > 0; ");
                             }
+                            else throw;
                         }
                     }
                 }

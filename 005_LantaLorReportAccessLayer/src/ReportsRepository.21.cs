@@ -61,8 +61,7 @@ namespace LantaLor.ReportAccessLayer
                         {
                             // A create can still fail with "already exists" when the schema lookup
                             // missed the query, so the existing one is dropped and the create is
-                            // retried once; any other create error is swallowed and the method
-                            // returns normally.
+                            // retried once; any other create error is rethrown.
                             if (e.Message.ToLower().Contains("already exists"))
                             {
                                 repository.ExecuteQuery("drop proc ZipCodes_SelectAll");
@@ -76,6 +75,7 @@ namespace LantaLor.ReportAccessLayer
                 "(SELECT Zip FROM Customers where Customers.Zip <> null and Customers.Zip <> '') " +
                 "and ZipAttendees.Zip Is Not Null AND Len(ZipAttendees.Zip) > 0; ");
                             }
+                            else throw;
                         }
                     }
                 }
@@ -270,7 +270,7 @@ namespace LantaLor.ReportAccessLayer
                         catch (Exception e)
                         {
                             // Same single drop-and-retry as for postal codes when the query
-                            // already exists; other create errors are swallowed.
+                            // already exists; other create errors are rethrown.
                             if (e.Message.ToLower().Contains("already exists"))
                             {
                                 repository.ExecuteQuery("drop proc Item4_SelectAll");
@@ -278,6 +278,7 @@ namespace LantaLor.ReportAccessLayer
                 "FROM Items " +
                 "WHERE[Item4] IS NOT NULL AND LEN([Item4]) > 0; ");
                             }
+                            else throw;
                         }
                     }
                 }

@@ -58,13 +58,14 @@ namespace LantaLor.ReportAccessLayer
                         catch (Exception ex)
                         {
                             // If the create fails because the query exists, it is dropped and
-                            // created again. A failure with any other message is swallowed.
+                            // created again. A failure with any other message is rethrown.
                             if (ex.Message.ToLower().Contains("already exists"))
                             {
                                 objRepository.ExecuteQuery("drop proc Payment_TotalPrice");
                                 objRepository.ExecuteQuery(
                                      "Create proc Payment_TotalPrice as SELECT ROUND(SUM(Amount),3) AS TotalPrice FROM Payments WHERE CustomerID in ( SELECT CustomerID FROM Customers ) ;");
                             }
+                            else throw;
                         }
                     }
 
@@ -122,6 +123,7 @@ namespace LantaLor.ReportAccessLayer
                                 objRepository.ExecuteQuery(
                                      "Create proc Payment_SelectCount as SELECT Count(PaymentID) AS TotalRecords FROM Payments WHERE CustomerID in ( SELECT CustomerID FROM Customers ) ;");
                             }
+                            else throw;
                         }
                     }
 
@@ -438,6 +440,7 @@ namespace LantaLor.ReportAccessLayer
                                 objRepository.ExecuteQuery(
                                      " Create proc WinningBid_SelectAll as SELECT [Bids.BidID] AS ID, [Items.ItemID] AS ItemID, [Bids.Activity] AS Activity, [Items.CatalogueNumber] AS CatalogueNumber, [Bids.CustomerID] AS CustomerID, [Bids.Price] AS Price, [Items.Title ] AS Title, [Customers.LastName] AS BidderName, [Customers.PaddleNumber] AS PaddleNumber  FROM Items INNER JOIN (Customers INNER JOIN Bids ON Customers.CustomerID = Bids.CustomerID) ON Items.ItemID = Bids.ItemID ;");
                             }
+                            else throw;
                         }
                     }
 
@@ -493,6 +496,7 @@ namespace LantaLor.ReportAccessLayer
                                 objRepository.ExecuteQuery(
                                      " Create proc Payment_SelectAll as SELECT [Payments.PaymentID] AS Id, [Payments.CustomerID] AS CustomerID, [Payments.Method] AS Method, [Payments.InvoiceNumber] AS InvoiceNumber, [Payments.Amount] AS Amount, [Customers.PaddleNumber] AS PaddleNumber, [Customers.FirstName] AS FirstName, [Customers.LastName] AS LastName, [Customers.IfExpress] AS Express  FROM Customers INNER JOIN Payments ON Customers.CustomerID = Payments.CustomerID;");
                             }
+                            else throw;
                         }
                     }
 

@@ -10,9 +10,9 @@ namespace LantaLor.ReportAccessLayer
 
         /// <summary>
         /// Recreates the saved query Items_SelectAllSearch in the Access database: drop it if
-        /// present, then create it again from the text below. Errors from the drop step and from
-        /// the create step are swallowed. Only failures outside those steps, such as opening the
-        /// connection or reading the schema, reach the caller. Running it twice leaves the same
+        /// present, then create it again from the text below. Errors from the drop step are
+        /// swallowed. A create error other than "already exists" reaches the caller, as do failures
+        /// outside those steps, such as opening the connection or reading the schema. Running it twice leaves the same
         /// query in place, so it can be called on every start.
         /// </summary>
         public void Items_SelectAllSearchNew()
@@ -74,8 +74,7 @@ namespace LantaLor.ReportAccessLayer
                         #endregion
                         #region Create
                         // Create the query. If it still exists, the catch drops it and creates it
-                        // again. Any other error is swallowed, and the method returns without the
-                        // query.
+                        // again. Any other error is rethrown.
                         try
                         {
                             repo.ExecuteQuery(@" Create proc Items_SelectAllSearch 
@@ -286,6 +285,7 @@ as
 	OR(((I.[Category]) =[@Category]  And(I.[Category]) Like '%' +[@SearchText] + '%') AND((I.[Type]) =[@Type]) AND((IIf((Len(IIf(IsNull([CatalogueNumber]) Or[CatalogueNumber] = 0, '',[CatalogueNumber])) <= 0), True, False)) 
     In(True,[@CatalogIsNull]))) ORDER BY I.CatalogueNumber DESC; ");
                             }
+                            else throw;
 
                         }
                         #endregion

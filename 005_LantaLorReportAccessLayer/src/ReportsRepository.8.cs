@@ -65,7 +65,7 @@ namespace LantaLor.ReportAccessLayer
                         }
                         // If the create fails because the name already exists, the catch below
                         // drops the query and creates it again. Failures with any other message
-                        // are swallowed and the method returns normally.
+                        // are rethrown.
                         try
                         {
                             // The PARAMETERS clause declares two Short (16-bit) values, so callers
@@ -88,6 +88,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc AttendeesZipCode_SelectAll as " + "PARAMETERS [@PageSize] Short, " + "[@PageNumber] Short; SELECT * FROM (SELECT [Zip], [ID] as" + " ID FROM ZipAttendees WHERE Zip is not null)" + "  AS Resultset;");
 
                             }
+                            else throw;
                         }
 
 
@@ -158,6 +159,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc ItemsZipCode_SelectCount as SELECT" + " COUNT([State]) AS ToTalRecord FROM StateItems;");
 
                             }
+                            else throw;
                         }
                     }
 
@@ -221,6 +223,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc AttendeesZipCode_SelectCount as SELECT COUNT([Zip]) AS ToTalRecord FROM ZipAttendees; ");
 
                             }
+                            else throw;
                         }
                     }
 
@@ -282,6 +285,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc Category_SelectAll as PARAMETERS [@PageSize] Short, [@PageNumber] Short; SELECT * FROM(SELECT [Category] " + "FROM Categories)  AS Resultset;");
 
                             }
+                            else throw;
                         }
 
 
@@ -348,6 +352,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc Category_SelectCell as PARAMETERS [@Name] Text ( 255 ); SELECT" + "[Category] FROM Categories WHERE(((Category) =[@Name])); ");
 
                             }
+                            else throw;
                         }
 
 
@@ -411,6 +416,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc Category_SelectCount as SELECT" + " COUNT([Category]) AS ToTalRecord FROM Categories; ");
 
                             }
+                            else throw;
                         }
                     }
 
@@ -472,6 +478,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc Categories_Insert as PARAMETERS [@Category] Text " + "( 10 ) = NULL; INSERT INTO Categories(Category) VALUES" + "([@Category]); ");
 
                             }
+                            else throw;
                         }
 
                     }
@@ -530,6 +537,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc Categories_Update as " + "PARAMETERS [@ItemName] Text ( 20 ) = NULL; UPDATE Categories " + "SET Category = [@ItemName] WHERE Category = [@HdnItemName]; ");
 
                             }
+                            else throw;
                         }
 
                     }
@@ -592,6 +600,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc ItemsCompany_Select as PARAMETERS [@Id] Long; SELECT" + "[Company], [ID] FROM CompanyList WHERE" + "(((ID) =[@Id])); ");
 
                             }
+                            else throw;
                         }
                     }
                 }
@@ -654,6 +663,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc ItemsCompany_Insert as PARAMETERS [@Company] Text " + "( 20 ) = NULL; INSERT INTO CompanyList(Company) VALUES" + "([@Company]); ");
 
                             }
+                            else throw;
                         }
 
                     }
@@ -714,6 +724,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc ItemsCompany_Delete as PARAMETERS [@Id] Long; DELETE " + "* FROM CompanyList WHERE[ID] = [@Id]; ");
 
                             }
+                            else throw;
                         }
 
                     }
@@ -775,6 +786,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc ItemsCompany_Update as PARAMETERS [@Company] Text " + "( 20 ) = NULL; UPDATE CompanyList SET Company = " + "[@Company] WHERE ID = [@Id]; ");
 
                             }
+                            else throw;
                         }
 
                     }
@@ -836,6 +848,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc ItemsCompany_SelectIdentity as " + "SELECT @@IDENTITY AS NewId FROM CompanyList; ");
 
                             }
+                            else throw;
                         }
                     }
 
@@ -898,6 +911,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc ItemsCompanyUnique_SelectAll as PARAMETERS [@PageSize] Short, " + "[@PageNumber] Short; SELECT * FROM(SELECT [Company], " + "[ID] FROM CompanyList WHERE Company<>'' and isnull(Company)<>-1)" + "  AS Resultset; ");
 
                             }
+                            else throw;
                         }
                     }
 
@@ -958,6 +972,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery("drop proc AttendeesCompany_SelectAll");
                                 objrep.ExecuteQuery(" Create proc AttendeesCompany_SelectAll as PARAMETERS [@PageSize] Short, " + "[@PageNumber] Short; SELECT * FROM(SELECT [Company], " + "[ID] as ID FROM CompanyAttendees WHERE Company<>'' and isnull(Company)<>-1 ) " + " AS Resultset;");
                             }
+                            else throw;
                         }
                     }
 
@@ -1020,6 +1035,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery("drop proc ItemsCompany_SelectCount");
                                 objrep.ExecuteQuery(" Create proc ItemsCompany_SelectCount\tas SELECT" + " COUNT([Company]) AS ToTalRecord FROM CompanyList; ");
                             }
+                            else throw;
                         }
                     }
 
@@ -1081,6 +1097,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc AttendeesCompany_SelectCount\tas SELECT" + " COUNT([Company]) AS ToTalRecord FROM CompanyAttendees; ");
 
                             }
+                            else throw;
                         }
                     }
 
@@ -1146,6 +1163,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc AttendeesCompany_Select as PARAMETERS [@Id] Long; " + "SELECT[Company], [ID] AS ID FROM CompanyAttendees WHERE" + "(((ID) =[@Id])); ");
 
                             }
+                            else throw;
                         }
                     }
 
@@ -1208,6 +1226,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery("drop proc AttendeesCompany_Insert");
                                 objrep.ExecuteQuery(" Create proc AttendeesCompany_Insert as PARAMETERS [@Company] " + "Text ( 20 ) = NULL; INSERT INTO CompanyAttendees(Company) " + "VALUES([@Company]); ");
                             }
+                            else throw;
                         }
                     }
 
@@ -1271,6 +1290,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery("drop proc AttendeesCompany_Update");
                                 objrep.ExecuteQuery(" Create proc AttendeesCompany_Update as PARAMETERS [@Company] Text " + "( 20 ) = NULL; UPDATE CompanyAttendees SET Company = " + "[@Company] WHERE ID = [@Id]; ");
                             }
+                            else throw;
                         }
                     }
 
@@ -1329,6 +1349,7 @@ namespace LantaLor.ReportAccessLayer
                                 objrep.ExecuteQuery(" Create proc AttendeesCompany_SelectIdentity as " + "SELECT" + " @@IDENTITY AS NewId FROM CompanyAttendees; ");
 
                             }
+                            else throw;
                         }
 
                     }

@@ -66,8 +66,7 @@ WHERE
 						catch (Exception e)
 						{
 							// Only an "already exists" message leads to the retry, and the match
-							// ignores case. Other create failures are caught here and not
-							// rethrown, so the method returns normally.
+							// ignores case. Other create failures are rethrown.
 							if (e.Message.ToLower().Contains("already exists"))
 							{
 								// If this drop or the second create throws, that exception is not
@@ -85,6 +84,7 @@ WHERE
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -163,6 +163,7 @@ FROM CityItems)
  
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -236,6 +237,7 @@ FROM CityAttendees)
  
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -301,6 +303,7 @@ FROM CityItems;
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -361,6 +364,7 @@ SELECT COUNT([City]) AS ToTalRecord
 FROM CityAttendees;
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -432,6 +436,7 @@ WHERE
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -501,6 +506,7 @@ WHERE
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -573,6 +579,7 @@ VALUES
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -641,6 +648,7 @@ WHERE
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -710,6 +718,7 @@ VALUES
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -767,6 +776,7 @@ SELECT @@IDENTITY AS NewId
 FROM CityAttendees;
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -835,6 +845,7 @@ WHERE ID = [@Id];
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -904,6 +915,7 @@ WHERE
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -979,6 +991,7 @@ WHERE State is not null)
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -1052,6 +1065,7 @@ FROM StateAttendees)
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -1120,6 +1134,7 @@ WHERE
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -1185,6 +1200,7 @@ VALUES
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -1242,6 +1258,7 @@ SELECT @@IDENTITY AS NewId
 FROM StateAttendees;
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -1310,6 +1327,7 @@ WHERE ID = [@Id];
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -1379,6 +1397,7 @@ WHERE
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
@@ -1460,6 +1479,7 @@ WHERE Classifications.Classification not in (SELECT Classification FROM Customer
 	 
 ");
 							}
+							else throw;
 						}
 					}
 				}
