@@ -315,7 +315,7 @@ namespace LantaLor.ReportAccessLayer
                         ds.Tables.Add(repository.ExecuteQueryReturnDT("AttendeeSponsorLevels2",
                                                                       "SELECT DISTINCT Sponsor FROM Customers WHERE [Sponsor] IS NOT NULL AND LEN([Sponsor])>0"));
                         ds.Tables.Add(repository.ExecuteQueryReturnDT("AttendeesOfSponsorLevel2",
-                                                                      "SELECT CustomerID, LastName, FirstName, MiddleName, Title, PartnerLastName, PartnerFirstName, PartnerMiddleName, PartnerTitle, PaddleNumber, TableNumber, Classification, Sponsor, IfExpress, Address1, Address2, City, Phone, State, Zip, Payment, Attendee1, Attendee2, Attendee3, Email, Company, LastName + ', ' + FirstName + ' & ' + PartnerLastName AS FullNames FROM Customers"));
+                                                                      "SELECT CustomerID, LastName, FirstName, MiddleName, Title, PartnerLastName, PartnerFirstName, PartnerMiddleName, PartnerTitle, PaddleNumber, TableNumber, Classification, Sponsor, IfExpress, Address1, Address2, City, Phone, State, Zip, Payment, Attendee1, Attendee2, Attendee3, Email, Company, LastName + ', ' + FirstName + IIf(PartnerLastName Is Null, '', ' & ' + PartnerLastName) AS FullNames FROM Customers"));
                         ds.Tables.Add(repository.ExecuteQueryReturnDT("BidsOfCustomer2",
                                                                    "SELECT * FROM Bids"));
                     }
