@@ -236,6 +236,14 @@ namespace MileVio
         private string strUpdatedFileVersion = "";
         private void wc_DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                MessageBox.Show("There is a problem with the update process, please try again");
+                if (e.Error != null) SysLog.LogWriter("frmCheckUpdate - wc_DownloadFileCompleted() - " + e.Error.Message);
+                btnStart.Visible = true;
+                btncancel.Visible = true;
+                return;
+            }
             if (strUpdatedFileVersion != "")
             {
                 Process.Start(strUpdatedFileVersion);
