@@ -1280,7 +1280,7 @@ namespace MileVio
                 imgRestore.Invoke(new Action(() => imgRestore.Enabled = true));
                 imgUtility.Invoke(new Action(() => imgUtility.Enabled = true));
 
-                ToggleMenuButtons("17");
+                this.Invoke(new Action(() => ToggleMenuButtons("17")));
             }
             catch (Exception ex)
             {
@@ -1710,6 +1710,7 @@ namespace MileVio
                 {
                     MessageBox.Show("Already an instance of Paystation is running", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Application.Exit();
+                    return;
                 }
                 lblVersionTxt.Text = "Version " + PayStationCls.PayStationVersion;
                 setMDIbgColor();
