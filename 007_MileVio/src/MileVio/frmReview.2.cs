@@ -324,7 +324,7 @@ namespace MileVio
                                                         strErrorMessage = strErrorMessage + "-------------------------------------------------------------------------" + Environment.NewLine;
                                                         lstfailure.Add(lstswipe[counter].SwipeId);
                                                         var lstOfSwipeData = Global_Class.PayStationMainDbCls.dbobj.swipeobj;
-                                                        var lstfiltered = lstOfSwipeData.Where(M => M.BidderNumber.ToString() == lstswipe[counter].BidderNumber.ToString()).ToList();
+                                                        var lstfiltered = lstOfSwipeData.Where(M => M.SwipeId == lstswipe[counter].SwipeId).ToList();
                                                         if (lstfiltered.Count > 0)
                                                         {
                                                             foreach (var item in lstfiltered)
@@ -884,7 +884,7 @@ namespace MileVio
                                                         strErrorMessage = strErrorMessage + "-------------------------------------------------------------------------" + Environment.NewLine;
 
                                                         var lstOfSwipeData = Global_Class.PayStationMainDbCls.dbobj.swipeobj;
-                                                        var lstfiltered = lstOfSwipeData.Where(M => M.BidderNumber.ToString() == lstswipe[counter].BidderNumber.ToString()).ToList();
+                                                        var lstfiltered = lstOfSwipeData.Where(M => M.SwipeId == lstswipe[counter].SwipeId).ToList();
                                                         if (lstfiltered.Count > 0)
                                                         {
                                                             foreach (var item in lstfiltered)
@@ -1205,7 +1205,7 @@ namespace MileVio
                                                             strErrorMessage = strErrorMessage + "Error Detail : " + returnedResponse + Environment.NewLine;
                                                             strErrorMessage = strErrorMessage + "-------------------------------------------------------------------------" + Environment.NewLine;
                                                             var lstOfSwipeData = Global_Class.PayStationMainDbCls.dbobj.swipeobj;
-                                                            var lstfiltered = lstOfSwipeData.Where(M => M.BidderNumber.ToString() == lstswipe[counter].BidderNumber.ToString()).ToList();
+                                                            var lstfiltered = lstOfSwipeData.Where(M => M.SwipeId == lstswipe[counter].SwipeId).ToList();
                                                             if (lstfiltered.Count > 0)
                                                             {
                                                                 foreach (var item in lstfiltered)
@@ -1504,7 +1504,7 @@ namespace MileVio
                                                             strErrorMessage = strErrorMessage + "Error Detail : " + returnedResponse + Environment.NewLine;
                                                             strErrorMessage = strErrorMessage + "-------------------------------------------------------------------------" + Environment.NewLine;
                                                             var lstOfSwipeData = Global_Class.PayStationMainDbCls.dbobj.swipeobj;
-                                                            var lstfiltered = lstOfSwipeData.Where(M => M.BidderNumber.ToString() == lstswipe[counter].BidderNumber.ToString()).ToList();
+                                                            var lstfiltered = lstOfSwipeData.Where(M => M.SwipeId == lstswipe[counter].SwipeId).ToList();
                                                             if (lstfiltered.Count > 0)
                                                             {
                                                                 foreach (var item in lstfiltered)
