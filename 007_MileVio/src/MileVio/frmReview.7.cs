@@ -400,6 +400,7 @@ namespace MileVio
                                 // skips the upload and builds the report. Cancel does neither.
                                 if (dr == DialogResult.Yes || dr == DialogResult.OK)
                                 {
+                                    bool uploadFailed = false;
 
                                     try
                                     {
@@ -413,8 +414,10 @@ namespace MileVio
                                             // This lookup ignores the ExpressPay flag, unlike the
                                             // matched pass above, and takes the first record with
                                             // that bidder number. Each token must parse as a
-                                            // 64-bit integer, or the FormatException ends the loop
-                                            // in the empty catch below.
+                                            // 64-bit integer; a failing token or upload is logged
+                                            // and the loop moves on to the next bidder.
+                                            try
+                                            {
                                             int IndexOfBidderNumber = swipe.FindIndex(M => M.BidderNumber == Convert.ToInt64(ArrBidderNumber[i].ToString()));
                                             if (IndexOfBidderNumber != -1)
                                             {
@@ -424,6 +427,12 @@ namespace MileVio
                                                 // other Amount is passed through as stored.
                                                 PayStationCls.SynReviewToBidStn(swipe[IndexOfBidderNumber].Amount == "ExpressPay" ? "0" : swipe[IndexOfBidderNumber].Amount, swipe[IndexOfBidderNumber].BidderNumber, swipe[IndexOfBidderNumber].CardHolderName, swipe[IndexOfBidderNumber].Email, swipe[IndexOfBidderNumber].Phone, swipe[IndexOfBidderNumber].TableNumber, swipe[IndexOfBidderNumber].BidderName, swipe[IndexOfBidderNumber].CardNumber);
                                                 BindReviewGrid();
+                                            }
+                                            }
+                                            catch (Exception uploadEx)
+                                            {
+                                                uploadFailed = true;
+                                                SysLog.LogWriter("frmReview - GetExpresspay() - " + uploadEx.Message);
                                             }
                                         }
                                         this.Invoke((MethodInvoker)delegate
@@ -494,8 +503,15 @@ namespace MileVio
                                             theParent.imgUtility.Enabled = true;
                                         });
                                     }
-                                    catch { }
-                                    MessageBox.Show("ExpressPay sync complete." + Environment.NewLine + "\r\n\r\nRefresh LantaLor dashboard to show changes.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                    catch (Exception ex)
+                                    {
+                                        uploadFailed = true;
+                                        SysLog.LogWriter("frmReview - GetExpresspay() - " + ex.Message);
+                                    }
+                                    if (uploadFailed)
+                                        MessageBox.Show("ExpressPay sync finished, but some bidders could not be sent to LantaLor. See the log for details.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                    else
+                                        MessageBox.Show("ExpressPay sync complete." + Environment.NewLine + "\r\n\r\nRefresh LantaLor dashboard to show changes.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     if (dr == DialogResult.Yes)
                                     {
                                         GenerateReportForExpressSync();
