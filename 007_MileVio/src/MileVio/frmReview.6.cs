@@ -573,7 +573,7 @@ namespace MileVio
 
                         // The unmatched case is checked first and wins over matches; only that
                         // case offers the missing-records report. When both strings are empty,
-                        // neither branch runs and no completion message is shown here.
+                        // only the screen and navigation are given back.
                         if (PayStationCls.strunMatch != "")
                         {
                             // SyncProcess3 is called only while ispaymentdone is false. Swipes are
@@ -680,6 +680,10 @@ namespace MileVio
                             }
                             PayStationCls.ShadowDatabackup();
                         }
+                        else
+                        {
+                            RestoreAfterSync();
+                        }
                     }
                 }
                 else
@@ -693,6 +697,7 @@ namespace MileVio
                     lblPleasewait.Invoke(new Action(() => lblPleasewait.Visible = false));
                     GrdReview.Invoke(new Action(() => GrdReview.Visible = true));
                     GrdReview.Invoke(new Action(() => GrdReview.Visible = true));
+                    RestoreAfterSync();
                     MessageBox.Show("Oops! You entered a bidder number that is already used. Please enter a unique number and try again.", "PayStation", MessageBoxButtons.OK);
                 }
             }

@@ -109,7 +109,7 @@ namespace MileVio
                         }
                         // Unmatched numbers take precedence. This branch runs whenever any are
                         // present, even if matches were found as well. When both lists are empty,
-                        // neither branch runs.
+                        // only the screen and navigation are given back.
                         if (PayStationCls.strunMatch != "")
                         {
                             // The order matters: amounts are updated first, then swipe details are
@@ -199,6 +199,10 @@ namespace MileVio
                             }
                             PayStationCls.ShadowDatabackup();
                         }
+                        else
+                        {
+                            RestoreAfterSync();
+                        }
                     }
                 }
                 else
@@ -212,18 +216,39 @@ namespace MileVio
                     GrdReview.Invoke(new Action(() => GrdReview.Visible = true));
                     GrdReview.Invoke(new Action(() => GrdReview.Visible = true));
 
+                    RestoreAfterSync();
                     MessageBox.Show("Oops! You entered a bidder number that is already used. Please enter a unique number and try again.", "PayStation", MessageBoxButtons.OK);
                 }
             }
             catch (Exception ex)
             {
+                RestoreAfterSync();
                 // Only an ArgumentNullException from a LINQ operator given a null source matches
                 // this exact English message text. Such a run ends here with no message box and no
-                // log entry, and the controls stay as they were.
+                // log entry.
                 if (ex.Message == "Value cannot be null.\r\nParameter name: source") { return; }
                 MessageBox.Show(ex.Message);
                 SysLog.LogWriter("frmReview - btnIncSyn_Click() - " + ex.Message);
             }
+        }
+
+        private void RestoreAfterSync()
+        {
+            PayStationCls.isProcessRunning = false;
+            GrdReview.Invoke(new Action(() => GrdReview.Visible = true));
+            panel1.Invoke(new Action(() => panel1.Visible = true));
+            pnlProgress.Invoke(new Action(() => pnlProgress.Visible = false));
+            prgbar.Invoke(new Action(() => prgbar.Visible = false));
+            lblPleasewait.Invoke(new Action(() => lblPleasewait.Visible = false));
+            frmPayStation theParent = this.Tag as frmPayStation;
+            theParent.imgHome.Invoke(new Action(() => theParent.imgHome.Enabled = true));
+            theParent.imgSwipe.Invoke(new Action(() => theParent.imgSwipe.Enabled = true));
+            theParent.imgReview.Invoke(new Action(() => theParent.imgReview.Enabled = true));
+            theParent.imgExport.Invoke(new Action(() => theParent.imgExport.Enabled = true));
+            theParent.imgBackup.Invoke(new Action(() => theParent.imgBackup.Enabled = true));
+            theParent.imgSetup.Invoke(new Action(() => theParent.imgSetup.Enabled = true));
+            theParent.imgRestore.Invoke(new Action(() => theParent.imgRestore.Enabled = true));
+            theParent.imgUtility.Invoke(new Action(() => theParent.imgUtility.Enabled = true));
         }
 
         /// <summary>
