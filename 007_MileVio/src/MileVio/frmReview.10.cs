@@ -101,7 +101,7 @@ namespace MileVio
 
                                                     }
                                                 }
-                                                dr["Notes"] = item.Notes.ToString();
+                                                if (item.Notes != null) dr["Notes"] = item.Notes.ToString();
                                                 dr["SwipeDate"] = item.swipedate.ToString();
                                                 // Phone and Email stay DBNull when missing.
                                                 // Field<string> later reads DBNull back as null.
@@ -227,7 +227,7 @@ namespace MileVio
                                                             {
                                                                 dr2["Amount"] = results1.Single().Amount.ToString("0.00");
                                                             }
-                                                            dr2["Notes"] = results1.Single().Notes.ToString();
+                                                            if (results1.Single().Notes != null) dr2["Notes"] = results1.Single().Notes.ToString();
                                                             dr2["swipedate"] = results1.Single().SwipeDate.ToString();
                                                             if (results1.Single().Phone != null)
                                                             {
@@ -320,7 +320,7 @@ namespace MileVio
                                                                 {
                                                                     dr2["Amount"] = results1.Single().Amount.ToString("0.00");
                                                                 }
-                                                                dr2["Notes"] = results1.Single().Notes.ToString();
+                                                                if (results1.Single().Notes != null) dr2["Notes"] = results1.Single().Notes.ToString();
                                                                 dr2["swipedate"] = results1.Single().SwipeDate.ToString();
                                                                 if (results1.Single().Phone != null)
                                                                 {

@@ -86,9 +86,9 @@ namespace MileVio
                                     else
                                     {
                                         // Values that parse as currency are normalised to two
-                                        // decimals, e.g. "12.5" becomes "12.50". Other text is
-                                        // passed on as it stands.
-                                        newRow["Amount"] = (isNumeric(swi.Amount.ToString(), NumberStyles.Currency) ? Convert.ToDouble(swi.Amount).ToString("0.00") : swi.Amount.ToString());
+                                        // decimals, e.g. "12.5" becomes "12.50". Other text
+                                        // counts as zero.
+                                        newRow["Amount"] = (isNumeric(swi.Amount.ToString(), NumberStyles.Currency) ? double.Parse(swi.Amount.ToString(), NumberStyles.Currency).ToString("0.00") : "0.00");
                                     }
                                 }
 
@@ -220,7 +220,7 @@ namespace MileVio
                                             {
                                                 row["Amount"] = writers.Single().Amount.ToString("0.00");
                                             }
-                                            row["Notes"] = writers.Single().Notes.ToString();
+                                            if (writers.Single().Notes != null) row["Notes"] = writers.Single().Notes.ToString();
                                             row["SwipeDate"] = writers.Single().SwipeDate.ToString();
                                             if (writers.Single().Phone != null)
                                             {
@@ -297,7 +297,7 @@ namespace MileVio
                                                 {
                                                     row["Amount"] = writers.Single().Amount.ToString("0.00");
                                                 }
-                                                row["Notes"] = writers.Single().Notes.ToString();
+                                                if (writers.Single().Notes != null) row["Notes"] = writers.Single().Notes.ToString();
                                                 row["SwipeDate"] = writers.Single().SwipeDate.ToString();
                                                 if (writers.Single().Phone != null)
                                                 {
