@@ -144,7 +144,7 @@ namespace MileVio
 
                         // In SQL mode the saved setup's first entry fills the connection fields
                         // first; the imported values below then overwrite them.
-                        if (Global_Class.PayStationMainDbCls.dbobj.setobj != null)
+                        if (Global_Class.PayStationMainDbCls.dbobj.setobj != null && Global_Class.PayStationMainDbCls.dbobj.setobj.Count > 0)
                         {
                             txtServer.Text = Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].dbserver);
                             txtSqldb.Text = Convert.ToString(Global_Class.PayStationMainDbCls.dbobj.setobj[0].dbdatabase);
@@ -639,6 +639,11 @@ namespace MileVio
                     MessageBox.Show("PayStation could not find your network share folder. Please reconnect to sync transaction records or use Backup to save records to a memory key for manual sync using the Restore tool.", "PayStation", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
+                else
+                {
+                    MessageBox.Show(er.Message);
+                    PayStation.Global_Class.SysLog.LogWriter("frmSetupConfig - btnSaveProfile_Click() - " + er.Message);
+                }
             }
         }
 
@@ -682,24 +687,29 @@ namespace MileVio
             this.Close();
         }
 
+        private int txtPhonePrevLength = 0;
+
         /// <summary>
         /// Inserts dashes as digits are typed. Typing "555" becomes "555-" with the cursor at 4,
         /// and "555-123" becomes "555-123-" with the cursor at 8. Setting Text raises this handler
         /// again, but the new lengths of 4 and 8 match no check, so it does not loop.
+        /// Only text that grew gets a dash, so a dash can be deleted.
         /// </summary>
         private void txtPhone_TextChanged(object sender, EventArgs e)
         {
-            if (txtPhone.Text.Length == 3)
+            bool growing = txtPhone.Text.Length > txtPhonePrevLength;
+            txtPhonePrevLength = txtPhone.Text.Length;
+            if (growing && txtPhone.Text.Length == 3)
             {
                 txtPhone.Text = txtPhone.Text + "-";
                 txtPhone.SelectionStart = 4;
             }
-            if (txtPhone.Text.Length == 7)
+            if (growing && txtPhone.Text.Length == 7)
             {
                 txtPhone.Text = txtPhone.Text + "-";
                 txtPhone.SelectionStart = 8;
             }
-            if (txtPhone.Text.Length == 3)
+            if (growing && txtPhone.Text.Length == 3)
             {
                 txtPhone.Text = txtPhone.Text + "-";
                 txtPhone.SelectionStart = 4;
