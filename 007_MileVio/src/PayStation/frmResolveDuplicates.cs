@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using MileVio.Global_Class;
 using System.Data;
+using System.Globalization;
 
 namespace PayStation
 {
@@ -177,9 +178,9 @@ namespace PayStation
                 row["CardNumber"] = "XXXXXXXXXXXX" + Convert.ToString(item.CardNumber).Substring(Convert.ToString(item.CardNumber).Length - 4);
                 row["CardType"] = item.CardType;
                 row["CardExpiry"] = item.CardExpiry.ToString();
-                // Builds a full date on the first day of the expiry month. Parsing follows the
-                // current culture.
-                row["CardExpiryFulldate"] = Convert.ToDateTime("01/" + item.CardExpiry).ToShortDateString();
+                // Builds a full date on the first day of the expiry month. Parsing reads the
+                // text as day/month/year whatever the current culture.
+                row["CardExpiryFulldate"] = DateTime.ParseExact("01/" + item.CardExpiry, new[] { "d/M/yy", "d/M/yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None).ToShortDateString();
                 row["BidderNumber"] = item.BidderNumber.ToString();
                 if (item.Amount != null)
                 {
