@@ -435,7 +435,7 @@ public class cPrintClass
 		returnWidth = _Paper.Graphics.MeasureString(newString,_Font).Width;
 		if(returnWidth > Paper.Width)
 		{
-			pPrintM(newString,LeftMargin,LeftMargin + ColWidth ,true,SameLine && (i == 0));
+			pPrintM(newString,LeftMargin,LeftMargin + ColWidth ,true,SameLine && (i <= 0));
 		}
 		else
 		{
@@ -443,7 +443,7 @@ public class cPrintClass
 			// 50 + 150 = 200.
 			mCX = (LeftMargin) + ((ColWidth - returnWidth) / 2);
 			// None keeps the X just computed.
-			pPrint(newString,None,(SameLine && (i == 0)));
+			pPrint(newString,None,(SameLine && (i <= 0)));
 		}
 		}while(i >= 1);
 	}
@@ -704,11 +704,14 @@ System.Drawing.Color newColorFill = new System.Drawing.Color();
 		DrawRoundedRectangle(newpenBorder,bLeft,bTop,bWidth,bHeight,Radius);
 		}
 		// draw the box background
+		if(FilledBox)
+		{
 		SolidBrush MyBrush = new System.Drawing.SolidBrush(newColorFill);
 		newpenBorder = new System.Drawing.Pen(MyBrush,bHeight / 2);
 		Graphics g = this._Paper.Graphics;
 		newpenBorder.Alignment = PenAlignment.Inset;
 		DrawRoundedRectangle(newpenBorder,bLeft,bTop,bWidth,bHeight,Radius);
+		}
 		newpenBorder = new Pen(newColorLine);
 		DrawRoundedRectangle(newpenBorder,bLeft,bTop,bWidth,bHeight,Radius);
 		
@@ -950,9 +953,9 @@ System.Drawing.Color newColorFill = new System.Drawing.Color();
 			iRadius = 1;
 			newWidth = 2;
 		}
-		// Every pen passed in is reset to DrawWidth, so a width set by the caller does not carry
-		// through.
-		DrawPen.Width = _DrawWidth;
+		// Every pen passed in, except the inset background pen, is reset to DrawWidth, so a width
+		// set by the caller does not carry through.
+		if(DrawPen.Alignment != PenAlignment.Inset) DrawPen.Width = _DrawWidth;
 
 		// top line
 		GraphPath.AddLine(X + iRadius,Y,X + iWidth - iRadius,Y);
@@ -1070,7 +1073,7 @@ System.Drawing.Color newColorFill = new System.Drawing.Color();
 		{
 			do
 			{
-				i += 2;
+				i += 3;
 				if(i < TextString.Length)
 				{
 					sb[i] = char.ToUpper(sb[i]);
