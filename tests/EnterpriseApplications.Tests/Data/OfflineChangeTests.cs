@@ -48,6 +48,17 @@ namespace EnterpriseApplications.Tests.Data
                 Assert.Equal(before.Id.ToString(), log.SelectAllOfflineDeletedBidIds().Data);
                 Assert.Empty(log.SelectAllOfflineBids(1).Data);
                 Assert.Equal(new[] { "Items:0", "Bids:0", "Bids:2" }, log.SelectAll().Data.Select(c => c.TableName + ":" + c.ChangeFlag));
+
+                // A bid added offline and deleted again takes only its own marker, not the item's of the same id.
+                Assert.Equal(quilt.Id, added.Id);
+                Assert.True(bids.Delete(added.Id).IsSuccessful);
+                Assert.Equal(new[] { quilt.Id }, log.SelectAllOfflineItems(0).Data.Select(i => i.Id));
+
+                // A bidder's city and a classification are logged under their own tables, not as an item or a bidder.
+                using (var cities = new CityDataAccess(db.Settings)) Assert.True(cities.InsertV1(new City { Name = "Springfield" }).IsSuccessful);
+                using (var classifications = new ClassificationDataAccessV1(db.Settings))
+                    Assert.True(classifications.Update(new Classification { Id = db.Bidder.Id, Name = "Patron", HdnName = "Patron" }).IsSuccessful);
+                Assert.Equal(new[] { "Items:0", "Bids:2", "CityAttendees:0", "Classifications:1" }, log.SelectAll().Data.Select(c => c.TableName + ":" + c.ChangeFlag));
             }
         }
     }

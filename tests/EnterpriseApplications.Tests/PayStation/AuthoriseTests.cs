@@ -164,8 +164,8 @@ namespace EnterpriseApplications.Tests.PayStation
         }
 
         /// <summary>
-        /// BEANSTREAM, AUTHNET and OPTIMAL send the swipes not yet approved, mark all swipes of the bidder with the
-        /// answer, save, and mail the approved receipt to the organiser and to the bidder (reply to the organiser).
+        /// BEANSTREAM, AUTHNET and OPTIMAL send the swipes not yet approved, mark an approval on all swipes of the bidder
+        /// and a decline on the swipe sent, save, and mail the approved receipt to the organiser and to the bidder (reply to the organiser).
         /// IATS and PAYPAL send every swipe with an amount, approved or not, and record the answer only in the
         /// report. ExpressPay cards have no amount and are not sent.
         /// </summary>
@@ -209,6 +209,22 @@ namespace EnterpriseApplications.Tests.PayStation
                 Assert.Contains("Reply-To: office@gala.example", mails[1]);
                 Assert.All(mails, m => Assert.Contains("Subject: PayStation Pro - Payment Receipt", m));
             }
+        }
+
+        /// <summary>A declined swipe leaves the bidder's swipe that was approved before as it is, so it is not charged again.</summary>
+        [Theory]
+        [InlineData("BEANSTREAM")]
+        [InlineData("AUTHNET")]
+        [InlineData("OPTIMAL")]
+        public void ADecline_MarksOnlyTheSwipeSent(string service)
+        {
+            PayStationMainDbCls.dbobj.swipeobj[1].BidderNumber = 10;
+            Use(service);
+
+            Upload();
+
+            var saved = PayStationCls.DecryptAndDeserialize(PayStationCls.psdbPath, "AZPaySta").swipeobj.Where(s => s.BidderNumber == 10);
+            Assert.Equal(new[] { "20.00:Decline", "15.00:Approved" }, saved.Select(s => s.Amount + ":" + s.Authorized));
         }
 
         /// <summary>Needs the default printer cups-pdf (see the README), which writes each job to $HOME/PDF.</summary>

@@ -230,6 +230,19 @@ namespace EnterpriseApplications.Tests.PayStation
         }
 
         [Fact]
+        public void ASyncThatFindsNoBidderNumbers_GivesTheScreenBack()
+        {
+            PayStationMainDbCls.dbobj.swipeobj.Clear();
+            var review = OpenReview();
+            foreach (Action sync in new Action[] { review.GetIncSyn, review.GetThirdsync })
+            {
+                main.imgHome.Enabled = false;
+                Answering(sync);
+                Assert.True(main.imgHome.Enabled);
+            }
+        }
+
+        [Fact]
         public void WrongDatabase_GivesTheMessage_ChangesNothing_AndGivesTheScreenBack()
         {
             var wrong = Path.Combine(appData, "no such folder", "Sample.mdb");

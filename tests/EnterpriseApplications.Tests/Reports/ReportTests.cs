@@ -62,6 +62,20 @@ namespace EnterpriseApplications.Tests.Reports
         }
 
         [Fact]
+        public void Sponsor_results_name_an_attendee_who_has_no_partner()
+        {
+            AppSettings settings = NewEvent();
+            SampleEvent.Execute(settings.Mdb, "UPDATE Customers SET PartnerLastName = NULL WHERE PaddleNumber = 102");
+            using (var reports = new ReportsRepository(settings.Mdb))
+            {
+                Result<ReportDocument> result = reports.GetAttendeesSponsorResults();
+                Assert.True(result.IsSuccessful, result.ReasonForFailure);
+                Assert.Equal(new[] { "Smith, Anna & Smith", "Jones, Ben" },
+                    result.Data.DataSource.Tables["AttendeesOfSponsorLevel2"].Select("PaddleNumber < 103", "PaddleNumber").Select(r => (string)r["FullNames"]));
+            }
+        }
+
+        [Fact]
         public void Email_invoice_keeps_the_listed_paddle_numbers_and_their_addresses()
         {
             using (var reports = new ReportsRepository(NewEvent().Mdb))
