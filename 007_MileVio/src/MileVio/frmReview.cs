@@ -590,15 +590,15 @@ namespace MileVio
         }
 
         /* The rest of the nested export class of frmReview.14.cs */
-        private sealed partial class cb
+        private sealed partial class GridExport
         {
             internal SaveFileDialog DialogSave = new SaveFileDialog();
-            internal cbOwner akp = new cbOwner();
+            internal GridExportOwner owner = new GridExportOwner();
         }
 
-        private sealed class cbOwner
+        private sealed class GridExportOwner
         {
-            internal frmReview akk;
+            internal frmReview review;
         }
     }
 }
