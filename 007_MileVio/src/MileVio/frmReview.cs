@@ -589,7 +589,7 @@ namespace MileVio
             return items;
         }
 
-        /* The rest of the nested export class of frmReview.14.cs */
+        /* The rest of the nested export class of frmReview.GridExport.cs */
         private sealed partial class GridExport
         {
             internal SaveFileDialog DialogSave = new SaveFileDialog();
