@@ -9,7 +9,7 @@ namespace LantaLor.Data.Example
 {
     /// <summary>
     /// Makes a new LantaLor database as the main program (not in the repo) would set one up: the shipped schema
-    /// (004_LantaLorDataAccessLayer/Database: Tables.sql, then Queries.sql) and the report layer's upgrade methods,
+    /// (LantaLor.DataAccessLayer/Database: Tables.sql, then Queries.sql) and the report layer's upgrade methods,
     /// and fills AppSettings for it. With the OleDb stand-in an empty file is a new database.
     /// </summary>
     public static class LantaLorDatabase
