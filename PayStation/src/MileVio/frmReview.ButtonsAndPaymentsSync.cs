@@ -704,28 +704,8 @@ namespace MileVio
             catch (Exception ex)
             {
                 var t = ex.Message.ToString();
-                PayStationCls.isProcessRunning = false;
                 SysLog.LogWriter("frmReview - GetThirdsync() - " + t);
-                this.Invoke(new Action(() =>
-                {
-                    GrdReview.Visible = true;
-                    panel1.Visible = true;
-                    pnlProgress.Visible = false;
-                    prgbar.Visible = false;
-                    lblPleasewait.Visible = false;
-                    frmPayStation theParent = this.Tag as frmPayStation;
-                    if (theParent != null)
-                    {
-                        theParent.imgHome.Enabled = true;
-                        theParent.imgSwipe.Enabled = true;
-                        theParent.imgReview.Enabled = true;
-                        theParent.imgExport.Enabled = true;
-                        theParent.imgBackup.Enabled = true;
-                        theParent.imgSetup.Enabled = true;
-                        theParent.imgRestore.Enabled = true;
-                        theParent.imgUtility.Enabled = true;
-                    }
-                }));
+                RestoreAfterSync();
                 MessageBox.Show(t);
             }
         }
