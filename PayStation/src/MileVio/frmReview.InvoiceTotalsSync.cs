@@ -208,14 +208,6 @@ namespace MileVio
                 else
                 {
 
-                    GrdReview.Invoke(new Action(() => GrdReview.Visible = true));
-                    panel1.Invoke(new Action(() => panel1.Visible = true));
-                    pnlProgress.Invoke(new Action(() => pnlProgress.Visible = false));
-                    prgbar.Invoke(new Action(() => prgbar.Visible = false));
-                    lblPleasewait.Invoke(new Action(() => lblPleasewait.Visible = false));
-                    GrdReview.Invoke(new Action(() => GrdReview.Visible = true));
-                    GrdReview.Invoke(new Action(() => GrdReview.Visible = true));
-
                     RestoreAfterSync();
                     MessageBox.Show("Oops! You entered a bidder number that is already used. Please enter a unique number and try again.", "PayStation", MessageBoxButtons.OK);
                 }
