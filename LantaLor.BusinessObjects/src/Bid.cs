@@ -42,15 +42,15 @@ namespace LantaLor.BusinessObjects
         }
 
         /// <summary>
-        /// Variant of Create for file imports. Any column that is absent leaves its index at 0, so
-        /// that property is read from the first column instead. For example, a sheet with no Title
-        /// column gets Title from column 0.
+        /// Variant of Create for file imports. Any column that is absent leaves its index at -1, so
+        /// that property keeps its default. For example, a sheet with no Title column leaves Title
+        /// null.
         /// </summary>
         public static Bid CreateLatest(IDataReader reader, bool frmPath = false)
         {
             // An index is resolved only when the column exists. A lookup failure is reported as
             // the import message rather than the raw exception.
-            int idIndex = 0;
+            int idIndex = -1;
             if (ColumnExists(reader, "Id"))
             {
                 try
@@ -62,9 +62,8 @@ namespace LantaLor.BusinessObjects
                     throw new Exception(InvalidFileData);
                 }
             }
-            int itemIdIndex = 0;
-            // With frmPath set, ItemId and CustomerId are never looked up. Both then read column
-            // 0.
+            int itemIdIndex = -1;
+            // With frmPath set, ItemId and CustomerId are never looked up. Both then stay 0.
             if (!frmPath) {
                 if (ColumnExists(reader, "ItemId"))
                 {
@@ -78,7 +77,7 @@ namespace LantaLor.BusinessObjects
                     }
                 }
             }
-            int activityIndex = 0;
+            int activityIndex = -1;
             if (ColumnExists(reader, "Activity"))
             {
                 try
@@ -90,7 +89,7 @@ namespace LantaLor.BusinessObjects
                     throw new Exception(InvalidFileData);
                 }
             }
-            int catalogueNumberIndex = 0;
+            int catalogueNumberIndex = -1;
             if (ColumnExists(reader, "CatalogueNumber"))
             {
                 try
@@ -102,7 +101,7 @@ namespace LantaLor.BusinessObjects
                     throw new Exception(InvalidFileData);
                 }
             }
-            int customerIdIndex = 0;
+            int customerIdIndex = -1;
             if (!frmPath) {
                 if (ColumnExists(reader, "CustomerId"))
                 {
@@ -117,7 +116,7 @@ namespace LantaLor.BusinessObjects
                 }
             }
             // The price comes from an "AmountOfBid" column here, not "Price" as in Create.
-            int priceIndex = 0;
+            int priceIndex = -1;
             if (ColumnExists(reader, "AmountOfBid"))
             {
                 try
@@ -129,7 +128,7 @@ namespace LantaLor.BusinessObjects
                     throw new Exception(InvalidFileData);
                 }
             }
-            int titleIndex = 0;
+            int titleIndex = -1;
             if (ColumnExists(reader, "Title"))
             {
                 try
@@ -141,7 +140,7 @@ namespace LantaLor.BusinessObjects
                     throw new Exception(InvalidFileData);
                 }
             }
-            int bidderNameIndex = 0;
+            int bidderNameIndex = -1;
             if (ColumnExists(reader, "BidderName"))
             {
                 try
@@ -153,7 +152,7 @@ namespace LantaLor.BusinessObjects
                     throw new Exception(InvalidFileData);
                 }
             }
-            int paddlenumberIndex = 0;
+            int paddlenumberIndex = -1;
             if (ColumnExists(reader, "PaddleNumber"))
             {
                 try
@@ -169,15 +168,15 @@ namespace LantaLor.BusinessObjects
             // text still map. Text still uses GetString, which needs a string cell.
             return new Bid
             {
-                Id = reader.IsDBNull(idIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(idIndex)) : reader.GetInt32(idIndex),
-                ItemId = reader.IsDBNull(itemIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(itemIdIndex)) : reader.GetInt32(itemIdIndex),
-                Activity = reader.IsDBNull(activityIndex) ? null : frmPath ? Convert.ToString(reader.GetString(activityIndex)) : reader.GetString(activityIndex),
-                CatalogueNumber = reader.IsDBNull(catalogueNumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(catalogueNumberIndex)) : reader.GetInt32(catalogueNumberIndex),
-                CustomerId = reader.IsDBNull(customerIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(customerIdIndex)) : reader.GetInt32(customerIdIndex),
-                Price = reader.IsDBNull(priceIndex) ? 0 : frmPath ? Convert.ToDecimal(reader.GetValue(priceIndex)) : reader.GetDecimal(priceIndex),
-                Title = reader.IsDBNull(titleIndex) ? null : frmPath ? Convert.ToString(reader.GetString(titleIndex)) : reader.GetString(titleIndex),
-                BidderName = reader.IsDBNull(bidderNameIndex) ? null : frmPath ? Convert.ToString(reader.GetString(bidderNameIndex)) : reader.GetString(bidderNameIndex),
-                PaddleNumber = reader.IsDBNull(paddlenumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(paddlenumberIndex)) : reader.GetInt32(paddlenumberIndex),
+                Id = idIndex < 0 || reader.IsDBNull(idIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(idIndex)) : reader.GetInt32(idIndex),
+                ItemId = itemIdIndex < 0 || reader.IsDBNull(itemIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(itemIdIndex)) : reader.GetInt32(itemIdIndex),
+                Activity = activityIndex < 0 || reader.IsDBNull(activityIndex) ? null : frmPath ? Convert.ToString(reader.GetString(activityIndex)) : reader.GetString(activityIndex),
+                CatalogueNumber = catalogueNumberIndex < 0 || reader.IsDBNull(catalogueNumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(catalogueNumberIndex)) : reader.GetInt32(catalogueNumberIndex),
+                CustomerId = customerIdIndex < 0 || reader.IsDBNull(customerIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(customerIdIndex)) : reader.GetInt32(customerIdIndex),
+                Price = priceIndex < 0 || reader.IsDBNull(priceIndex) ? 0 : frmPath ? Convert.ToDecimal(reader.GetValue(priceIndex)) : reader.GetDecimal(priceIndex),
+                Title = titleIndex < 0 || reader.IsDBNull(titleIndex) ? null : frmPath ? Convert.ToString(reader.GetString(titleIndex)) : reader.GetString(titleIndex),
+                BidderName = bidderNameIndex < 0 || reader.IsDBNull(bidderNameIndex) ? null : frmPath ? Convert.ToString(reader.GetString(bidderNameIndex)) : reader.GetString(bidderNameIndex),
+                PaddleNumber = paddlenumberIndex < 0 || reader.IsDBNull(paddlenumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(paddlenumberIndex)) : reader.GetInt32(paddlenumberIndex),
             };
         }
 
@@ -187,46 +186,46 @@ namespace LantaLor.BusinessObjects
         /// </summary>
         public static Bid Create(IDataReader reader, bool frmPath = false)
         {
-            int idIndex = 0;
+            int idIndex = -1;
             if (ColumnExists(reader, "Id"))
                 idIndex = reader.GetOrdinal("Id");
-            int itemIdIndex = 0;
+            int itemIdIndex = -1;
             if (!frmPath) { 
                 if (ColumnExists(reader, "ItemId"))
                     itemIdIndex = reader.GetOrdinal("ItemId");
             }
-            int activityIndex = 0;
+            int activityIndex = -1;
             if (ColumnExists(reader, "Activity"))
                 activityIndex = reader.GetOrdinal("Activity");
-            int catalogueNumberIndex = 0;
+            int catalogueNumberIndex = -1;
             if (ColumnExists(reader, "CatalogueNumber"))
                 catalogueNumberIndex = reader.GetOrdinal("CatalogueNumber");
-            int customerIdIndex = 0;
+            int customerIdIndex = -1;
             if (!frmPath) {
                 if (ColumnExists(reader, "CustomerId"))
                     customerIdIndex = reader.GetOrdinal("CustomerId");
             }
             int priceIndex = reader.GetOrdinal("Price");
-            int titleIndex = 0;
+            int titleIndex = -1;
             if (ColumnExists(reader, "Title"))
                 titleIndex = reader.GetOrdinal("Title");
-            int bidderNameIndex = 0;
+            int bidderNameIndex = -1;
             if (ColumnExists(reader, "BidderName"))
                 bidderNameIndex = reader.GetOrdinal("BidderName");
-            int paddlenumberIndex = 0;
+            int paddlenumberIndex = -1;
             if (ColumnExists(reader, "PaddleNumber"))
                 paddlenumberIndex = reader.GetOrdinal("PaddleNumber");
             return new Bid
             {
-                Id = reader.IsDBNull(idIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(idIndex)) : reader.GetInt32(idIndex),
-                ItemId = reader.IsDBNull(itemIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(itemIdIndex)) : reader.GetInt32(itemIdIndex),
-                Activity = reader.IsDBNull(activityIndex) ? null : frmPath ? Convert.ToString(reader.GetString(activityIndex)) : reader.GetString(activityIndex),
-                CatalogueNumber = reader.IsDBNull(catalogueNumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(catalogueNumberIndex)) : reader.GetInt32(catalogueNumberIndex),
-                CustomerId = reader.IsDBNull(customerIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(customerIdIndex)) : reader.GetInt32(customerIdIndex),
-                Price = reader.IsDBNull(priceIndex) ? 0 : frmPath ? Convert.ToDecimal(reader.GetValue(priceIndex)) : reader.GetDecimal(priceIndex),
-                Title = reader.IsDBNull(titleIndex) ? null : frmPath ? Convert.ToString(reader.GetString(titleIndex)) : reader.GetString(titleIndex),
-                BidderName = reader.IsDBNull(bidderNameIndex) ? null : frmPath ? Convert.ToString(reader.GetString(bidderNameIndex)) : reader.GetString(bidderNameIndex),
-                PaddleNumber = reader.IsDBNull(paddlenumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(paddlenumberIndex)) : reader.GetInt32(paddlenumberIndex),
+                Id = idIndex < 0 || reader.IsDBNull(idIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(idIndex)) : reader.GetInt32(idIndex),
+                ItemId = itemIdIndex < 0 || reader.IsDBNull(itemIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(itemIdIndex)) : reader.GetInt32(itemIdIndex),
+                Activity = activityIndex < 0 || reader.IsDBNull(activityIndex) ? null : frmPath ? Convert.ToString(reader.GetString(activityIndex)) : reader.GetString(activityIndex),
+                CatalogueNumber = catalogueNumberIndex < 0 || reader.IsDBNull(catalogueNumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(catalogueNumberIndex)) : reader.GetInt32(catalogueNumberIndex),
+                CustomerId = customerIdIndex < 0 || reader.IsDBNull(customerIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(customerIdIndex)) : reader.GetInt32(customerIdIndex),
+                Price = priceIndex < 0 || reader.IsDBNull(priceIndex) ? 0 : frmPath ? Convert.ToDecimal(reader.GetValue(priceIndex)) : reader.GetDecimal(priceIndex),
+                Title = titleIndex < 0 || reader.IsDBNull(titleIndex) ? null : frmPath ? Convert.ToString(reader.GetString(titleIndex)) : reader.GetString(titleIndex),
+                BidderName = bidderNameIndex < 0 || reader.IsDBNull(bidderNameIndex) ? null : frmPath ? Convert.ToString(reader.GetString(bidderNameIndex)) : reader.GetString(bidderNameIndex),
+                PaddleNumber = paddlenumberIndex < 0 || reader.IsDBNull(paddlenumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(paddlenumberIndex)) : reader.GetInt32(paddlenumberIndex),
             };
         }
         /// <summary>
@@ -234,12 +233,12 @@ namespace LantaLor.BusinessObjects
         /// </summary>
         public static Bid CreateV1(IDataReader reader, bool frmPath = false)
         {
-            int catalogueNumberIndex = 0;
+            int catalogueNumberIndex = -1;
             if (ColumnExists(reader, "CatalogueNumber"))
                 catalogueNumberIndex = reader.GetOrdinal("CatalogueNumber");
             return new Bid
             {
-                CatalogueNumber = reader.IsDBNull(catalogueNumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(catalogueNumberIndex)) : reader.GetInt32(catalogueNumberIndex),
+                CatalogueNumber = catalogueNumberIndex < 0 || reader.IsDBNull(catalogueNumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(catalogueNumberIndex)) : reader.GetInt32(catalogueNumberIndex),
             };
         }
     }

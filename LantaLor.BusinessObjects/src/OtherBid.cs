@@ -103,40 +103,41 @@ namespace LantaLor.BusinessObjects
         /// <summary>
         /// Calling Create with one argument binds to the strict overload above. This overload runs
         /// only when frmPath is passed explicitly. With frmPath set, every field, text included,
-        /// goes through Convert, so cells of any stored type map.
+        /// goes through Convert, so cells of any stored type map. An absent column leaves its
+        /// property at the default.
         /// </summary>
         public static OtherBid Create(IDataReader reader, bool frmPath = false)
         {
-            int idIndex = 0;
+            int idIndex = -1;
             if (ColumnExists(reader, "Id"))
                 idIndex = reader.GetOrdinal("Id");
-            int paddleNumberIndex = 0;
+            int paddleNumberIndex = -1;
             if (ColumnExists(reader, "PaddleNumber"))
                 paddleNumberIndex = reader.GetOrdinal("PaddleNumber");
-            int amountIndex = 0;
+            int amountIndex = -1;
             if (ColumnExists(reader, "Amount"))
                 amountIndex = reader.GetOrdinal("Amount");
-            int itemNameIndex = 0;
+            int itemNameIndex = -1;
             if (ColumnExists(reader, "ItemName"))
                 itemNameIndex = reader.GetOrdinal("ItemName");
-            int invoiceValueIndex = 0;
+            int invoiceValueIndex = -1;
             if (ColumnExists(reader, "InvoiceValue"))
                 invoiceValueIndex = reader.GetOrdinal("InvoiceValue");
-            int firstNameIndex = 0;
+            int firstNameIndex = -1;
             if (ColumnExists(reader, "FirstName"))
                 firstNameIndex = reader.GetOrdinal("FirstName");
-            int lastNameIndex = 0;
+            int lastNameIndex = -1;
             if (ColumnExists(reader, "LastName"))
                 lastNameIndex = reader.GetOrdinal("LastName");
             return new OtherBid
             {
-                Id = reader.IsDBNull(idIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(idIndex)) : reader.GetInt32(idIndex),
-                PaddleNumber = reader.IsDBNull(paddleNumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(paddleNumberIndex)) : reader.GetInt32(paddleNumberIndex),
-                Amount = reader.IsDBNull(amountIndex) ? 0 : frmPath ? Convert.ToDecimal(reader.GetValue(amountIndex)) : reader.GetDecimal(amountIndex),
-                ItemName = reader.IsDBNull(itemNameIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(itemNameIndex)) : reader.GetString(itemNameIndex),
-                InvoiceValue = reader.IsDBNull(invoiceValueIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(invoiceValueIndex)) : reader.GetString(invoiceValueIndex),
-                FirstName = reader.IsDBNull(firstNameIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(firstNameIndex)) : reader.GetString(firstNameIndex),
-                LastName = reader.IsDBNull(lastNameIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(lastNameIndex)) : reader.GetString(lastNameIndex),
+                Id = idIndex < 0 || reader.IsDBNull(idIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(idIndex)) : reader.GetInt32(idIndex),
+                PaddleNumber = paddleNumberIndex < 0 || reader.IsDBNull(paddleNumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(paddleNumberIndex)) : reader.GetInt32(paddleNumberIndex),
+                Amount = amountIndex < 0 || reader.IsDBNull(amountIndex) ? 0 : frmPath ? Convert.ToDecimal(reader.GetValue(amountIndex)) : reader.GetDecimal(amountIndex),
+                ItemName = itemNameIndex < 0 || reader.IsDBNull(itemNameIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(itemNameIndex)) : reader.GetString(itemNameIndex),
+                InvoiceValue = invoiceValueIndex < 0 || reader.IsDBNull(invoiceValueIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(invoiceValueIndex)) : reader.GetString(invoiceValueIndex),
+                FirstName = firstNameIndex < 0 || reader.IsDBNull(firstNameIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(firstNameIndex)) : reader.GetString(firstNameIndex),
+                LastName = lastNameIndex < 0 || reader.IsDBNull(lastNameIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(lastNameIndex)) : reader.GetString(lastNameIndex),
             };
         }
 

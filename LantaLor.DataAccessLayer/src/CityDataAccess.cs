@@ -474,12 +474,14 @@ namespace LantaLor.DataAccessLayer
         public virtual Result<bool> Exists(Repository repository, City data)
         {
             Result<bool> result = new Result<bool> { Data = false, IsSuccessful = true, ReasonForFailure = string.Empty };
-            OleDbParameter[] oleDbParameters = Repository.GetCachedParameters("ItemsCity_SelectCount");
+            // ItemsCity_SelectCount counts every city, so the name is counted by this query instead.
+            const string countByName = "SELECT COUNT([City]) FROM CityItems WHERE [City] = @City";
+            OleDbParameter[] oleDbParameters = Repository.GetCachedParameters(countByName);
             if (oleDbParameters == null)
             {
-                // Create and add parameters of the ItemsCity_SelectCount stored procedure.
+                // Create and add parameters of the count query.
                 oleDbParameters = new[] { Repository.CreateParameter("@City", OleDbType.VarChar, 30) };
-                Repository.CacheParameters("ItemsCity_SelectCount", oleDbParameters);
+                Repository.CacheParameters(countByName, oleDbParameters);
             }
 
             oleDbParameters[0].Value = data.Name;
@@ -487,7 +489,7 @@ namespace LantaLor.DataAccessLayer
             {
                 // A count above zero means the name exists. This runs on the caller's repository
                 // so it can share that caller's transaction.
-                result.Data = Convert.ToInt32(repository.ExecuteSPReturnScalar("ItemsCity_SelectCount", oleDbParameters)) > 0;
+                result.Data = Convert.ToInt32(repository.ExecuteQueryReturnScalar(countByName, oleDbParameters)) > 0;
             }
             catch (OleDbException ex)
             {

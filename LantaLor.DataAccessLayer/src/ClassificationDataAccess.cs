@@ -339,7 +339,7 @@ namespace LantaLor.DataAccessLayer
                             // insert.
                             offlineChangeDataAccess.Save(repository,
                                                          new OfflineChange
-                                                             {TableName = "Customers", ChangedId = data.Id, ChangeFlag = 0});
+                                                             {TableName = "Classifications", ChangedId = data.Id, ChangeFlag = 0});
                         }
                     }
                     repository.CommitTransaction();

@@ -66,19 +66,19 @@ namespace LantaLor.DataAccessLayer
                 Repository.CacheParameters("Companies_Insert", parameters);
             }
 
-            parameters[0].Value = data.Name.Replace("'", "''");
-            parameters[1].Value = data.Address1.Replace("'", "''");
-            parameters[2].Value = data.Address2.Replace("'", "''");
-            parameters[3].Value = data.City.Replace("'", "''");
-            parameters[4].Value = data.State.Replace("'", "''");
-            parameters[5].Value = data.Zip.Replace("'", "''");
-            parameters[6].Value = data.Phone.Replace("'", "''");
-            parameters[7].Value = data.TaxStatement.Replace("'", "''");
-            parameters[8].Value = data.TaxId.Replace("'", "''");
-            parameters[9].Value = data.CheckPayable.Replace("'", "''");
-            parameters[10].Value = data.EventName.Replace("'", "''");
-            parameters[11].Value = data.EventDate.Replace("'", "''");
-            parameters[12].Value = data.SurchargeTitle.Replace("'", "''");
+            parameters[0].Value = data.Name;
+            parameters[1].Value = data.Address1;
+            parameters[2].Value = data.Address2;
+            parameters[3].Value = data.City;
+            parameters[4].Value = data.State;
+            parameters[5].Value = data.Zip;
+            parameters[6].Value = data.Phone;
+            parameters[7].Value = data.TaxStatement;
+            parameters[8].Value = data.TaxId;
+            parameters[9].Value = data.CheckPayable;
+            parameters[10].Value = data.EventName;
+            parameters[11].Value = data.EventDate;
+            parameters[12].Value = data.SurchargeTitle;
             parameters[13].Value = data.Surcharge;
             parameters[14].Value = data.DefaultPercentage;
 
@@ -800,7 +800,7 @@ namespace LantaLor.DataAccessLayer
                     {
                         // A record is inserted in Offline Changes table so that online user can sync the data.
                         using (OfflineChangeDataAccess odac = new OfflineChangeDataAccess(AppSettings))
-                            odac.Save(repository, new OfflineChange { TableName = "Customers", ChangedId = data.Id, ChangeFlag = 0 });
+                            odac.Save(repository, new OfflineChange { TableName = "CompanyAttendees", ChangedId = data.Id, ChangeFlag = 0 });
                     }
                     repository.CommitTransaction();
                 }
@@ -922,7 +922,7 @@ namespace LantaLor.DataAccessLayer
                     {
                         // A record is inserted in Offline Changes table so that online user can sync the data.
                         using (OfflineChangeDataAccess odac = new OfflineChangeDataAccess(AppSettings))
-                            odac.Save(repository, new OfflineChange { TableName = "Customers", ChangedId = key, ChangeFlag = 2 });
+                            odac.Save(repository, new OfflineChange { TableName = "CompanyAttendees", ChangedId = key, ChangeFlag = 2 });
                     }
                     repository.CommitTransaction();
                 }

@@ -527,10 +527,10 @@ namespace LantaLor.DataAccessLayer
                     // The commit only happens after every receipt has succeeded.
                     repository.CommitTransaction();
                 }
-                catch (OleDbException error)
+                catch (Exception error)
                 {
-                    // A database error rolls back the whole batch, including any offline log
-                    // entries already written.
+                    // A database error or a failed receipt rolls back the whole batch, including
+                    // any offline log entries already written.
                     repository.RollbackTransaction();
                     result.Data = 0;
                     result.IsSuccessful = false;
@@ -562,7 +562,7 @@ namespace LantaLor.DataAccessLayer
                     }
                     repository.CommitTransaction();
                 }
-                catch (OleDbException error)
+                catch (Exception error)
                 {
                     repository.RollbackTransaction();
                     result.Data = 0;
@@ -594,7 +594,7 @@ namespace LantaLor.DataAccessLayer
                     }
                     repository.CommitTransaction();
                 }
-                catch (OleDbException error)
+                catch (Exception error)
                 {
                     repository.RollbackTransaction();
                     result.Data = 0;

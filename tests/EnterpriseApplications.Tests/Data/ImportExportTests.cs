@@ -126,6 +126,18 @@ namespace EnterpriseApplications.Tests.Data
         }
 
         [Fact]
+        public void An_other_bid_sheet_of_paddle_numbers_and_amounts_leaves_the_other_fields_empty()
+        {
+            var db = new DataTestDatabase();
+            System.IO.File.WriteAllText(File("raffle.csv"), "PaddleNumber,Amount\r\n7,12.5\r\n");
+            using (var otherBids = new OtherBidDataAccess(db.Settings))
+            {
+                var read = otherBids.SelectAll(File("raffle.csv")).Data.Single();
+                Assert.Equal((0, 7, 12.5m, null, null), (read.Id, read.PaddleNumber, read.Amount, read.ItemName, read.LastName));
+            }
+        }
+
+        [Fact]
         public void A_sheet_with_a_wrong_header_is_refused_with_the_codes_message()
         {
             var db = new DataTestDatabase();

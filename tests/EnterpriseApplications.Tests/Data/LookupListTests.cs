@@ -104,6 +104,11 @@ namespace EnterpriseApplications.Tests.Data
                 Assert.True(cities.IsTagExists("SPRINGFIELD", 0).Data);
                 Assert.False(cities.IsTagExists("Springfield", itemCity.Id).Data);
                 Assert.True(cities.IsTagExistsV1("shelbyville", 0).Data);
+                using (var repository = new LantaLor.DataAccessLayer.OleDb.Repository(db.Settings.Mdb))
+                {
+                    Assert.True(cities.Exists(repository, new City { Name = "springfield" }).Data);
+                    Assert.False(cities.Exists(repository, new City { Name = "Ogdenville" }).Data);
+                }
                 itemCity.Name = "Capital City";
                 attendeeCity.Name = "Ogdenville";
                 Ok(cities.Update(itemCity));

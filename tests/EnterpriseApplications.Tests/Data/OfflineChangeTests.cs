@@ -25,6 +25,9 @@ namespace EnterpriseApplications.Tests.Data
                 table.Value = "Bids";
                 maxId.Value = before.Id;
                 repository.ExecuteQuery("INSERT INTO OFFLINE_MAXIDENTITYIDS (TableName, MaxId) VALUES (@TableName, @MaxId)", table, maxId);
+                table.Value = "Customers";
+                maxId.Value = db.Bidder.Id;
+                repository.ExecuteQuery("INSERT INTO OFFLINE_MAXIDENTITYIDS (TableName, MaxId) VALUES (@TableName, @MaxId)", table, maxId);
             }
             db.Settings.Mode = "Offline";
 
@@ -59,6 +62,18 @@ namespace EnterpriseApplications.Tests.Data
                 using (var classifications = new ClassificationDataAccessV1(db.Settings))
                     Assert.True(classifications.Update(new Classification { Id = db.Bidder.Id, Name = "Patron", HdnName = "Patron" }).IsSuccessful);
                 Assert.Equal(new[] { "Items:0", "Bids:2", "CityAttendees:0", "Classifications:1" }, log.SelectAll().Data.Select(c => c.TableName + ":" + c.ChangeFlag));
+
+                // So are an attendee classification and an attendee company added and deleted, not as the bidder of that id.
+                using (var classifications = new ClassificationDataAccess(db.Settings)) Assert.True(classifications.InsertV1(new Classification { Name = "Gold" }).IsSuccessful);
+                using (var companies = new CompanyDataAccess(db.Settings))
+                {
+                    var employer = new Company { Name = "City Bank" };
+                    Assert.True(companies.InsertV2(employer).IsSuccessful);
+                    Assert.Empty(log.SelectAllOfflineIdsByTable("Customers").Data);
+                    Assert.True(companies.DeleteV1(employer.Id).IsSuccessful);
+                    Assert.Equal(db.Bidder.Id, employer.Id);
+                    Assert.Null(log.SelectAllOfflineDeletedCustomerIds().Data);
+                }
             }
         }
     }

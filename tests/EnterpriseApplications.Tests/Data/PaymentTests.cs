@@ -56,6 +56,11 @@ namespace EnterpriseApplications.Tests.Data
                 Assert.Equal(90m, receipts.Select(receipt.Id).Data.Amount);
                 Assert.True(receipts.Delete(receipt.Id).IsSuccessful);
                 Assert.False(receipts.Exists(receipt).Data);
+
+                // A receipt of an import batch that fails rolls the batch back and comes back as a failed result.
+                var batch = new System.Collections.ObjectModel.Collection<Receipt> { new Receipt { ItemName = "Raffle ticket", Amount = 5m }, new Receipt { Amount = 5m } };
+                Assert.False(receipts.ImportAll(batch).IsSuccessful);
+                Assert.False(receipts.IsTagExists("Raffle ticket", 0).Data);
             }
         }
     }
