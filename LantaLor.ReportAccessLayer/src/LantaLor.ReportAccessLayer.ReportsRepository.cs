@@ -251,7 +251,7 @@ namespace LantaLor.ReportAccessLayer
                                                     "Company AS Name, '' as Address1, '' as Address2, '' as City, " +
                                                     "'' as State, '' as Zip, '' as Phone FROM CompanyAttendees WHERE " +
                                                     "CompanyAttendees.Company not" +
-                                                    " in (SELECT Company FROM Customers where Customers.Company <> null" +
+                                                    " in (SELECT Company FROM Customers where Customers.Company Is Not Null" +
                                                     " and Customers.Company <> '') and" +
                                                     " CompanyAttendees.Company Is Not Null AND Len(CompanyAttendees.Company) > 0;");
                         }
@@ -270,8 +270,8 @@ namespace LantaLor.ReportAccessLayer
                                                         " AS Name, '' as Address1, '' as Address2, '' as City, '' as State," +
                                                         " '' as Zip, '' as Phone FROM CompanyAttendees WHERE CompanyAttendees." +
                                                         "Company" +
-                                                        " not in (SELECT Company FROM Customers where Customers.Company <> " +
-                                                        "null and Customers.Company <> '') and CompanyAttendees.Company" +
+                                                        " not in (SELECT Company FROM Customers where Customers.Company Is Not " +
+                                                        "Null and Customers.Company <> '') and CompanyAttendees.Company" +
                                                         " Is Not Null AND Len(CompanyAttendees.Company) > 0;");
                             }
                         }

@@ -49,18 +49,13 @@ namespace LantaLor.ReportAccessLayer
 
         public void StopExcel()
         {
-            // Only the references are dropped here. The workbooks are never closed, and the
-            // process kill below ends them.
+            // Only the references are dropped here. The workbooks are never closed, and quitting
+            // the application below ends them.
             excelWorkbook = null;
             excelWorkbook_report = null;
 
-            // Kills every process named EXCEL on the machine, not only the one this class started,
-            // so any other open Excel window is closed without saving.
-            Process[] MyProcs = Process.GetProcessesByName("EXCEL");
-            for (int ProcN = 0; ProcN <= MyProcs.GetUpperBound(0); ProcN++)
-            {
-                MyProcs[ProcN].Kill();
-            }
+            // Quits only the Excel instance this class started, so other open Excel windows stay.
+            excelApp.Quit();
         }
 
         public string OpenFile(string FName)
@@ -233,14 +228,14 @@ namespace LantaLor.ReportAccessLayer
         public int[] ReturnRow(string dates)
         {
             int i = 0;
-            int j = 0;
+            int j = 1;
 
 
            int[] row = new int[42];
 
          
-                // The scan starts at row 0 and stops at the first empty cell in column 3 of the
-                // first report sheet. Excel cell indexes are 1-based.
+                // The scan starts at row 1, as Excel cell indexes are 1-based, and stops at the
+                // first empty cell in column 3 of the first report sheet.
                 while (excelSheets_report[1].cells[j, 3].value != null)
                 {
                     // i is never incremented, so each match overwrites row[0], and the other 41
@@ -358,7 +353,7 @@ namespace LantaLor.ReportAccessLayer
             Worksheet wSheet;
             try
             {
-                // An index outside 1..Count throws. After the message, Excel is killed and null is
+                // An index outside 1..Count throws. After the message, Excel is quit and null is
                 // returned, so callers must handle a null sheet.
                 indexWS = excelSheets_report[i];
             

@@ -24,6 +24,11 @@ namespace EnterpriseApplications.Tests.Data
                 Assert.True(companies.Update(company).IsSuccessful);
                 var read = companies.Select(company.Id).Data;
                 Assert.Equal(new object[] { "Friends of the Park", "Spring Gala", "2026-05-01", 0.1m }, new object[] { read.Name, read.EventName, read.EventDate, read.Surcharge });
+
+                // A name with an apostrophe is stored as typed.
+                var hall = DataTestDatabase.Company("St. Mary's Hall", 0m);
+                Assert.True(companies.Insert(hall).IsSuccessful);
+                Assert.Equal("St. Mary's Hall", companies.Select(hall.Id).Data.Name);
             }
         }
 
@@ -41,6 +46,12 @@ namespace EnterpriseApplications.Tests.Data
                 Assert.Equal("City Bank", companies.SelectV2(employer.Id).Data.Name);
                 Assert.Equal(new[] { "Acme Tools" }, companies.SelectAll(new CompanyPagedSearchCriteria { PageNumber = 1, PageSize = -1, PageVal = 1 }).Data.Select(c => c.Name));
                 Assert.Equal(new[] { "City Bank" }, companies.SelectAll(new CompanyPagedSearchCriteria { PageNumber = 1, PageSize = -1, PageVal = 2 }).Data.Select(c => c.Name));
+                // A bidder's company that is also on the attendee list is listed once, with the bidder's address.
+                using (var customers = new CustomerDataAccess(db.Settings))
+                {
+                    Assert.True(customers.Insert(new Customer { FirstName = "Bo", LastName = "Ray", PaddleNumber = 8, Company = "City Bank", Address1 = "2 Main St" }).IsSuccessful);
+                    Assert.Equal(new[] { "City Bank:2 Main St" }, customers.CompanySelectAll().Data.Select(c => c.Name + ":" + c.Address1));
+                }
 
                 Assert.True(companies.IsTagExists("ACME TOOLS", 0).Data);
                 Assert.False(companies.IsTagExists("Acme Tools", donor.Id).Data);
