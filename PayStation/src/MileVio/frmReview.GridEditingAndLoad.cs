@@ -90,11 +90,9 @@ namespace MileVio
                                     catch
                                     {
                                         MessageBox.Show("Please enter valid Amount");
-                                        // The record is set to ExpressPay and the edit is
-                                        // cancelled. The save below still runs, because it sits
-                                        // outside this try.
-                                        list[0].Amount = "ExpressPay";
-
+                                        // The edit is cancelled and the record keeps its amount.
+                                        // The save below still runs, because it sits outside
+                                        // this try.
                                         e.Cancel = true;
                                     }
                                 }

@@ -105,6 +105,11 @@ namespace MileVio
                 frmTranscation.txtReport.Tag = sbFname;
                 frmTranscation.txtReport.ReadOnly = true;
                 frmTranscation.lblResultText.Text = "Beanstream Transaction Results";
+                // The result form is kept for the next upload, so the handlers of an earlier one
+                // are taken off before they are added, and each click runs its handler once.
+                frmTranscation.btnReport.Click -= new EventHandler(btnTransReport_Click);
+                frmTranscation.btnCancel.Click -= new EventHandler(btnTransCancel_Click);
+                frmTranscation.btnPrint.Click -= new EventHandler(btnPrint_Click);
                 frmTranscation.btnReport.Click += new EventHandler(btnTransReport_Click);
                 frmTranscation.btnCancel.Click += new EventHandler(btnTransCancel_Click);
                 frmTranscation.btnPrint.Click += new EventHandler(btnPrint_Click);
@@ -214,19 +219,30 @@ namespace MileVio
                 // single-threaded apartment. Join blocks this handler until the dialog closes, so
                 // the result form is closed only after the user has saved or cancelled, and
                 // blSaveTrans is already set by then.
+                // A file that cannot be written is caught on the dialog's thread and rethrown
+                // here, so the catch below reports it and the result form stays open.
+                Exception saveError = null;
                 Thread thread = new Thread(() =>
                 {
-                    if (sfD.ShowDialog() == DialogResult.OK)
+                    try
                     {
-                        var sw = System.IO.File.CreateText(sfD.FileName);
-                        sw.WriteLine(frmTranscation.txtReport.Tag);
-                        sw.Close();
-                        blSaveTrans = true;
+                        if (sfD.ShowDialog() == DialogResult.OK)
+                        {
+                            var sw = System.IO.File.CreateText(sfD.FileName);
+                            sw.WriteLine(frmTranscation.txtReport.Tag);
+                            sw.Close();
+                            blSaveTrans = true;
+                        }
+                    }
+                    catch (Exception error)
+                    {
+                        saveError = error;
                     }
                 });
                 thread.SetApartmentState(ApartmentState.STA); //Set the thread to STA
                 thread.Start();
                 thread.Join();
+                if (saveError != null) throw saveError;
 
 
                 frmTranscation.Close();

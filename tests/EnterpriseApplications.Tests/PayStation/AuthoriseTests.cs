@@ -44,6 +44,7 @@ namespace EnterpriseApplications.Tests.PayStation
         private readonly PayStationSetUpConfigCls setup;
         private readonly List<string> messages = new List<string>();
         private readonly List<string> reports = new List<string>();
+        private int saveDialogs;
 
         public AuthoriseTests()
         {
@@ -133,7 +134,7 @@ namespace EnterpriseApplications.Tests.PayStation
                 if (dialog is PrintDialog)
                     return () => ((Button)typeof(PrintDialog).GetField("accept_button", Private).GetValue(dialog)).PerformClick();
                 if (dialog is FileDialog file)
-                    return () => Dialogs.Choose(file, Path.Combine(appData, "report.txt"));
+                    return () => { saveDialogs++; Dialogs.Choose(file, Path.Combine(appData, "report.txt")); };
                 return null;
             });
         }
@@ -225,6 +226,44 @@ namespace EnterpriseApplications.Tests.PayStation
 
             var saved = PayStationCls.DecryptAndDeserialize(PayStationCls.psdbPath, "AZPaySta").swipeobj.Where(s => s.BidderNumber == 10);
             Assert.Equal(new[] { "20.00:Decline", "15.00:Approved" }, saved.Select(s => s.Amount + ":" + s.Authorized));
+        }
+
+        /// <summary>The result form is kept for the next upload on the same screen: its Save button then asks for the file once.</summary>
+        [Fact]
+        public void ASecondUploadOnTheSameScreen_AsksForTheReportFileOnce()
+        {
+            Use("BEANSTREAM");
+            Application.DoEvents();
+            using (var review = new frmReview())
+            {
+                Answering(review.UploadSwipeDetails);
+                Answering(review.UploadSwipeDetails);
+            }
+            Assert.Equal(2, reports.Count);
+            Assert.Equal(2, saveDialogs);
+        }
+
+        /// <summary>A report file that cannot be written (a new file in /proc) is reported, and the result form stays open.</summary>
+        [Fact]
+        public void AReportFileThatCannotBeWritten_IsReported_AndTheResultStaysOpen()
+        {
+            Use("BEANSTREAM");
+            Application.DoEvents();
+            using (var review = new frmReview())
+                Dialogs.Answering(review.UploadSwipeDetails, form =>
+                {
+                    var text = Dialogs.MessageText(form);
+                    if (text != null)
+                        return () => { lock (messages) messages.Add(text); form.DialogResult = DialogResult.OK; };
+                    if (form is global::PayStation.frmTranscationResult result)
+                        return () => { result.btnReport.PerformClick(); result.btnCancel.PerformClick(); };
+                    if (Dialogs.Owner(form) is FileDialog file)
+                        return () => Dialogs.Choose(file, "/proc/report.txt");
+                    return null;
+                });
+            Assert.Equal(2, messages.Count);
+            Assert.Contains("/proc/report.txt", messages[0]);
+            Assert.Equal("Are you sure you don't want to save a copy of the transaction report?", messages[1]);
         }
 
         /// <summary>Needs the default printer cups-pdf (see the README), which writes each job to $HOME/PDF.</summary>

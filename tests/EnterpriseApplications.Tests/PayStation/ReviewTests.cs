@@ -172,12 +172,17 @@ namespace EnterpriseApplications.Tests.PayStation
         }
 
         [Fact]
-        public void Review_AnEmptiedBidderNumber_GetsItsMessage_AndNothingIsSaved()
+        public void Review_AnEmptiedBidderNumberOrAnInvalidAmount_GetsItsMessage_AndNothingIsSaved()
         {
             var grid = Find<DataGridView>(OpenReview(), "GrdReview");
             Answering(() => Edit(grid, Row(grid, 202, null), "col_bid", ""));
             Assert.Equal(new[] { "Please enter bidder number" }, messages);
             Assert.Equal(new long[] { 201, 201, 202 }, Saved().Select(s => s.BidderNumber));
+            grid.CancelEdit();
+
+            Answering(() => Edit(grid, Row(grid, 202, null), "col_amts", "forty"));
+            Assert.Equal("Please enter valid Amount", messages.Last());
+            Assert.Equal("40.00", Saved().Single(s => s.BidderNumber == 202).Amount);
             grid.CancelEdit();
         }
 
