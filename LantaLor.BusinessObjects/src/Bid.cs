@@ -164,18 +164,18 @@ namespace LantaLor.BusinessObjects
                     throw new Exception(InvalidFileData);
                 }
             }
-            // With frmPath set, numbers go through Convert so that file cells stored as double or
-            // text still map. Text still uses GetString, which needs a string cell.
+            // With frmPath set, every value goes through Convert so that file cells stored as double
+            // or text still map.
             return new Bid
             {
                 Id = idIndex < 0 || reader.IsDBNull(idIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(idIndex)) : reader.GetInt32(idIndex),
                 ItemId = itemIdIndex < 0 || reader.IsDBNull(itemIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(itemIdIndex)) : reader.GetInt32(itemIdIndex),
-                Activity = activityIndex < 0 || reader.IsDBNull(activityIndex) ? null : frmPath ? Convert.ToString(reader.GetString(activityIndex)) : reader.GetString(activityIndex),
+                Activity = activityIndex < 0 || reader.IsDBNull(activityIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(activityIndex)) : reader.GetString(activityIndex),
                 CatalogueNumber = catalogueNumberIndex < 0 || reader.IsDBNull(catalogueNumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(catalogueNumberIndex)) : reader.GetInt32(catalogueNumberIndex),
                 CustomerId = customerIdIndex < 0 || reader.IsDBNull(customerIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(customerIdIndex)) : reader.GetInt32(customerIdIndex),
                 Price = priceIndex < 0 || reader.IsDBNull(priceIndex) ? 0 : frmPath ? Convert.ToDecimal(reader.GetValue(priceIndex)) : reader.GetDecimal(priceIndex),
-                Title = titleIndex < 0 || reader.IsDBNull(titleIndex) ? null : frmPath ? Convert.ToString(reader.GetString(titleIndex)) : reader.GetString(titleIndex),
-                BidderName = bidderNameIndex < 0 || reader.IsDBNull(bidderNameIndex) ? null : frmPath ? Convert.ToString(reader.GetString(bidderNameIndex)) : reader.GetString(bidderNameIndex),
+                Title = titleIndex < 0 || reader.IsDBNull(titleIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(titleIndex)) : reader.GetString(titleIndex),
+                BidderName = bidderNameIndex < 0 || reader.IsDBNull(bidderNameIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(bidderNameIndex)) : reader.GetString(bidderNameIndex),
                 PaddleNumber = paddlenumberIndex < 0 || reader.IsDBNull(paddlenumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(paddlenumberIndex)) : reader.GetInt32(paddlenumberIndex),
             };
         }
@@ -219,12 +219,12 @@ namespace LantaLor.BusinessObjects
             {
                 Id = idIndex < 0 || reader.IsDBNull(idIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(idIndex)) : reader.GetInt32(idIndex),
                 ItemId = itemIdIndex < 0 || reader.IsDBNull(itemIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(itemIdIndex)) : reader.GetInt32(itemIdIndex),
-                Activity = activityIndex < 0 || reader.IsDBNull(activityIndex) ? null : frmPath ? Convert.ToString(reader.GetString(activityIndex)) : reader.GetString(activityIndex),
+                Activity = activityIndex < 0 || reader.IsDBNull(activityIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(activityIndex)) : reader.GetString(activityIndex),
                 CatalogueNumber = catalogueNumberIndex < 0 || reader.IsDBNull(catalogueNumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(catalogueNumberIndex)) : reader.GetInt32(catalogueNumberIndex),
                 CustomerId = customerIdIndex < 0 || reader.IsDBNull(customerIdIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(customerIdIndex)) : reader.GetInt32(customerIdIndex),
                 Price = priceIndex < 0 || reader.IsDBNull(priceIndex) ? 0 : frmPath ? Convert.ToDecimal(reader.GetValue(priceIndex)) : reader.GetDecimal(priceIndex),
-                Title = titleIndex < 0 || reader.IsDBNull(titleIndex) ? null : frmPath ? Convert.ToString(reader.GetString(titleIndex)) : reader.GetString(titleIndex),
-                BidderName = bidderNameIndex < 0 || reader.IsDBNull(bidderNameIndex) ? null : frmPath ? Convert.ToString(reader.GetString(bidderNameIndex)) : reader.GetString(bidderNameIndex),
+                Title = titleIndex < 0 || reader.IsDBNull(titleIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(titleIndex)) : reader.GetString(titleIndex),
+                BidderName = bidderNameIndex < 0 || reader.IsDBNull(bidderNameIndex) ? null : frmPath ? Convert.ToString(reader.GetValue(bidderNameIndex)) : reader.GetString(bidderNameIndex),
                 PaddleNumber = paddlenumberIndex < 0 || reader.IsDBNull(paddlenumberIndex) ? 0 : frmPath ? Convert.ToInt32(reader.GetValue(paddlenumberIndex)) : reader.GetInt32(paddlenumberIndex),
             };
         }

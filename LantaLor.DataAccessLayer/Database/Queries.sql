@@ -30,7 +30,7 @@ Create proc Companies_Update as PARAMETERS [@Organization] Text ( 255 ), [@Addre
 
 Create proc Companies_Select as PARAMETERS [@CompanyID] Long; SELECT [ComanyID] AS Id, [Organization] AS Name, [Address1], [Address2], [City], [State], [Zip], [Phone], [TaxStatement], [TaxID], [CheckPayable], [EventName], [EventDate], [SurchargeTitle], [Surcharge], [DefaultPercentage] FROM Company WHERE [ComanyID] = [@CompanyID];
 
-Create proc Companies_SelectCount as PARAMETERS [@Organization] Text ( 30 ); SELECT COUNT([ComanyID]) AS ToTalRecord FROM Company WHERE [Organization] = [@Organization];
+Create proc Companies_SelectCount as PARAMETERS [@Organization] Text ( 255 ); SELECT COUNT([ComanyID]) AS ToTalRecord FROM Company WHERE [Organization] = [@Organization];
 
 Create proc ItemsCompanies_SelectIdentity as SELECT @@IDENTITY AS NewId FROM Company;
 

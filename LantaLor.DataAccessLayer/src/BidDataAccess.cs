@@ -1317,9 +1317,9 @@ namespace LantaLor.DataAccessLayer
             // O'Neil is written as 'O''Neil'. A null activity formats as an empty string, giving
             // ''.
             string activity = data.Activity == null ? null : data.Activity.Replace("'", "''");
-            // Values are written straight into the SQL text. The numbers use the current culture's
-            // formatting.
-            string query = string.Format("([BidID],[CatalogueNumber],[PaddleNumber],[AmountOfBid],[Activity]) VALUES ({0},{1},{2},{3},'{4}')", data.Id, data.CatalogueNumber, data.PaddleNumber, data.Price, activity);
+            // Values are written straight into the SQL text. The numbers use the invariant culture,
+            // so a decimal price keeps its point under any culture.
+            string query = string.Format(System.Globalization.CultureInfo.InvariantCulture, "([BidID],[CatalogueNumber],[PaddleNumber],[AmountOfBid],[Activity]) VALUES ({0},{1},{2},{3},'{4}')", data.Id, data.CatalogueNumber, data.PaddleNumber, data.Price, activity);
             // The table name is added last because the value list must be formatted first. The
             // table name itself is not escaped.
             query = "INSERT INTO {0} " + query;
@@ -1348,7 +1348,7 @@ namespace LantaLor.DataAccessLayer
         {
             Result<int> result = new Result<int>() { Data = 0, IsSuccessful = true, ReasonForFailure = string.Empty };
             // Only numbers are written here, so no quoting is applied.
-            string query = string.Format("([CatalogueNumber],[PaddleNumber],[AmountOfBid],[BidId]) VALUES ({0},{1},{2},{3})", data.CatalogueNumber, data.PaddleNumber, data.Price, data.Id);
+            string query = string.Format(System.Globalization.CultureInfo.InvariantCulture, "([CatalogueNumber],[PaddleNumber],[AmountOfBid],[BidId]) VALUES ({0},{1},{2},{3})", data.CatalogueNumber, data.PaddleNumber, data.Price, data.Id);
             query = "INSERT INTO {0} " + query;
             try
             {
@@ -1377,7 +1377,7 @@ namespace LantaLor.DataAccessLayer
             // The title gets the same quote doubling as Activity in Export. A null title becomes
             // an empty string.
             string title = data.Title == null ? null : data.Title.Replace("'", "''");
-            string query = string.Format("([CatalogueNumber],[PaddleNumber],[AmountOfBid],[Title]) VALUES ({0},{1},{2},'{3}')", data.CatalogueNumber, data.PaddleNumber, data.Price, title);
+            string query = string.Format(System.Globalization.CultureInfo.InvariantCulture, "([CatalogueNumber],[PaddleNumber],[AmountOfBid],[Title]) VALUES ({0},{1},{2},'{3}')", data.CatalogueNumber, data.PaddleNumber, data.Price, title);
             query = "INSERT INTO {0} " + query;
             try
             {
@@ -1544,14 +1544,14 @@ namespace LantaLor.DataAccessLayer
                         //Executing the Stored Procedure
                         result = Insert(repository, bid);
                         Application.DoEvents();
-                        // A failed insert throws a plain Exception. Only OleDbException is caught
-                        // here, so that exception leaves this method.
+                        // A failed insert throws a plain Exception, which the catch below turns
+                        // into a rollback and a failed result.
                         if (!result.IsSuccessful) throw new Exception(result.ReasonForFailure);
                     }                   
                     //Commit the Unit of Work
                     repository.CommitTransaction();
                 }
-                catch (OleDbException oledbException)
+                catch (Exception oledbException)
                 {
                     repository.RollbackTransaction();
                     result.Data = 0;
@@ -1580,14 +1580,14 @@ namespace LantaLor.DataAccessLayer
                         //Executing the Stored Procedure
                         result = Update(repository, bid);
                         Application.DoEvents();
-                        // A failed update throws a plain Exception, which leaves this method
-                        // because only OleDbException is caught here.
+                        // A failed update throws a plain Exception, which the catch below turns
+                        // into a rollback and a failed result.
                         if (!result.IsSuccessful) throw new Exception(result.ReasonForFailure);
                     }
                     //Commit the Unit of Work
                     repository.CommitTransaction();
                 }
-                catch (OleDbException oledbException)
+                catch (Exception oledbException)
                 {
                     repository.RollbackTransaction();
                     result.Data = 0;

@@ -181,7 +181,7 @@ namespace LantaLor.DataAccessLayer
                     {
                         // A record is inserted in Offline Changes table so that online user can sync the data.
                         using (OfflineChangeDataAccess odac = new OfflineChangeDataAccess(AppSettings))
-                            odac.Save(repository, new OfflineChange { TableName = "Company", ChangedId = data.Id, ChangeFlag = 0 });
+                            odac.Save(repository, new OfflineChange { TableName = "Company", ChangedId = data.Id, ChangeFlag = 1 });
                     }
                     repository.CommitTransaction();
 
@@ -213,7 +213,7 @@ namespace LantaLor.DataAccessLayer
             {
                 parameters = new[]
                                  {
-                                     Repository.CreateParameter("@Classification", OleDbType.VarChar, 30)
+                                     Repository.CreateParameter("@Classification", OleDbType.VarChar, 255)
                                  };
                 Repository.CacheParameters("Companies_SelectCount", parameters);
             }

@@ -594,13 +594,12 @@ namespace LantaLor.DataAccessLayer
                         // becomes the method's result.
                         result = this.Exists(repository, temp).Data ? this.Update(repository, temp) : this.Insert(repository, temp);
                         Application.DoEvents();
-                        // The rebuilt Exception is not an OleDbException, so it escapes the catch
-                        // below without a rollback and without a failed result.
+                        // A failed row rolls the whole batch back below and returns a failed result.
                         if (!result.IsSuccessful) throw new Exception(result.ReasonForFailure);
                     }
                     repository.CommitTransaction();
                 }
-                catch (OleDbException err)
+                catch (Exception err)
                 {
                     repository.RollbackTransaction();
                     result.Data = 0;
@@ -631,7 +630,7 @@ namespace LantaLor.DataAccessLayer
                     }
                     repository.CommitTransaction();
                 }
-                catch (OleDbException err)
+                catch (Exception err)
                 {
                     repository.RollbackTransaction();
                     result.Data = 0;
@@ -662,7 +661,7 @@ namespace LantaLor.DataAccessLayer
                     }
                     repository.CommitTransaction();
                 }
-                catch (OleDbException err)
+                catch (Exception err)
                 {
                     repository.RollbackTransaction();
                     result.Data = 0;
@@ -1338,10 +1337,9 @@ namespace LantaLor.DataAccessLayer
 
             // Values are written into the SQL text rather than bound as parameters; single quotes
             // in ItemName are doubled so the literal stays closed, and a null ItemName becomes an
-            // empty string. PaddleNumber and Amount are formatted with the current culture, so a
-            // culture using a comma as decimal separator would put an extra comma into the VALUES
-            // list.
-            string cmdText = string.Format("([PaddleNumber],[Amount],[ItemName]) VALUES ({0},{1},'{2}')", data.PaddleNumber, data.Amount, (data.ItemName ?? string.Empty).Replace("'", "''"));
+            // empty string. PaddleNumber and Amount are formatted with the invariant culture, so a
+            // decimal amount keeps its point under any culture.
+            string cmdText = string.Format(System.Globalization.CultureInfo.InvariantCulture, "([PaddleNumber],[Amount],[ItemName]) VALUES ({0},{1},'{2}')", data.PaddleNumber, data.Amount, (data.ItemName ?? string.Empty).Replace("'", "''"));
 
             cmdText = "INSERT INTO {0} " + cmdText;
             try
@@ -1362,7 +1360,7 @@ namespace LantaLor.DataAccessLayer
 
             // InvoiceValue maps to the Bit column: an empty string exports false and any other
             // value, null included, exports true.
-            string cmdText = string.Format("([PaddleNumber],[Amount],[InvoiceValue]) VALUES ({0},{1},{2})", data.PaddleNumber, data.Amount, data.InvoiceValue == "" ? false : true);
+            string cmdText = string.Format(System.Globalization.CultureInfo.InvariantCulture, "([PaddleNumber],[Amount],[InvoiceValue]) VALUES ({0},{1},{2})", data.PaddleNumber, data.Amount, data.InvoiceValue == "" ? false : true);
 
             cmdText = "INSERT INTO {0} " + cmdText;
             try

@@ -518,15 +518,15 @@ namespace LantaLor.DataAccessLayer
                         Application.DoEvents();
                         if (!result.IsSuccessful)
                         {
-                            // A failed item is raised as a plain Exception. The OleDbException
-                            // catch below does not handle it, so it propagates to the caller.
+                            // A failed item is raised as a plain Exception, which the catch below
+                            // turns into a rollback and a failed result.
                             throw new Exception(result.ReasonForFailure);
                         }
                     }
 
                     repository.CommitTransaction();
                 }
-                catch (System.Data.OleDb.OleDbException ex)
+                catch (Exception ex)
                 {
                     repository.RollbackTransaction();
                     result.Data = 0;
@@ -622,7 +622,7 @@ namespace LantaLor.DataAccessLayer
 
                     repository.CommitTransaction();
                 }
-                catch (System.Data.OleDb.OleDbException ex)
+                catch (Exception ex)
                 {
                     repository.RollbackTransaction();
                     result.Data = 0;
@@ -659,7 +659,7 @@ namespace LantaLor.DataAccessLayer
 
                     repository.CommitTransaction();
                 }
-                catch (System.Data.OleDb.OleDbException ex)
+                catch (Exception ex)
                 {
                     repository.RollbackTransaction();
                     result.Data = 0;
@@ -1207,9 +1207,9 @@ namespace LantaLor.DataAccessLayer
             // Single quotes in Method are doubled so the literal stays inside its quotes. A null
             // Method is written as an empty string.
             var method = data.Method == null ? null : data.Method.Replace("'", "''");
-            // The other values are formatted into the SQL text with the current culture. Express,
-            // a bool, is written as True or False.
-            var values = string.Format("([Id],[PaddleNumber],[Amount],[InvoiceNumber],[Express],[CustomerId],[Method]) VALUES ({0},{1},{2},{3},{4},{5},'{6}')", data.Id, data.PaddleNumber, data.Amount, data.InvoiceNumber, data.Express, data.CustomerId, method);
+            // The other values are formatted into the SQL text with the invariant culture, so a
+            // decimal amount keeps its point. Express, a bool, is written as True or False.
+            var values = string.Format(System.Globalization.CultureInfo.InvariantCulture, "([Id],[PaddleNumber],[Amount],[InvoiceNumber],[Express],[CustomerId],[Method]) VALUES ({0},{1},{2},{3},{4},{5},'{6}')", data.Id, data.PaddleNumber, data.Amount, data.InvoiceNumber, data.Express, data.CustomerId, method);
             var insert = "INSERT INTO {0} " + values;
             try
             {

@@ -130,9 +130,8 @@ namespace LantaLor.ReportAccessLayer
             string Str;
             if (r == 0 || c == 0)
                 return string.Empty;
-            // The dynamic value is assigned to a string. A numeric or date cell will throw here
-            // instead of being converted.
-            Str = excelWorksheet.Cells[r, c].value;
+            // A numeric or date cell is converted to its text.
+            Str = Convert.ToString((object)excelWorksheet.Cells[r, c].value);
             if (Str == null)
                 return string.Empty;
             else
@@ -238,11 +237,10 @@ namespace LantaLor.ReportAccessLayer
                 // first empty cell in column 3 of the first report sheet.
                 while (excelSheets_report[1].cells[j, 3].value != null)
                 {
-                    // i is never incremented, so each match overwrites row[0], and the other 41
-                    // slots stay 0.
+                    // Each match takes the next slot, in row order.
                     if (excelSheets_report[1].cells[j, 13].value == dates)
                     {
-                       row[i] = j;
+                       row[i++] = j;
                       
                     }
                     j++;
@@ -260,9 +258,9 @@ namespace LantaLor.ReportAccessLayer
         public void CloseCopysheet()
         {
             excelSheets_report = null;
-            // The report workbook is closed with default arguments, so Excel may prompt to save
-            // unsaved changes.
-            excelWorkbook_report.Close(Type.Missing, Type.Missing, Type.Missing);
+            // The report workbook is saved with its copied sheets as it closes, so Excel does not
+            // prompt.
+            excelWorkbook_report.Close(XlSaveAction.xlSaveChanges, Type.Missing, Type.Missing);
             excelWorkbook_report = null;
         }
 

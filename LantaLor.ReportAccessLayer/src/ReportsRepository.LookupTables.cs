@@ -120,7 +120,7 @@ namespace LantaLor.ReportAccessLayer
                             // plus companies kept only in CompanyList with blank address fields.
                             // The NOT IN keeps a company from showing twice, once with its details
                             // and once blank.
-                            targetRepo.ExecuteQuery(" Create proc ItemCompany_SelectAll as SELECT DISTINCT 0 AS ID, Company AS Name, Address1, Address2, City, State, Zip, Phone, Email, WebAddress FROM ITEMS WHERE Company Is Not Null AND Len(Company) > 0 UNION SELECT DISTINCT 0 AS ID, Company AS Name, '' as Address1, '' as Address2, '' as City, '' as State, '' as Zip, '' as Phone, '' as Email, '' as WebAddress FROM CompanyList WHERE CompanyList.Company not in (SELECT Company FROM Items where Items.Company <> null and Items.Company <> '') and CompanyList.Company Is Not Null AND Len(CompanyList.Company) > 0; ");
+                            targetRepo.ExecuteQuery(" Create proc ItemCompany_SelectAll as SELECT DISTINCT 0 AS ID, Company AS Name, Address1, Address2, City, State, Zip, Phone, Email, WebAddress FROM ITEMS WHERE Company Is Not Null AND Len(Company) > 0 UNION SELECT DISTINCT 0 AS ID, Company AS Name, '' as Address1, '' as Address2, '' as City, '' as State, '' as Zip, '' as Phone, '' as Email, '' as WebAddress FROM CompanyList WHERE CompanyList.Company not in (SELECT Company FROM Items where Items.Company Is Not Null and Items.Company <> '') and CompanyList.Company Is Not Null AND Len(CompanyList.Company) > 0; ");
 						}
 						catch (Exception ex)
 						{
@@ -133,7 +133,7 @@ namespace LantaLor.ReportAccessLayer
                                 // This second drop and create sit outside any inner try, so an
                                 // error here goes up to the outer catch, which rethrows it to the
                                 // caller.
-                                targetRepo.ExecuteQuery(" Create proc ItemCompany_SelectAll as SELECT DISTINCT 0 AS ID, Company AS Name, Address1, Address2, City, State, Zip, Phone, Email, WebAddress FROM ITEMS WHERE Company Is Not Null AND Len(Company) > 0 UNION SELECT DISTINCT 0 AS ID, Company AS Name, '' as Address1, '' as Address2, '' as City, '' as State, '' as Zip, '' as Phone, '' as Email, '' as WebAddress FROM CompanyList WHERE CompanyList.Company not in (SELECT Company FROM Items where Items.Company <> null and Items.Company <> '') and CompanyList.Company Is Not Null AND Len(CompanyList.Company) > 0; ");
+                                targetRepo.ExecuteQuery(" Create proc ItemCompany_SelectAll as SELECT DISTINCT 0 AS ID, Company AS Name, Address1, Address2, City, State, Zip, Phone, Email, WebAddress FROM ITEMS WHERE Company Is Not Null AND Len(Company) > 0 UNION SELECT DISTINCT 0 AS ID, Company AS Name, '' as Address1, '' as Address2, '' as City, '' as State, '' as Zip, '' as Phone, '' as Email, '' as WebAddress FROM CompanyList WHERE CompanyList.Company not in (SELECT Company FROM Items where Items.Company Is Not Null and Items.Company <> '') and CompanyList.Company Is Not Null AND Len(CompanyList.Company) > 0; ");
 							}
 							else throw;
 						}

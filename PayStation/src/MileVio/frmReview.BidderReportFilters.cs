@@ -233,7 +233,7 @@ namespace MileVio
                         xlexcel.DisplayAlerts = false; // Without this you will get two confirm overwrite prompts
                         // xlExclusive saves the workbook in exclusive access mode, under the name
                         // chosen in the dialog.
-                        xlWorkBook.SaveAs(DialogSave.FileName, Excel.XlFileFormat.xlWorkbookNormal, misValue, misValue, misValue, misValue, Excel.XlSaveAsAccessMode.xlExclusive, misValue, misValue, misValue, misValue, misValue);
+                        xlWorkBook.SaveAs(DialogSave.FileName, Excel.XlFileFormat.xlOpenXMLWorkbook, misValue, misValue, misValue, misValue, Excel.XlSaveAsAccessMode.xlExclusive, misValue, misValue, misValue, misValue, misValue);
                         // Close(true) saves any pending changes to the file just written before
                         // closing it.
                         xlWorkBook.Close(true, misValue, misValue);
@@ -408,7 +408,7 @@ namespace MileVio
                             }
                         }
                         xlexcel.DisplayAlerts = false; // Without this you will get two confirm overwrite prompts
-                        xlWorkBook.SaveAs(DialogSave.FileName, Excel.XlFileFormat.xlWorkbookNormal, misValue, misValue, misValue, misValue, Excel.XlSaveAsAccessMode.xlExclusive, misValue, misValue, misValue, misValue, misValue);
+                        xlWorkBook.SaveAs(DialogSave.FileName, Excel.XlFileFormat.xlOpenXMLWorkbook, misValue, misValue, misValue, misValue, Excel.XlSaveAsAccessMode.xlExclusive, misValue, misValue, misValue, misValue, misValue);
                         xlWorkBook.Close(true, misValue, misValue);
                         xlexcel.Quit();
                         releaseObject(xlWorkSheet);
@@ -638,7 +638,7 @@ namespace MileVio
                             }
                         }
                         xlexcel.DisplayAlerts = false; // Without this you will get two confirm overwrite prompts
-                        xlWorkBook.SaveAs(DialogSave.FileName, Excel.XlFileFormat.xlWorkbookNormal, misValue, misValue, misValue, misValue, Excel.XlSaveAsAccessMode.xlExclusive, misValue, misValue, misValue, misValue, misValue);
+                        xlWorkBook.SaveAs(DialogSave.FileName, Excel.XlFileFormat.xlOpenXMLWorkbook, misValue, misValue, misValue, misValue, Excel.XlSaveAsAccessMode.xlExclusive, misValue, misValue, misValue, misValue, misValue);
                         xlWorkBook.Close(true, misValue, misValue);
                         xlexcel.Quit();
                         releaseObject(xlWorkSheet);

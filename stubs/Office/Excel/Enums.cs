@@ -26,7 +26,8 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlFileFormat
     {
         xlWorkbookNormal,
-        xlCSV
+        xlCSV,
+        xlOpenXMLWorkbook
     }
 
     public enum XlSaveAsAccessMode

@@ -44,6 +44,12 @@ namespace EnterpriseApplications.Tests.Data
                 Assert.True(companies.InsertV2(employer).IsSuccessful);
                 Assert.Equal("Acme Tools", companies.SelectV1(donor.Id).Data.Name);
                 Assert.Equal("City Bank", companies.SelectV2(employer.Id).Data.Name);
+                // A donor company that is also on an item is listed once, with the item's address.
+                using (var items = new ItemDataAccess(db.Settings))
+                {
+                    Assert.True(items.Insert(new Item { Title = "Toolbox", CatalogueNumber = 102, Company = "Acme Tools", Address1 = "3 Mill Rd" }).IsSuccessful);
+                    Assert.Equal(new[] { "Acme Tools:3 Mill Rd" }, items.SelectAllItemCompany().Data.Select(c => c.Name + ":" + c.Address1));
+                }
                 Assert.Equal(new[] { "Acme Tools" }, companies.SelectAll(new CompanyPagedSearchCriteria { PageNumber = 1, PageSize = -1, PageVal = 1 }).Data.Select(c => c.Name));
                 Assert.Equal(new[] { "City Bank" }, companies.SelectAll(new CompanyPagedSearchCriteria { PageNumber = 1, PageSize = -1, PageVal = 2 }).Data.Select(c => c.Name));
                 // A bidder's company that is also on the attendee list is listed once, with the bidder's address.

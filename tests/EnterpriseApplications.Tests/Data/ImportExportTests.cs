@@ -126,6 +126,30 @@ namespace EnterpriseApplications.Tests.Data
         }
 
         [Fact]
+        public void Amounts_go_out_with_a_decimal_point_under_a_comma_culture()
+        {
+            var db = new DataTestDatabase();
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            using (var bids = new BidDataAccess(db.Settings))
+            using (var otherBids = new OtherBidDataAccess(db.Settings))
+            using (var payments = new PaymentDataAccess(db.Settings))
+            {
+                try
+                {
+                    Assert.True(bids.ExportAll(new Collection<Bid> { new Bid { CatalogueNumber = 101, PaddleNumber = 7, Price = 520.5m, Activity = "Sold" } }, File("bids.xlsx"), false).IsSuccessful);
+                    Assert.True(otherBids.ExportAll(new Collection<OtherBid> { new OtherBid { PaddleNumber = 7, Amount = 25.5m, ItemName = "Raffle" } }, File("other.xlsx"), false).IsSuccessful);
+                    Assert.True(payments.ExportAll(new Collection<Payment> { new Payment { PaddleNumber = 7, Amount = 10.5m, Method = "Cash" } }, File("payments.xlsx"), false).IsSuccessful);
+                }
+                finally
+                {
+                    System.Globalization.CultureInfo.CurrentCulture = culture;
+                }
+                Assert.Equal((520.5m, 25.5m, 10.5m), (bids.SelectAll(File("bids.xlsx")).Data.Single().Price, otherBids.SelectAll(File("other.xlsx")).Data.Single().Amount, payments.SelectAll(File("payments.xlsx")).Data.Single().Amount));
+            }
+        }
+
+        [Fact]
         public void An_other_bid_sheet_of_paddle_numbers_and_amounts_leaves_the_other_fields_empty()
         {
             var db = new DataTestDatabase();

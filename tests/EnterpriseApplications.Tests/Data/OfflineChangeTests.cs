@@ -73,6 +73,14 @@ namespace EnterpriseApplications.Tests.Data
                     Assert.True(companies.DeleteV1(employer.Id).IsSuccessful);
                     Assert.Equal(db.Bidder.Id, employer.Id);
                     Assert.Null(log.SelectAllOfflineDeletedCustomerIds().Data);
+
+                    // The event record, saved before going offline, is logged as an update when it changes.
+                    db.Settings.Mode = "Online";
+                    var gala = DataTestDatabase.Company("Friends of the Park", 0m);
+                    Assert.True(companies.Insert(gala).IsSuccessful);
+                    db.Settings.Mode = "Offline";
+                    Assert.True(companies.Update(gala).IsSuccessful);
+                    Assert.Equal(new[] { 1 }, log.SelectAll().Data.Where(c => c.TableName == "Company").Select(c => c.ChangeFlag));
                 }
             }
         }

@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using System.Linq;
 using LantaLor.BusinessObjects;
 using LantaLor.DataAccessLayer;
@@ -61,6 +62,24 @@ namespace EnterpriseApplications.Tests.Data
                 var batch = new System.Collections.ObjectModel.Collection<Receipt> { new Receipt { ItemName = "Raffle ticket", Amount = 5m }, new Receipt { Amount = 5m } };
                 Assert.False(receipts.ImportAll(batch).IsSuccessful);
                 Assert.False(receipts.IsTagExists("Raffle ticket", 0).Data);
+            }
+        }
+
+        [Fact]
+        public void A_failed_row_of_an_other_bid_or_payment_batch_rolls_the_batch_back_and_fails()
+        {
+            var db = new DataTestDatabase();
+            using (var otherBids = new OtherBidDataAccess(db.Settings))
+            {
+                var batch = new Collection<OtherBid> { new OtherBid { PaddleNumber = 7, Amount = 5m, ItemName = "Raffle ticket", InvoiceValue = "" }, new OtherBid { PaddleNumber = 7, Amount = 5m, InvoiceValue = "" } };
+                Assert.False(otherBids.ImportAll(batch).IsSuccessful);
+                Assert.Empty(otherBids.SelectAllOtherBids().Data);
+            }
+            using (var payments = new PaymentDataAccess(db.Settings))
+            {
+                var batch = new Collection<Payment> { new Payment { CustomerId = db.Bidder.Id, Method = "Cash", Amount = 5m }, new Payment { CustomerId = db.Bidder.Id, Amount = 5m } };
+                Assert.False(payments.ImportAll(batch).IsSuccessful);
+                Assert.Empty(payments.SelectAllPayments().Data);
             }
         }
     }
